@@ -1,0 +1,117 @@
+using Volo.Abp.Application.Services;
+using System;
+using AutoMapper;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Authorization;
+using Volo.Abp.Domain.Repositories;
+using Volo.Abp.Application.Dtos;
+using AT.HRMS.LeaveSetting.Grade;
+using AT.HRMS.LeaveSetting.Status;
+using System.Linq;
+using System.Linq.Dynamic.Core;
+using Volo.Abp.Domain.Entities;
+using Volo.Abp;
+
+namespace AT.HRMS.LeaveSetting.Approval
+{
+    /// <summary>
+    /// Every method here requires this policy on top of any per-operation policy.
+    /// </summary>
+    [Authorize("HRMS.ApplicationApprovals")]
+    public class ApplicationApprovalAppService : CrudAppService<ApplicationApproval, ApplicationApprovalDto, int, PagedAndSortedResultRequestDto, CreateUpdateApplicationApprovalDto>, IApplicationApprovalService
+    {
+        private readonly IApplicationApprovalRepository _applicationApprovalRepository;
+        private readonly ILeaveStatusRepository _leaveStatusRepository;
+
+        public ApplicationApprovalAppService(
+            IApplicationApprovalRepository applicationApprovalRepository,
+            ILeaveStatusRepository leaveStatusRepository)
+            : base(applicationApprovalRepository)
+        {
+            _applicationApprovalRepository = applicationApprovalRepository;
+            _leaveStatusRepository = leaveStatusRepository;
+
+            // Create uses the base policy, while edit and delete need their own sub-policies.
+            // Reads need only the class-level policy.
+            CreatePolicyName = "HRMS.ApplicationApprovals";
+            UpdatePolicyName = "HRMS.ApplicationApprovals.Edit";
+            DeletePolicyName = "HRMS.ApplicationApprovals.Delete";
+        }
+
+        public override async Task<ApplicationApprovalDto> GetAsync(int id)
+        {
+            var queryable = await Repository.GetQueryableAsync();
+            var leaveStatusQueryable = await _leaveStatusRepository.GetQueryableAsync();
+
+            // The inner join means an approval with no matching status is reported as not found,
+            // even if the approval row exists.
+            var query = from approval in queryable
+                        join status in leaveStatusQueryable on approval.LeaveStatusId equals status.Id
+                        where approval.Id == id
+                        select new { approval, statusName = status.Name };
+
+            var approvalsWithStatus = await AsyncExecuter.FirstOrDefaultAsync(query);
+
+            // A missing id raises EntityNotFoundException instead of returning null.
+            if (approvalsWithStatus == null)
+                throw new EntityNotFoundException(typeof(ApplicationApproval), id);
+
+            var dto = ObjectMapper.Map<ApplicationApproval, ApplicationApprovalDto>(approvalsWithStatus.approval);
+            // The status name is set after mapping because it comes from the joined status row,
+            // not from the approval entity.
+            dto.LeaveStatusName = approvalsWithStatus.statusName;
+
+            return dto;
+        }
+
+        public override async Task<PagedResultDto<ApplicationApprovalDto>> GetListAsync(PagedAndSortedResultRequestDto input)
+        {
+            var queryable = await Repository.GetQueryableAsync();
+            var leaveStatusQueryable = await _leaveStatusRepository.GetQueryableAsync();
+
+            // The inner join drops any approval whose LeaveStatusId has no matching status row, so
+            // such approvals never appear in the list.
+            var query = (from approval in queryable
+                         join status in leaveStatusQueryable on approval.LeaveStatusId equals status.Id
+                         group new { approval, statusName = status.Name } by approval.LeaveApplicationId into grouped
+                         select new
+                         {
+                             // Only one approval per leave request is returned, taken from the
+                             // first row of its group, together with that row's status name.
+                             approval = grouped.First().approval,
+                             statusName = grouped.First().statusName
+                         })
+                .OrderBy(app => NormalizeSorting(input.Sorting))
+                .Skip(input.SkipCount)
+                .Take(input.MaxResultCount);
+
+            var approvalsWithStatus = await AsyncExecuter.ToListAsync(query);
+
+            var approvalsDto = approvalsWithStatus.Select(i =>
+            {
+                var dto = ObjectMapper.Map<ApplicationApproval, ApplicationApprovalDto>(i.approval);
+                dto.LeaveStatusName = i.statusName;
+                return dto;
+            }).ToList();
+
+            return new PagedResultDto<ApplicationApprovalDto>(
+                await Repository.GetCountAsync(),
+                approvalsDto
+            );
+        }
+
+        /// <summary>
+        /// An empty or null sorting value falls back to "app.Name". Otherwise the input is
+        /// prefixed, so "Id DESC" becomes "app.Id DESC".
+        /// </summary>
+        private static string NormalizeSorting(string sorting)
+        {
+            if (sorting.IsNullOrEmpty())
+            {
+                return $"app.Name";
+            }
+
+            return $"app.{sorting}";
+        }
+    }
+}

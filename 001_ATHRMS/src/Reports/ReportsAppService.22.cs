@@ -1,0 +1,67 @@
+namespace AT.HRMS.Reports
+{
+    using AspNetCore.Reporting;
+    using AT.HRMS.CreateReportFile;
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using System.Linq;
+    using System.Threading.Tasks;
+    using Volo.Abp.Content;
+
+    public partial class ReportsAppService : Volo.Abp.Application.Services.ApplicationService, IReportsService
+    {
+        /// <summary>
+        /// Builds the open-positions report in the requested render type and returns it as a
+        /// downloadable stream named "JobPositions".
+        /// </summary>
+        public async Task<IRemoteStreamContent> GetJobPositionReport(RenderType Type)
+        {
+            try
+            {
+                // The path is resolved from the process working directory, so the report file is
+                // found only when the app starts from its content root.
+                string uploadsFolder = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
+                string reportPath = Path.Combine(uploadsFolder, "RdlcReports", "RptJobPosition.rdlc");
+
+                var lstdate = await _allowncesRecordRepository.GetListAsync();
+
+                var companies = await _companyRepository.GetListAsync();
+
+                var jobPositions = await _jobPositionRepository.GetQueryableAsync();
+
+                // Inner join: a position whose DepartmentId matches no department is left out of
+                // the report.
+                var query = from jobPosition in jobPositions
+                            join department in await _departmentRepository.GetQueryableAsync()
+                                on jobPosition.DepartmentId equals department.Id
+                            select new
+                            {
+                                jobPosition.Id,
+                                jobPosition.JobCode,
+                                jobPosition.JobTitle,
+                                jobPosition.ShortDescription,
+                                jobPosition.MinSalary,
+                                jobPosition.MaxSalary,
+                                jobPosition.ClosingDate,
+                                DepartmentName = department.Name
+                            };
+
+                // These keys must match the dataset names defined in the report file.
+                Dictionary<string, object> dataSources = new Dictionary<string, object>
+                {
+                    { "JobPositions", query },
+                    { "Companies", companies }
+                };
+
+                return new RemoteStreamContent(CreateReportFileService.CreateReportFileFunction(reportPath, dataSources, Type), "JobPositions", CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"));
+            }
+            catch (Exception ex)
+            {
+                // Any failure reaches the caller as a user-friendly error carrying only the
+                // original message.
+                throw new Volo.Abp.UserFriendlyException(ex.Message);
+            }
+        }
+    }
+}

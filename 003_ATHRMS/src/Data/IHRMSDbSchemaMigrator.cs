@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+namespace AT.HRMS.Data;
+
+/// <summary>
+/// Applies schema changes to the HRMS database.
+/// </summary>
+public interface IHRMSDbSchemaMigrator
+{
+    Task MigrateAsync();
+}
