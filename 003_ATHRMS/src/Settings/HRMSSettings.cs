@@ -1,4 +1,3 @@
-using Volo.Abp.Settings;
 
 namespace AT.HRMS.Settings;
 

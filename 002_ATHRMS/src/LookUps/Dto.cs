@@ -505,5 +505,14 @@ namespace AT.HRMS.LookUps
         public string? Name { get; set; }
     }
 
+    public class EmployeeLookupDto : EntityDto<int>
+    {
+        public string? Name { get; set; }
+        public string? EmployeeCode { get; set; }
+    }
 
+    public class GradeLookupDto : EntityDto<int>
+    {
+        public string? Name { get; set; }
+    }
 }

@@ -1,0 +1,8 @@
+using Volo.Abp.Modularity;
+
+namespace AT.HRMS;
+
+[DependsOn(typeof(HRMSDomainModule))]
+public class HRMSApplicationContractsModule : AbpModule
+{
+}
