@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using System.Threading;
 using System.Threading.Tasks;
 using Volo.Abp.Auditing;
 using Volo.Abp.DependencyInjection;
@@ -96,26 +95,32 @@ namespace Volo.Abp.Domain.Repositories
 {
     using Volo.Abp.Domain.Entities;
 
-    public interface IRepository<TEntity, TKey> where TEntity : class, IEntity<TKey>
+    public interface IRepository<TEntity> where TEntity : class
     {
         Task<IQueryable<TEntity>> GetQueryableAsync();
+    }
+
+    public interface IRepository<TEntity, TKey> : IRepository<TEntity> where TEntity : class, IEntity<TKey>
+    {
         Task<IQueryable<TEntity>> WithDetailsAsync(params Expression<Func<TEntity, object>>[] propertySelectors);
-        Task<TEntity> GetAsync(TKey id, bool includeDetails = true, CancellationToken cancellationToken = default);
-        Task<TEntity?> FindAsync(TKey id, bool includeDetails = true, CancellationToken cancellationToken = default);
-        Task<TEntity?> FindAsync(Expression<Func<TEntity, bool>> predicate, bool includeDetails = true, CancellationToken cancellationToken = default);
-        Task<TEntity?> FirstOrDefaultAsync(Expression<Func<TEntity, bool>> predicate, CancellationToken cancellationToken = default);
-        Task<List<TEntity>> GetListAsync(bool includeDetails = false, CancellationToken cancellationToken = default);
-        Task<List<TEntity>> GetListAsync(Expression<Func<TEntity, bool>> predicate, bool includeDetails = false, CancellationToken cancellationToken = default);
-        Task<long> GetCountAsync(CancellationToken cancellationToken = default);
-        Task<int> CountAsync(Expression<Func<TEntity, bool>> predicate, CancellationToken cancellationToken = default);
-        Task<bool> AnyAsync(Expression<Func<TEntity, bool>> predicate, CancellationToken cancellationToken = default);
-        Task<TEntity> InsertAsync(TEntity entity, bool autoSave = false, CancellationToken cancellationToken = default);
-        Task InsertManyAsync(IEnumerable<TEntity> entities, bool autoSave = false, CancellationToken cancellationToken = default);
-        Task<TEntity> UpdateAsync(TEntity entity, bool autoSave = false, CancellationToken cancellationToken = default);
-        Task UpdateManyAsync(IEnumerable<TEntity> entities, bool autoSave = false, CancellationToken cancellationToken = default);
-        Task DeleteAsync(TKey id, bool autoSave = false, CancellationToken cancellationToken = default);
-        Task DeleteAsync(TEntity entity, bool autoSave = false, CancellationToken cancellationToken = default);
-        Task DeleteAsync(Expression<Func<TEntity, bool>> predicate, bool autoSave = false, CancellationToken cancellationToken = default);
+        Task<TEntity> GetAsync(TKey id, bool includeDetails = true);
+        Task<TEntity> GetAsync(Expression<Func<TEntity, bool>> predicate, bool includeDetails = true);
+        Task<TEntity?> FindAsync(TKey id, bool includeDetails = true);
+        Task<TEntity?> FindAsync(Expression<Func<TEntity, bool>> predicate, bool includeDetails = true);
+        Task<TEntity?> FirstOrDefaultAsync(Expression<Func<TEntity, bool>> predicate);
+        Task<List<TEntity>> GetListAsync(bool includeDetails = false);
+        Task<List<TEntity>> GetListAsync(Expression<Func<TEntity, bool>> predicate, bool includeDetails = false);
+        Task<long> GetCountAsync();
+        Task<int> CountAsync();
+        Task<bool> AnyAsync(Expression<Func<TEntity, bool>> predicate);
+        Task<TEntity> InsertAsync(TEntity entity, bool autoSave = false);
+        Task InsertManyAsync(IEnumerable<TEntity> entities, bool autoSave = false);
+        Task<TEntity> UpdateAsync(TEntity entity, bool autoSave = false);
+        Task UpdateManyAsync(IEnumerable<TEntity> entities, bool autoSave = false);
+        /// <summary>Does nothing when there is no entity with the id.</summary>
+        Task DeleteAsync(TKey id, bool autoSave = false);
+        Task DeleteAsync(TEntity entity, bool autoSave = false);
+        Task DeleteAsync(Expression<Func<TEntity, bool>> predicate, bool autoSave = false);
     }
 }
 

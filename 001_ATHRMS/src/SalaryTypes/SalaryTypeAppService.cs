@@ -1,5 +1,5 @@
 using System.Linq.Dynamic.Core;
-using AT.HRMS;
+using AT.HRMS.Permissions;
 using AT.HRMS.SalaryTypes;
 using Microsoft.AspNetCore.Authorization;
 using Volo.Abp.Application.Dtos;

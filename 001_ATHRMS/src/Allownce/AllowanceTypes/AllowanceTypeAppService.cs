@@ -1,4 +1,4 @@
-using AT.HRMS.Allowance.AllowanceTypes;
+using AT.HRMS.Allownce.AllowanceTypes;
 using Microsoft.AspNetCore.Authorization;
 using Volo.Abp.Application.Services;
 using Volo.Abp.FeatureManagement;

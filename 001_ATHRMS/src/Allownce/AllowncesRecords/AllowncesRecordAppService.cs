@@ -7,7 +7,7 @@ using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
 using AT.HRMS.Employee.Employees;
 using AT.HRMS.Organization.Departments;
-using AT.HRMS.Allowance.AllowncesRecords;
+using AT.HRMS.Allownce.AllowncesRecords;
 using Microsoft.EntityFrameworkCore;
 
 namespace AT.HRMS.Allownce.AllowncesRecords

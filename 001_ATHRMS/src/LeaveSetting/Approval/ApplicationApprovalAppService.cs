@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Authorization;
 using Volo.Abp.Domain.Repositories;
 using Volo.Abp.Application.Dtos;
-using AT.HRMS.LeaveSetting.Grade;
 using AT.HRMS.LeaveSetting.Status;
 using System.Linq;
 using System.Linq.Dynamic.Core;

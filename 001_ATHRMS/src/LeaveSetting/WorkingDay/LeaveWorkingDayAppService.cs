@@ -1,4 +1,3 @@
-using AT.HRMS.BaseApplications;
 using AT.HRMS.LeaveSetting.DayStatus;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.EntityFrameworkCore;

@@ -1,6 +1,6 @@
 using AT.HRMS.Employee.Employees;
 using AT.HRMS.Loan.LoanApplications;
-using AT.HRMS.Loan.LoanApproval;
+using AT.HRMS.Loan.LoanApprovals;
 using AT.HRMS.Loan.Status;
 using AT.HRMS.LookUps;
 using AT.HRMS.Permissions;

@@ -1,4 +1,3 @@
-using AT.HRMS.Organization.Dtos;
 using AT.HRMS.Permissions;
 using Microsoft.AspNetCore.Authorization;
 using System;
@@ -13,7 +12,6 @@ using Volo.Abp.Domain.Entities;
 using Volo.Abp.Identity;
 using Volo.Abp.ObjectMapping;
 using Volo.Abp.Users;
-using AT.HRMS.Organization.Departments.Dtos;
 
 namespace AT.HRMS.Organization.Departments
 {

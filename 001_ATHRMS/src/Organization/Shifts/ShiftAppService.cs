@@ -1,5 +1,6 @@
 using System;
 using AT.HRMS.Organization.Shifts;
+using AT.HRMS.Permissions;
 using Microsoft.AspNetCore.Authorization;
 using System.Linq.Dynamic.Core;
 using System.Threading.Tasks;

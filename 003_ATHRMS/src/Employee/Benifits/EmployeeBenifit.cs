@@ -10,6 +10,7 @@ namespace AT.HRMS.Employee.Benifits
     public class EmployeeBenifit : FullAuditedAggregateRoot<int>, IMultiTenant
     {
         public int EmployeeId { get; set; }
+        public int BankDetailId { get; set; }
         public Guid? TenantId { get; set; }
     }
 }

@@ -14,6 +14,8 @@ namespace AT.HRMS.Employee.History
     {
         public int EmployeeId { get; set; }
         [StringLength(250)]
+        public string Name { get; set; } = string.Empty;
+        [StringLength(250)]
         public string CompanyName { get; set; } = string.Empty;
         [DataType(DataType.Date)]
         public DateTime WorkFrom { get; set; }

@@ -15,6 +15,8 @@ namespace AT.HRMS.Expenses.ExpenseTransactions
     /// </summary>
     public class ExpenseTransaction : FullAuditedAggregateRoot<int>,IMultiTenant
     {
+        [StringLength(256)]
+        public string Name { get; set; } = string.Empty;
         public int EmployeeId { get; set; }
         public int PaymentMethodId { get; set; }
         public int? CueeencyId { get; set; }

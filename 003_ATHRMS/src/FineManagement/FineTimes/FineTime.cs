@@ -12,6 +12,8 @@ namespace AT.HRMS.FineManagement.FineTimes
     /// </summary>
     public class FineTime : FullAuditedAggregateRoot<int>, IMultiTenant
     {
+        [StringLength(50)]
+        public string Name { get; set; } = string.Empty;
         [Required]
         public int EmployeeId { get; set; }
         [Required]

@@ -14,6 +14,8 @@ namespace AT.HRMS.Loan.LoanApprovals
     {
         public int LoanApplicationId { get; set; }
         public int LoanStatusId { get; set; }
+        public int LoanStatus { get; set; }
+        public int EmployeeId { get; set; }
         public string Details { get; set; } = string.Empty;
         [DataType(DataType.Date)]
         public DateTime? ApprovalDate { get; set; }

@@ -10,6 +10,7 @@ namespace AT.HRMS.Loan.LoanGuarantors
     public class LoanGuarantor : FullAuditedAggregateRoot<int>, IMultiTenant
     {
         public int LoanApplicationId { get; set; }
+        public int GuarantorEmployeeId { get; set; }
         public Guid? TenantId { get; set; }
     }
 }

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using AT.HRMS.Cities;
 using AT.HRMS.Countries;
 using AT.HRMS.States;
-using AT.HRMS.Organization.Branchinformation.Branches;
+using AT.HRMS.Organization.BranchInformation.Branches;
 using Volo.Abp;
 using Volo.Abp.Application.Services;
 using Volo.Abp.Authorization;

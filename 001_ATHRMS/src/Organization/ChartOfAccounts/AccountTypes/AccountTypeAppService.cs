@@ -1,8 +1,7 @@
 using System;
 using System.Linq.Dynamic.Core;
 using System.Threading.Tasks;
-using AT.HRMS.ChartOfAccounts.AccountTypes;
-using AT.HRMS.Organization.ChartOfAccounts.FinancialHeads;
+using AT.HRMS.Organization.ChartOfAccounts.AccountTypes;
 using Volo.Abp.Application.Services;
 using Volo.Abp.Authorization;
 using Volo.Abp.Domain.Repositories;

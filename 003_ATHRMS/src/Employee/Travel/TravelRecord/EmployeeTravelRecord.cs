@@ -13,6 +13,7 @@ namespace AT.HRMS.Employee.Travel.TravelRecord
     public class EmployeeTravelRecord : FullAuditedAggregateRoot<int>, IMultiTenant
     {
         public int EmployeeId { get; set; }
+        public string Name { get; set; } = string.Empty;
         public string Purpose { get; set; } = string.Empty;
         public string Details { get; set; } = string.Empty;
         public string TravelFrom { get; set; } = string.Empty;

@@ -1,3 +1,4 @@
+using AT.HRMS.Loan.LoanTypes;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
 using Microsoft.AspNetCore.Authorization;

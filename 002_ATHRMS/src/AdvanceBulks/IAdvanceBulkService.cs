@@ -1,0 +1,11 @@
+using Volo.Abp.Application.Services;
+
+namespace AT.HRMS.AdvanceBulks
+{
+    /// <summary>
+    /// Bulk advances.
+    /// </summary>
+    public interface IAdvanceBulkService : IApplicationService
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using AT.HRMS.AssetsManagement.AssetsAllocationsItems;
+using Volo.Abp.Application.Dtos;
+
+namespace AT.HRMS.AssetsManagement.AssetsAllocations
+{
+    /// <summary>
+    /// Asset handover as shown to clients, with the employee's name and its lines.
+    /// </summary>
+    public class AssetsAllocationDto : EntityDto<int>
+    {
+        public int EmployeeId { get; set; }
+        public string? EmployeeName { get; set; }
+        public string Details { get; set; } = string.Empty;
+        public DateTime TransactionDate { get; set; }
+        public string InvoiceNumber { get; set; } = string.Empty;
+        public List<AssetsAllocationsItemDto> AssetsAllocationsItemDto { get; set; } = new();
+    }
+}

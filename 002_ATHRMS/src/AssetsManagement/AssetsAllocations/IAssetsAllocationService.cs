@@ -1,0 +1,11 @@
+using Volo.Abp.Application.Services;
+
+namespace AT.HRMS.AssetsManagement.AssetsAllocations
+{
+    /// <summary>
+    /// Create, read, update and delete of asset handovers.
+    /// </summary>
+    public interface IAssetsAllocationService : IApplicationService
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Volo.Abp.Application.Services;
+
+namespace AT.HRMS.AssetsManagement.AssetsAllocationsItems
+{
+    /// <summary>
+    /// Create, read, update and delete of allocated asset lines.
+    /// </summary>
+    public interface IAssetsAllocationsItemService : IApplicationService
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Volo.Abp.Application.Services;
+
+namespace AT.HRMS.AssetsManagement.AssetsTypes
+{
+    /// <summary>
+    /// Create, read, update and delete of asset types.
+    /// </summary>
+    public interface IAssetsTypeService : IApplicationService
+    {
+    }
+}

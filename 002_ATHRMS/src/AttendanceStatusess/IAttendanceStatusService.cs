@@ -1,0 +1,11 @@
+using Volo.Abp.Application.Services;
+
+namespace AT.HRMS.AttendanceStatusess
+{
+    /// <summary>
+    /// Create, read, update and delete of attendance statuses.
+    /// </summary>
+    public interface IAttendanceStatusService : IApplicationService
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Volo.Abp.Application.Services;
+
+namespace AT.HRMS.LeaveSetting.Holiday
+{
+    /// <summary>
+    /// Holidays of leave periods.
+    /// </summary>
+    public interface ILeaveHolidayService : IApplicationService
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Volo.Abp.Application.Services;
+
+namespace AT.HRMS.LeaveSetting.Status
+{
+    /// <summary>
+    /// Statuses given to leave applications.
+    /// </summary>
+    public interface ILeaveStatusService : IApplicationService
+    {
+    }
+}

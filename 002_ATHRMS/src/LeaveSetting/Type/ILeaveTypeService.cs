@@ -1,0 +1,11 @@
+using Volo.Abp.Application.Services;
+
+namespace AT.HRMS.LeaveSetting.Type
+{
+    /// <summary>
+    /// Leave types.
+    /// </summary>
+    public interface ILeaveTypeService : IApplicationService
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Volo.Abp.Application.Services;
+
+namespace AT.HRMS.Loan.LoanApplications
+{
+    /// <summary>
+    /// Loan applications with their installments and ledger entries.
+    /// </summary>
+    public interface ILoanApplicationService : IApplicationService
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Volo.Abp.Application.Services;
+
+namespace AT.HRMS.Loan.SettlementInstallments
+{
+    /// <summary>
+    /// Installment settlements.
+    /// </summary>
+    public interface ISettlementInstallmentService : IApplicationService
+    {
+    }
+}

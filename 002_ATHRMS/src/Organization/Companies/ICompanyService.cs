@@ -1,0 +1,11 @@
+using Volo.Abp.Application.Services;
+
+namespace AT.HRMS.Organization.Companies
+{
+    /// <summary>
+    /// Application service over companies.
+    /// </summary>
+    public interface ICompanyService : IApplicationService
+    {
+    }
+}

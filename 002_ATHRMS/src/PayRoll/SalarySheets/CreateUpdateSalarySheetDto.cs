@@ -1,0 +1,19 @@
+namespace AT.HRMS.PayRoll.SalarySheets
+{
+    /// <summary>
+    /// Input for one employee's line of a salary sheet.
+    /// </summary>
+    public class CreateUpdateSalarySheetDto
+    {
+        public int SalarySheetMasterId { get; set; }
+        public int EmployeeId { get; set; }
+        public int Present { get; set; }
+        public int Absent { get; set; }
+        public decimal OverTimeRate { get; set; }
+        public decimal OverTime { get; set; }
+        public decimal Fine { get; set; }
+        public decimal Advance { get; set; }
+        public decimal Installment { get; set; }
+        public decimal Payable { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using Volo.Abp.Application.Services;
+
+namespace AT.HRMS.VisitorTransaction.VisitorTypes
+{
+    /// <summary>
+    /// Create, read, update and delete of visitor types.
+    /// </summary>
+    public interface IVisitorTypeService : IApplicationService
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.Allownce.AllowanceItems
+{
+    public interface IAllowanceItemRepository : IRepository<AllowanceItem, int>
+    {
+    }
+}

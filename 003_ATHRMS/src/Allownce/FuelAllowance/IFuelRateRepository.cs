@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.Allownce.FuelAllowance
+{
+    public interface IFuelRateRepository : IRepository<FuelRate, int>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.AssetsManagement.AssetsAllocations
+{
+    public interface IAssetsAllocationRepository : IRepository<AssetsAllocation, int>
+    {
+    }
+}

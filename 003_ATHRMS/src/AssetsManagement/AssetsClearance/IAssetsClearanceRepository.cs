@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.AssetsManagement.AssetsClearance
+{
+    public interface IAssetsClearanceRepository : IRepository<AssetsClearance, int>
+    {
+    }
+}

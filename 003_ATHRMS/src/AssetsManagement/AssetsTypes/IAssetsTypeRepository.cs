@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.AssetsManagement.AssetsTypes
+{
+    public interface IAssetsTypeRepository : IRepository<AssetsType, int>
+    {
+    }
+}

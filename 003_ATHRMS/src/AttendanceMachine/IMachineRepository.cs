@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.AttendanceMachine
+{
+    public interface IMachineRepository : IRepository<Machine, int>
+    {
+    }
+}

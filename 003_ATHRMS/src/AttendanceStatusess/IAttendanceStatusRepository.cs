@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.AttendanceStatusess
+{
+    public interface IAttendanceStatusRepository : IRepository<AttendanceStatus, int>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.Attendances
+{
+    public interface IAttendanceRepository : IRepository<Attendance, int>
+    {
+    }
+}

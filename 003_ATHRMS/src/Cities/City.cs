@@ -1,0 +1,17 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using Volo.Abp.Domain.Entities.Auditing;
+using Volo.Abp.MultiTenancy;
+
+namespace AT.HRMS.Cities
+{
+    /// <summary>
+    /// City kept by a tenant.
+    /// </summary>
+    public class City : FullAuditedAggregateRoot<int>, IMultiTenant
+    {
+        [StringLength(50)]
+        public string Name { get; set; } = string.Empty;
+        public Guid? TenantId { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.Employee.CurrentInfo
+{
+    public interface IEmployeeCurrentInfoRepository : IRepository<EmployeeCurrentInfo, int>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.Employee.EmployeeLanguages
+{
+    public interface IEmployeeLanguageRepository : IRepository<EmployeeLanguage, int>
+    {
+    }
+}

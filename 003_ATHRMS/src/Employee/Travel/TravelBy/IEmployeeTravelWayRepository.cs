@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.Employee.Travel.TravelBy
+{
+    public interface IEmployeeTravelWayRepository : IRepository<EmployeeTravelWay, int>
+    {
+    }
+}

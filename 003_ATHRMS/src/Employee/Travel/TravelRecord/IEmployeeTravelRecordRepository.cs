@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.Employee.Travel.TravelRecord
+{
+    public interface IEmployeeTravelRecordRepository : IRepository<EmployeeTravelRecord, int>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.Expenses.ExpenseCategories
+{
+    public interface IExpenseCategoryRepository : IRepository<ExpenseCategory, int>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.FineManagement.FineAmounts
+{
+    public interface IFineAmountRepository : IRepository<FineAmount, int>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.FineManagement.FineTimes
+{
+    public interface IFineTimeRepository : IRepository<FineTime, int>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.LeaveSetting.Holiday
+{
+    /// <summary>
+    /// Repository of leave holidays.
+    /// </summary>
+    public interface ILeaveHolidayRepository : IRepository<LeaveHoliday, int>
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace AT.HRMS.Organization.Departments
+{
+    /// <summary>
+    /// Prefix of the generated department codes, e.g. "DEP-01".
+    /// </summary>
+    public static class DepartmentCodeGenerator
+    {
+        public const string Prefix = "DEP-";
+    }
+}

@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.PayRoll.SalarySheets
+{
+    public interface ISalarySheetRepository : IRepository<SalarySheet, int>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.Qualification.Educations
+{
+    public interface IQualificationEducationRepository : IRepository<QualificationEducation, int>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.Qualification.Skills
+{
+    public interface IQualificationSkillRepository : IRepository<QualificationSkill, int>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.Recruitment.Candidates.Educations
+{
+    public interface IEducationRepository : IRepository<Education, int>
+    {
+    }
+}

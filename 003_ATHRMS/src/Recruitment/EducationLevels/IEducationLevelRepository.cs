@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.Recruitment.EducationLevels
+{
+    public interface IEducationLevelRepository : IRepository<EducationLevel, int>
+    {
+    }
+}

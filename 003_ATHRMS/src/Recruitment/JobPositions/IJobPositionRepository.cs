@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.Recruitment.JobPositions
+{
+    public interface IJobPositionRepository : IRepository<JobPosition, int>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.Recruitment.RecruitmentBenifits
+{
+    public interface IRecruitmentBenifitRepository : IRepository<RecruitmentBenifit, int>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace AT.HRMS.VisitorTransaction.VisitorTypes
+{
+    public interface IVisitorTypeRepository : IRepository<VisitorType, int>
+    {
+    }
+}
