@@ -1,0 +1,11 @@
+using AT.HRMS.EntityFrameworkCore;
+using Volo.Abp.EntityFrameworkCore;
+
+namespace AT.HRMS.Employee.Depandents;
+
+public class EfCoreEmployeeDepandentRepository : EfCoreRepository<HRMSDbContext, EmployeeDepandent, int>, IEmployeeDepandentRepository
+{
+    public EfCoreEmployeeDepandentRepository(HRMSDbContext dbContext) : base(dbContext)
+    {
+    }
+}

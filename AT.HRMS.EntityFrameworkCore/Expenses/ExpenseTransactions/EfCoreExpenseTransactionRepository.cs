@@ -1,0 +1,11 @@
+using AT.HRMS.EntityFrameworkCore;
+using Volo.Abp.EntityFrameworkCore;
+
+namespace AT.HRMS.Expenses.ExpenseTransactions;
+
+public class EfCoreExpenseTransactionRepository : EfCoreRepository<HRMSDbContext, ExpenseTransaction, int>, IExpenseTransactionRepository
+{
+    public EfCoreExpenseTransactionRepository(HRMSDbContext dbContext) : base(dbContext)
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using AT.HRMS.EntityFrameworkCore;
+using Volo.Abp.EntityFrameworkCore;
+
+namespace AT.HRMS.Loan.SettlementInstallments;
+
+public class EfCoreSettlementInstallmentRepository : EfCoreRepository<HRMSDbContext, SettlementInstallment, int>, ISettlementInstallmentRepository
+{
+    public EfCoreSettlementInstallmentRepository(HRMSDbContext dbContext) : base(dbContext)
+    {
+    }
+}

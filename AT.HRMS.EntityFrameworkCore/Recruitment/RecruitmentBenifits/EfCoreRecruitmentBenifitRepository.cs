@@ -1,0 +1,11 @@
+using AT.HRMS.EntityFrameworkCore;
+using Volo.Abp.EntityFrameworkCore;
+
+namespace AT.HRMS.Recruitment.RecruitmentBenifits;
+
+public class EfCoreRecruitmentBenifitRepository : EfCoreRepository<HRMSDbContext, RecruitmentBenifit, int>, IRecruitmentBenifitRepository
+{
+    public EfCoreRecruitmentBenifitRepository(HRMSDbContext dbContext) : base(dbContext)
+    {
+    }
+}

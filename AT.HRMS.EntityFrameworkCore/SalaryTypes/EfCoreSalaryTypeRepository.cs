@@ -1,0 +1,11 @@
+using AT.HRMS.EntityFrameworkCore;
+using Volo.Abp.EntityFrameworkCore;
+
+namespace AT.HRMS.SalaryTypes;
+
+public class EfCoreSalaryTypeRepository : EfCoreRepository<HRMSDbContext, SalaryType, int>, ISalaryTypeRepository
+{
+    public EfCoreSalaryTypeRepository(HRMSDbContext dbContext) : base(dbContext)
+    {
+    }
+}
