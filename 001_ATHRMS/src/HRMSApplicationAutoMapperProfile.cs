@@ -508,6 +508,7 @@ public class HRMSApplicationAutoMapperProfile : Profile
         CreateMap<FinalSettlements, FinalSettlementDto>();
         CreateMap<CreateUpdateFinalSettlementDto, FinalSettlements>();
         CreateMap<DepartmentClearances, DepartmentClearanceDto>();
+        CreateMap<CreateUpdateLoanInstallmentDto, DepartmentClearances>();
         // The department clearance entity is filled from CreateUpdateDepartmentDto, the same input
         // shape used for Department above, so only members whose names match on both types are
         // copied.

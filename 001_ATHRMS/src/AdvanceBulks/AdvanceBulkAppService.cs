@@ -93,7 +93,7 @@ namespace AT.HRMS.AdvanceBulks
             string newInvoiceNo = await GenerateUniqueBulkInvoiceCode();
             var advanceMaster = ObjectMapper.Map<CreateUpdateAdvanceBulkDto, AdvanceBulk>(input);
             advanceMaster.InvoiceNo = newInvoiceNo;
-            await Repository.InsertAsync(advanceMaster);
+            await Repository.InsertAsync(advanceMaster, autoSave: true);
             var result = ObjectMapper.Map<AdvanceBulk, AdvanceBulkDto>(advanceMaster);
             return result;
         }

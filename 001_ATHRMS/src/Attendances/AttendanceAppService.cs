@@ -150,7 +150,7 @@ public class AttendanceAppService : CrudAppService<Attendance,AttendanceDto, int
                 continue;
             }
 
-            var shift = await _shiftRepository.GetAsync(EmployeeCurrentInfo.ShiftId);
+            var shift = await _shiftRepository.FindAsync(EmployeeCurrentInfo.ShiftId);
             if (shift == null)
             {
                 continue;
@@ -444,7 +444,7 @@ public class AttendanceAppService : CrudAppService<Attendance,AttendanceDto, int
             var EmployeeCurrentInfo = await _employeeCurrentInfoRepository.FirstOrDefaultAsync(e => e.EmployeeId == emp.Id);
             if (EmployeeCurrentInfo != null)
             {
-                var shift = await _shiftRepository.GetAsync(EmployeeCurrentInfo.ShiftId);
+                var shift = await _shiftRepository.FindAsync(EmployeeCurrentInfo.ShiftId);
 
                 if (shift != null)
                 {

@@ -1,4 +1,4 @@
-using Microsoft.Data.SqlClient;
+using Npgsql;
 using Microsoft.Extensions.Hosting;
 using System;
 using System.Collections.Generic;
@@ -19,32 +19,11 @@ using AT.HRMS.AssetsManagement.AssetsInventories;
 using AT.HRMS.AssetsManagement.AssetsTypes;
 using AT.HRMS.CreateReportFile;
 using AT.HRMS.Employee.Employees;
-using AT.HRMS.Employee.EmployeesTrainings;
-using AT.HRMS.EnumClassData;
 using AT.HRMS.Organization.Departments;
 using AT.HRMS.Organization.Companies;
 using AT.HRMS.Organization.Designations;
-using AT.HRMS.Organization.EmployeeGrades;
-using AT.HRMS.Organization.EmployeeStatuses;
-using AT.HRMS.Payroll.CompOffLeave;
-using AT.HRMS.Payroll.EmployeeAdvanceLoan;
-using AT.HRMS.Payroll.EmployeesSalary;
-using AT.HRMS.Payroll.EmployeesSalary.EmpSalaryAllServices;
-using AT.HRMS.Payroll.LoanAdvancesSettings;
-using AT.HRMS.Payroll.PaySalaryProcess;
-using AT.HRMS.Payroll.PaySalarySalaryCalculationSettings;
-using AT.HRMS.Payroll.SalaryCalculations;
 using AT.HRMS.Recruitment;
-using AT.HRMS.Recruitment.JobApplicants;
-using AT.HRMS.Recruitment.JobApplicantsTests;
-using AT.HRMS.Recruitment.JobApplicantsTrainings;
-using AT.HRMS.Recruitment.JobRequisitions;
-using AT.HRMS.Recruitment.PreliminaryTests;
-using AT.HRMS.Recruitment.RecComplaints;
 using AT.HRMS.Reports;
-using AT.HRMS.Shared.GeneralSettingsAndStore;
-using AT.HRMS.Shared.SettingsUsers;
-using AT.HRMS.Shared.Notifications;
 
 
 

@@ -83,11 +83,11 @@ public partial class ReportsAppService : ApplicationService, IReportsService
             command.CommandText = "SP_GetEmployeeAccountFinalSettlement";
             command.CommandType = CommandType.StoredProcedure;
 
-            command.Parameters.Add(new Microsoft.Data.SqlClient.SqlParameter("EmployeeId", SqlDbType.Int)
+            command.Parameters.Add(new Npgsql.NpgsqlParameter("EmployeeId", NpgsqlTypes.NpgsqlDbType.Integer)
             {
                 Value = employeeId
             });
-            command.Parameters.Add(new Microsoft.Data.SqlClient.SqlParameter("SettlementDate", SqlDbType.DateTime)
+            command.Parameters.Add(new Npgsql.NpgsqlParameter("SettlementDate", NpgsqlTypes.NpgsqlDbType.Timestamp)
             {
                 Value = Date
             });
@@ -160,7 +160,7 @@ public partial class ReportsAppService : ApplicationService, IReportsService
                            )
                          .GroupJoin(
                                     branch,
-                                    a => a.a.a.emp.BranchId,
+                                    a => a.a.a.a.emp.BranchId,
                                     brnch => (int?)brnch.Id,
                                     (a, branchjoin) => new { a, branchjoin }
                               )

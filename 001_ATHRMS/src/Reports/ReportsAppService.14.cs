@@ -10,7 +10,8 @@ using AT.HRMS.Employee.Ledger;
 using AT.HRMS.PayRoll.salarysheetmasters;
 using AT.HRMS.PayRoll.Salarysheetmasters;
 using AT.HRMS.PayRoll.SalarySheets;
-using Microsoft.Data.SqlClient;
+using Npgsql;
+using NpgsqlTypes;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
@@ -61,11 +62,11 @@ namespace AT.HRMS.Reports
                 {
                     command.CommandText = "SP_GetEmployeeLedger";
                     command.CommandType = CommandType.StoredProcedure;
-                    command.Parameters.Add(new SqlParameter("EmployeeId", SqlDbType.Int) { Value = employeeId });
+                    command.Parameters.Add(new NpgsqlParameter("EmployeeId", NpgsqlDbType.Integer) { Value = employeeId });
                     // Dates are sent as yyyy-MM-dd strings, so the time of day on startDate and
                     // endDate is dropped and the procedure receives whole days only.
-                    command.Parameters.Add(new SqlParameter("FromDate", SqlDbType.NVarChar) { Value = startDate.ToString("yyyy-MM-dd") });
-                    command.Parameters.Add(new SqlParameter("ToDate", SqlDbType.NVarChar) { Value = endDate.ToString("yyyy-MM-dd") });
+                    command.Parameters.Add(new NpgsqlParameter("FromDate", NpgsqlDbType.Varchar) { Value = startDate.ToString("yyyy-MM-dd") });
+                    command.Parameters.Add(new NpgsqlParameter("ToDate", NpgsqlDbType.Varchar) { Value = endDate.ToString("yyyy-MM-dd") });
 
                     using (var reader = await command.ExecuteReaderAsync())
                     {

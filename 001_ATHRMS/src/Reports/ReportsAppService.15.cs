@@ -22,7 +22,7 @@ using Volo.Abp.Application.Services;
 using Volo.Abp.Content;
 using Volo.Abp.Domain.Repositories;
 using Volo.Abp.DependencyInjection;
-using Microsoft.Data.SqlClient;
+using Npgsql;
 using Microsoft.EntityFrameworkCore;
 using Volo.Abp;
 using Volo.Abp.Authorization;
@@ -37,7 +37,7 @@ namespace AT.HRMS.Reports
         public async Task<IRemoteStreamContent> GetEmployeeSalarySlipAsync(
             int masterId,
             int employeeId,
-            RenderType Type = RenderType.PDF)
+            RenderType Type = RenderType.Pdf)
         {
             try
             {

@@ -102,14 +102,13 @@ namespace AT.HRMS.Reports
 
                     select new
                     {
-                        // A designation with a null ParentDesignationId is emitted with
-                        // ParentDesignationId 0 and an empty ParentDesignationName. Id 0 therefore
-                        // stands for "no parent" in the report.
+                        // A designation with no parent has ParentDesignationId 0 and an empty
+                        // ParentDesignationName. Id 0 therefore stands for "no parent" in the report.
                         id = designation.Id,
                         Name = designation.Name,
                         DesignationTypeId = designation.DesignationTypeId,
                         DesignationTypeName = desginationType.Name,
-                        ParentDesignationId = designation.ParentDesignationId ?? 0,
+                        ParentDesignationId = designation.ParentDesignationId,
                         ParentDesignationName = dParentGroup != null ? dParentGroup.Name : string.Empty
                     };
 

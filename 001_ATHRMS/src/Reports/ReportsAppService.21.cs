@@ -7,8 +7,6 @@ using AT.HRMS.Organization.Departments;
 using AT.HRMS.Organization.Designations;
 using AT.HRMS.VisitorTransaction.VisitorTransactions;
 using AT.HRMS.VisitorTransaction.VisitorTypes;
-using global::AT.HRMS.Reports.ReportDots;
-using global::AT.HRMS.Reports.ReportDTOs;
 using System;
 using System.Collections.Generic;
 using System.IO;

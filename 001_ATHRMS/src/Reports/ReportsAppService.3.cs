@@ -17,7 +17,7 @@ using AT.HRMS.Employee.Travel.TravelBy;
 using Volo.Abp.Application.Services;
 using Volo.Abp.Content;
 using Volo.Abp.Domain.Repositories;
-using Volo.Abp.UI;
+using Volo.Abp;
 
 namespace AT.HRMS.Reports
 {

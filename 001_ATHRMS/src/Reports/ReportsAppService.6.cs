@@ -81,7 +81,7 @@ namespace AT.HRMS.Reports
             {
                 // Every failure is rethrown as a user-friendly warning carrying only the original
                 // message; the inner exception and its stack trace are not attached.
-                throw new UserFriendlyException(ex.Message, code: null, details: null, exception: null, logLevel: LogLevel.Warning);
+                throw new UserFriendlyException(ex.Message, code: null, details: null, innerException: null, logLevel: LogLevel.Warning);
             }
         }
 

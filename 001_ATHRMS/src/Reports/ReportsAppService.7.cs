@@ -1,7 +1,6 @@
-using AT.HRMS.BusinessUnits;
 using AT.HRMS.CreateReportFile;
 using AT.HRMS.CurrencyTypes;
-using AT.HRMS.Departments;
+using AT.HRMS.Organization.Departments;
 using AT.HRMS.Employee.Employees;
 using AT.HRMS.Expenses.ExpenseCategories;
 using AT.HRMS.Expenses.ExpenseTransactions;

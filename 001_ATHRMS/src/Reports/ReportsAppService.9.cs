@@ -17,17 +17,8 @@ using Volo.Abp.Domain.Repositories;
 
 namespace AT.HRMS.Reports
 {
-    public class ReportsAppService:ApplicationService,IReportsService
+    public partial class ReportsAppService:ApplicationService,IReportsService
     {
-        #region Repository
-        private readonly ICompanyRepository _companyRepository;
-        private readonly IDepartmentRepository _departmentRepository;
-        private readonly IDesgnationRepository _desgnationRepository;
-        private readonly IEmployeeRepository _employeeRepository;
-        private readonly IAdvanceBulkRepository _advanceBulkRepository;
-        private readonly IRepository<BulkDetail,int> _bulkDetailRepository;
-
-        #endregion
         public async Task<IRemoteStreamContent> GetAdvanceBulkReportAsync(int Id, RenderType Type = RenderType.Pdf)
         {
 

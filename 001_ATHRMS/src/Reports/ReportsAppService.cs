@@ -50,7 +50,7 @@ using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
 using Volo.Abp.Content;
 using Volo.Abp.Domain.Repositories;
-using Volo.Abp.UI;
+using Volo.Abp;
 using AspNetCore.Reporting;
 using AT.HRMS.Attendances;
 using AT.HRMS.AttendanceTypes;
@@ -83,8 +83,6 @@ using AT.HRMS.Banks;
 using AT.HRMS.MaritalStatus;
 using AT.HRMS.Countries;
 using AT.HRMS.States;
-using AT.HRMS.Attendances.StatisticalAttendance;
-using AT.HRMS.Attendances.DetailedAttendance;
 
 namespace AT.HRMS.Reports
 {

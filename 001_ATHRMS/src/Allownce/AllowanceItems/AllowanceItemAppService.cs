@@ -75,7 +75,7 @@ namespace AT.HRMS.Allownce.AllowanceItems
             // Paging is applied to the joined query, so a page of MaxResultCount rows can hold
             // fewer items once orphaned rows are filtered out.
             var allowncesItems = await AsyncExecuter.ToListAsync(query
-                .OrderBy(allowncesItem => NormalizeSorting(input.Sorting)).Skip(input.SkipCount).Take(input.MaxResultCount));
+                .OrderBy(NormalizeSorting(input.Sorting)).Skip(input.SkipCount).Take(input.MaxResultCount));
 
             return new PagedResultDto<AllowanceItemDto>(
                 await Repository.CountAsync(),
@@ -87,16 +87,16 @@ namespace AT.HRMS.Allownce.AllowanceItems
                 }).ToList());
         }
         /// <summary>
-        /// Builds a dynamic sort expression prefixed with the lambda parameter name; a null or
-        /// empty value falls back to sorting by Name.
+        /// Builds a dynamic sort expression prefixed with the joined row's member name; a null or
+        /// empty value falls back to sorting by Id (an item has no Name).
         /// </summary>
         static string NormalizeSorting(string? sorting)
         {
             if (sorting.IsNullOrEmpty())
             {
-                return "allowncesItem.Name";
+                return "allowanceItem.Id";
             }
-            return $"allowncesItem.{sorting}";
+            return $"allowanceItem.{sorting}";
         }
     }
 }

@@ -83,7 +83,7 @@ namespace AT.HRMS.Allownce.AllowncesRecords
             // Paging is applied after the joins, so a page holds only records that have both an
             // employee and a department.
             query = query
-                    .OrderBy(x => NormalizeSorting(input.Sorting))
+                    .OrderBy(NormalizeSorting(input.Sorting))
                     .Skip(input.SkipCount)
                     .Take(input.MaxResultCount);
 
@@ -106,13 +106,13 @@ namespace AT.HRMS.Allownce.AllowncesRecords
 
         /// <summary>
         /// Sort fields are prefixed with the anonymous-type member name; an empty value falls back
-        /// to sorting by Name.
+        /// to sorting by Id (a record has no Name).
         /// </summary>
         private static string NormalizeSorting(string sorting)
         {
             if (sorting.IsNullOrEmpty())
             {
-                return $"allowncesRecord.Name";
+                return $"allowncesRecord.Id";
             }
 
             return $"allowncesRecord.{sorting}";

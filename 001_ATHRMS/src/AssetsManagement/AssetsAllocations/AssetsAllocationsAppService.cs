@@ -91,6 +91,7 @@ namespace AT.HRMS.AssetsManagement.AssetsAllocations
             var assetsAllocation = await Repository.GetAsync(id);
 
             ObjectMapper.Map(input, assetsAllocation);
+            assetsAllocation.AssetsAllocationsItems = null;
 
             await Repository.UpdateAsync(assetsAllocation);
 

@@ -1,18 +1,14 @@
 using AT.HRMS.AssetsManagement.AssetsAllocationsItems;
 using AT.HRMS.AssetsManagement.AssetsInventories;
 using AT.HRMS.AssetsManagement.AssetsTypes;
-using AT.HRMS.AssetsManagement.SubAssetsType;
-using AT.HRMS.Ems.AssetsManagement.EmsRegisterRequests;
-using AT.HRMS.Ems.AssetsManagement.EmsRequestITems;
 using AT.HRMS.Employee.Employees;
 using AT.HRMS.EntityFrameworkCore;
-using AT.HRMS.FinalSetteelment.FinalSettlementProcesses;
-using AT.HRMS.HRMS;
-using AT.HRMS.UserProfileAppHandoverAccounts;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using Microsoft.VisualBasic;
+using Npgsql;
+using NpgsqlTypes;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -24,13 +20,12 @@ using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
 using Volo.Abp.Domain.Entities;
 using Volo.Abp.Domain.Repositories;
-using static Volo.Abp.Identity.Settings.IdentitySettingNames;
 
 namespace AT.HRMS.AssetsManagement.AssetsClearance
 {
     public class AssetsClearanceAppService :
          CrudAppService<
-            Ams.AssetsManagement.AssetsClearanceRequests.AssetsClearance,
+            AssetsClearance,
             AssetsClaranceDto,
             int,
             PagedResultRequestDto,
@@ -44,7 +39,7 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
         private readonly IAssetsTypeRepository _assetsTypeRepository;
 
         public AssetsClearanceAppService(HRMSDbContext dbContext,
-             IRepository<Ams.AssetsManagement.AssetsClearanceRequests.AssetsClearance, int> repository,
+             IRepository<AssetsClearance, int> repository,
               IEmployeeRepository employeeRepository,
               IAssetsTypeRepository assetsTypeRepository,
             IAssetsInventoryRepository assetsInventoryRepository,
@@ -90,7 +85,7 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
                 using var command = _dbContext.Database.GetDbConnection().CreateCommand();
                 command.CommandText = "SP_GetAllocatedAssetsByEmployee";
                 command.CommandType = CommandType.StoredProcedure;
-                command.Parameters.Add(new Microsoft.Data.SqlClient.SqlParameter("EmployeeId", SqlDbType.Int) { Value = employeeId });
+                command.Parameters.Add(new NpgsqlParameter("EmployeeId", NpgsqlDbType.Integer) { Value = employeeId });
 
                 if (command.Connection.State != ConnectionState.Open)
                 {
@@ -142,7 +137,7 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
             }
 
 
-            var assetsClearance = ObjectMapper.Map<CreateUpdateAssetsClearanceDto, Ams.AssetsManagement.AssetsClearanceRequests.AssetsClearance>(input);
+            var assetsClearance = ObjectMapper.Map<CreateUpdateAssetsClearanceDto, AssetsClearance>(input);
 
             assetsClearance.AssetsAllocationsItems = null;
             await Repository.InsertAsync(assetsClearance, autoSave: true);
@@ -166,7 +161,7 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
                 }
             }
             // Map the entity back to DTO
-            var assetsClearanceDto = ObjectMapper.Map<Ams.AssetsManagement.AssetsClearanceRequests.AssetsClearance, AssetsClaranceDto>(assetsClearance);
+            var assetsClearanceDto = ObjectMapper.Map<AssetsClearance, AssetsClaranceDto>(assetsClearance);
             return assetsClearanceDto;
 
         }
@@ -176,7 +171,7 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
 
             var assetsClearance = await Repository.GetAsync(id, true);
             if (assetsClearance == null)
-                throw new EntityNotFoundException(typeof(Ams.AssetsManagement.AssetsClearanceRequests.AssetsClearance), id);
+                throw new EntityNotFoundException(typeof(AssetsClearance), id);
 
             // Update AssetsClearance properties
             assetsClearance.EmployeeId = input.EmployeeId;
@@ -208,7 +203,7 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
                 }
             }
 
-            return ObjectMapper.Map<Ams.AssetsManagement.AssetsClearanceRequests.AssetsClearance, AssetsClaranceDto>(assetsClearance);
+            return ObjectMapper.Map<AssetsClearance, AssetsClaranceDto>(assetsClearance);
         }
 
         public override async Task DeleteAsync(int id)
@@ -216,7 +211,7 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
             var clearance = await (await Repository.WithDetailsAsync(x => x.AssetsAllocationsItems))
                 .FirstOrDefaultAsync(x => x.Id == id);
             if (clearance == null)
-                throw new EntityNotFoundException(typeof(Ams.AssetsManagement.AssetsClearanceRequests.AssetsClearance), id);
+                throw new EntityNotFoundException(typeof(AssetsClearance), id);
             if (clearance.AssetsAllocationsItems != null && clearance.AssetsAllocationsItems != null)
             {
                 // Clear the allocation items' clearance data and their reference to this clearance
@@ -253,7 +248,7 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
             // Map to DTOs
             var dtos = results.Select(i =>
             {
-                var dto = ObjectMapper.Map<Ams.AssetsManagement.AssetsClearanceRequests.AssetsClearance, AssetsClaranceDto>(i.Clearance);
+                var dto = ObjectMapper.Map<AssetsClearance, AssetsClaranceDto>(i.Clearance);
                 dto.EmployeeName = i.employeeName;
                 return dto;
             }).ToList();
@@ -268,7 +263,7 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
         {
             // Fetch the AssetsClearance
             var contractsModel = await Repository.GetAsync(x => x.Id == id, true);
-            var dto = ObjectMapper.Map<Ams.AssetsManagement.AssetsClearanceRequests.AssetsClearance, AssetsClaranceDto>(contractsModel);
+            var dto = ObjectMapper.Map<AssetsClearance, AssetsClaranceDto>(contractsModel);
 
             // Fetch and map the associated EmployeeName
             var employee = await _employeeRepository.GetAsync(contractsModel.EmployeeId, true);

@@ -50,7 +50,7 @@ namespace AT.HRMS.AssetsManagement.AssetsInventories
             // overwritten before the insert.
             assetsInventory.ProductNumber = await GenerateUniqueInvoiceNumberAsync();
 
-            await Repository.InsertAsync(assetsInventory);
+            await Repository.InsertAsync(assetsInventory, true);
             return ObjectMapper.Map<AssetsInventory, AssetsInventoryDto>(assetsInventory);
         }
 

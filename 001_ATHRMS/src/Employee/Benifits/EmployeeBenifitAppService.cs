@@ -2,7 +2,6 @@ using AT.HRMS.Allownce.AllowanceItems;
 using AT.HRMS.Allownce.AllowanceTypes;
 using AT.HRMS.BankDetails;
 using AT.HRMS.Employee.Employees;
-using AT.HRMS.Salary.EmployeeSalaries;
 using AT.HRMS.SalaryTypes;
 using Microsoft.AspNetCore.Authorization;
 using System;

@@ -5,9 +5,6 @@ using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
 using Volo.Abp.Domain.Repositories;
 using Volo.Abp.ObjectMapping;
-using Volo.Abp.Timing;
-using Volo.Abp.Users;
-using Volo.Abp.Uow;
 
 
 namespace AT.HRMS.Employee.BloodGroups

@@ -77,7 +77,7 @@ namespace AT.HRMS.Employee.Educations
                 return dto;
             }).ToList();
 
-            return new PagedResultDto<EmployeeEducationDto>(dtos.Count, dtos);
+            return new PagedResultDto<EmployeeEducationDto>(await AsyncExecuter.CountAsync(query), dtos);
         }
 
         /// <summary>

@@ -166,11 +166,11 @@ public class EmployeeLanguageAppService : CrudAppService<
     {
         if (sorting.IsNullOrEmpty())
         {
-            return $"eLanguage.{nameof(Language.Name)}";
+            return "lName";
         }
 
-        // The caller's text is appended as-is. A value of "Id desc" becomes "eLanguage.Id desc",
-        // so callers name members relative to that prefix.
-        return $"eLanguage.{sorting}";
+        // The caller's text is appended as-is. A value of "Id desc" becomes "e.Id desc", the
+        // entity's member in the projection, so callers name members relative to that prefix.
+        return $"e.{sorting}";
     }
 }

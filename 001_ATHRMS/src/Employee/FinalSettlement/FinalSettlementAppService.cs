@@ -15,7 +15,8 @@ using System.Linq.Dynamic.Core;
 using AT.HRMS.Employee.Employees;
 using AT.HRMS.Employee.DepartmentClearance;
 using AT.HRMS.Organization.Departments;
-using Microsoft.Data.SqlClient;
+using Npgsql;
+using NpgsqlTypes;
 
 
 namespace AT.HRMS.Employee.FinalSettlement
@@ -201,8 +202,8 @@ namespace AT.HRMS.Employee.FinalSettlement
                     command.CommandText = "SP_GetEmployeeAccountFinalSettlement";
                     command.CommandType = CommandType.StoredProcedure;
 
-                    command.Parameters.Add(new SqlParameter("EmployeeId", SqlDbType.Int) { Value = employeeId });
-                    command.Parameters.Add(new SqlParameter("SettlementDate", SqlDbType.DateTime) { Value = date });
+                    command.Parameters.Add(new NpgsqlParameter("EmployeeId", NpgsqlDbType.Integer) { Value = employeeId });
+                    command.Parameters.Add(new NpgsqlParameter("SettlementDate", NpgsqlDbType.Timestamp) { Value = date });
 
                     AccountClearaceDto dto = new AccountClearaceDto();
                     // Execute and read result

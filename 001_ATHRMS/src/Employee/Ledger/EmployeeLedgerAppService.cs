@@ -9,7 +9,8 @@ using AT.HRMS.FineManagement.FineAmounts;
 using AT.HRMS.Loan.LoanApplications;
 using AT.HRMS.Loan.LoanInstallments;
 using Microsoft.AspNetCore.Authorization;
-using Microsoft.Data.SqlClient;
+using Npgsql;
+using NpgsqlTypes;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using System;
@@ -103,9 +104,9 @@ IEmployeeLedgerService
             using var command = _dbContext.Database.GetDbConnection().CreateCommand();
             command.CommandText = "SP_GetEmployeeLedger";
             command.CommandType = CommandType.StoredProcedure;
-            command.Parameters.Add(new SqlParameter("EmployeeId", SqlDbType.Int) { Value = employeeId });
-            command.Parameters.Add(new SqlParameter("FromDate", SqlDbType.NVarChar) { Value = (object?)startDate?.ToString("yyyy-MM-dd") ?? DBNull.Value });
-            command.Parameters.Add(new SqlParameter("ToDate", SqlDbType.NVarChar) { Value = (object?)endDate?.ToString("yyyy-MM-dd") ?? DBNull.Value });
+            command.Parameters.Add(new NpgsqlParameter("EmployeeId", NpgsqlDbType.Integer) { Value = employeeId });
+            command.Parameters.Add(new NpgsqlParameter("FromDate", NpgsqlDbType.Varchar) { Value = (object?)startDate?.ToString("yyyy-MM-dd") ?? DBNull.Value });
+            command.Parameters.Add(new NpgsqlParameter("ToDate", NpgsqlDbType.Varchar) { Value = (object?)endDate?.ToString("yyyy-MM-dd") ?? DBNull.Value });
 
             var employeeLedgers = new List<EmployeeLedger>();
 

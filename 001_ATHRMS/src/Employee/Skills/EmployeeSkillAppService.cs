@@ -78,6 +78,7 @@ namespace AT.HRMS.Employee.Skills
                 query = query.Where(e => e.eSkill.EmployeeId == input.EmployeeId);
             }
 
+            var totalCount = await AsyncExecuter.CountAsync(query);
             query = query
                 .OrderBy(eSkill => NormalizeSorting(input.Sorting))
                 .Skip(input.SkipCount)
@@ -93,7 +94,7 @@ namespace AT.HRMS.Employee.Skills
             }).ToList();
 
             return new PagedResultDto<EmployeeSkillDto>(
-                employeeSkillDtos.Count,
+                totalCount,
                 employeeSkillDtos
             );
         }       

@@ -1,7 +1,6 @@
 using Volo.Abp.Application.Services;
 using Microsoft.AspNetCore.Authorization;
 using Volo.Abp.Application.Dtos;
-using Volo.Abp.Users;
 using AT.HRMS.Employee.Travel.TravelBy;
 using AT.HRMS.Employee.Travel.TravelWay;
 

@@ -88,7 +88,8 @@ public class ExpenseTransactionAppService :
 
         var query = from expenseTransaction in queryable
                     join expenseCategory in expenseCategoryQueryable
-                        on expenseTransaction.Id equals expenseCategory.ExpenseTransactionId
+                        on expenseTransaction.Id equals expenseCategory.ExpenseTransactionId into expenseCategories
+                    from expenseCategory in expenseCategories.DefaultIfEmpty()
                     where expenseTransaction.Id == id
                     select new
                     {

@@ -53,7 +53,7 @@ namespace AT.HRMS.FineManagement.FineAmounts
             // Two concurrent creates can read the same highest entry and get the same number.
             // Nothing here makes the read and the insert atomic.
             fineAmount.InvoiceNumber = await GenerateUniqueInvoiceNumberAsync();
-            await Repository.InsertAsync(fineAmount);
+            await Repository.InsertAsync(fineAmount, autoSave: true);
             return ObjectMapper.Map<FineAmount, Fine_Management.FineAmounts.FineAmountDto>(fineAmount);
         }
 

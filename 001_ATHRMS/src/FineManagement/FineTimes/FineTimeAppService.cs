@@ -139,7 +139,7 @@ namespace AT.HRMS.FineManagement.FineTimes
                     departmentName = department.Name
                 });
 
-            var query2 = query.OrderBy(fineAmount => NormalizeSorting(input.Sorting))
+            var query2 = query.OrderBy(NormalizeSorting(input.Sorting))
                               .Skip(input.SkipCount)
                               .Take(input.MaxResultCount);
 

@@ -5,6 +5,7 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 using AT.HRMS.LeaveSetting.Approval;
 using AT.HRMS.LeaveSetting.Type;
+using AT.HRMS.Permissions;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.EntityFrameworkCore;
 using Volo.Abp;
@@ -42,7 +43,7 @@ public class LeaveApplicationAppService : CrudAppService<LeaveApplication, Leave
 
         task.InvoiceNumber = await GenerateUniqueInvoiceNumberAsync();
 
-        await Repository.InsertAsync(task);
+        await Repository.InsertAsync(task, autoSave: true);
 
         return ObjectMapper.Map<LeaveApplication, LeaveApplicationDto>(task);
     }

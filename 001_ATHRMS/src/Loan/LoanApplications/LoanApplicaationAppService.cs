@@ -282,7 +282,7 @@ namespace AT.HRMS.Loan.LoanApplications
             return sorting switch
             {
                 "EmployeeName" => "employeeName", // Sort by employee name if needed
-                "Amount" => "loanApplication.Amount",
+                "Amount" => "loanApplication.LoanAmount",
                 _ => BuildLoanApplicationSorting(sorting)
             };
         }

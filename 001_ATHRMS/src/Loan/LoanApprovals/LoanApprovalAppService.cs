@@ -78,7 +78,7 @@ namespace AT.HRMS.Loan.LoanApprovals
                     // them.
                     approval,
                     statusName = LoanStatus.Name,
-                    employeeName = Employee.FullName,
+                    employeeName = Employee.Name,
                 });
 
             var dto = ObjectMapper.Map<LoanApproval, LoanApprovalDto>(queryResult.approval);
@@ -117,7 +117,7 @@ namespace AT.HRMS.Loan.LoanApprovals
                 {
                     approval,
                     statusName = LoanStatus.Name,
-                    employeeName = Employee.FullName,
+                    employeeName = Employee.Name,
 
 
                 }

@@ -248,8 +248,10 @@ namespace AT.HRMS.Loan.LoanReturns
 
             await AddLoanDisbursementLedgerEntryAsync(loanReturnMaster);
 
-            // 3. Call base implementation
-            return await base.CreateAsync(input);
+            // 3. Save this master (its details mapped with it) so the generated number is kept
+            await CheckCreatePolicyAsync();
+            await Repository.InsertAsync(loanReturnMaster, autoSave: true);
+            return ObjectMapper.Map<LoanReturn, LoanReturnDto>(loanReturnMaster);
         }
 
         private async Task AddLoanDisbursementLedgerEntryAsync(LoanReturn loanReturn)

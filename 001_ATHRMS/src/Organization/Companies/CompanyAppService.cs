@@ -99,7 +99,7 @@ namespace AT.HRMS.Organization.Companies
                         (compnay, companyType) => new { compnay, companyType.TypeName })
                     );
 
-            searchResult = searchResult.OrderBy(company => NormalizeSorting(input.Sorting));
+            searchResult = searchResult.OrderBy(NormalizeSorting(input.Sorting));
 
             // Skip and Take go into the database query, so only one page is loaded. With SkipCount
             // 20 and MaxResultCount 10, rows 21 to 30 come back.
@@ -129,16 +129,16 @@ namespace AT.HRMS.Organization.Companies
         }
 
         /// <summary>
-        /// Adds the "company." prefix. A null or empty sort gives "company.Name", and "Name desc"
-        /// gives "company.Name desc".
+        /// Adds the "compnay." prefix, the joined row's member. A null or empty sort gives
+        /// "compnay.Name", and "Name desc" gives "compnay.Name desc".
         /// </summary>
         private static string NormalizeSorting(string sorting)
         {
             if (sorting.IsNullOrEmpty())
             {
-                return $"company.{nameof(Company.Name)}";
+                return $"compnay.{nameof(Company.Name)}";
             }
-            return $"company.{sorting}";
+            return $"compnay.{sorting}";
 
         }
     }

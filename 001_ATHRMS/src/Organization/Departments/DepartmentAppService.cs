@@ -11,7 +11,6 @@ using Volo.Abp.Application.Services;
 using Volo.Abp.Domain.Entities;
 using Volo.Abp.Identity;
 using Volo.Abp.ObjectMapping;
-using Volo.Abp.Users;
 
 namespace AT.HRMS.Organization.Departments
 {
@@ -67,11 +66,10 @@ namespace AT.HRMS.Organization.Departments
                             };
 
 
-            // The lambda ignores its parameter and returns the sort string, which the dynamic LINQ
-            // overload parses with "dept" as the element name; when no sorting is given, the order
-            // is by department name.
+            // The dynamic LINQ overload parses the sort string against the joined row; when no
+            // sorting is given, the order is by department name.
             var query = loigicall
-                                   .OrderBy(dept => NormalizeSorting(input.Sorting));
+                                   .OrderBy(NormalizeSorting(input.Sorting));
 
 
 
@@ -103,12 +101,12 @@ namespace AT.HRMS.Organization.Departments
         {
             if (sorting.IsNullOrEmpty())
             {
-                return $"dept.Name";
+                return $"department.Name";
             }
 
-            // The client's sort text goes straight into the dynamic expression after the "dept."
-            // prefix.
-            return $"dept.{sorting}";
+            // The client's sort text goes straight into the dynamic expression after the
+            // "department." prefix.
+            return $"department.{sorting}";
         }
 
         public override async Task<DepartmentDto> CreateAsync(CreateUpdateDepartmentDto input)
@@ -119,7 +117,7 @@ namespace AT.HRMS.Organization.Departments
             var department = ObjectMapper.Map<CreateUpdateDepartmentDto, Department>(input);
             department.Code = newCode;
 
-            await Repository.InsertAsync(department);
+            await Repository.InsertAsync(department, autoSave: true);
 
             return ObjectMapper.Map<Department, DepartmentDto>(department);
         }

@@ -4,6 +4,7 @@ using System.Linq.Dynamic.Core;
 using System.Threading.Tasks;
 using AT.HRMS.Employee.Employees;
 using AT.HRMS.Organization.Departments;
+using AT.HRMS.Permissions;
 using Microsoft.AspNetCore.Authorization;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
@@ -88,7 +89,7 @@ public class OffdayWorkAppService : CrudAppService<OffdayWork, OffdayWorkDto, in
                 departmentName = department.Name
             };
 
-        query = query.OrderBy(offdaywork => NormalizeSorting(input.Sorting))
+        query = query.OrderBy(NormalizeSorting(input.Sorting))
                      .Skip(input.SkipCount)
                      .Take(input.MaxResultCount);
 
@@ -111,13 +112,13 @@ public class OffdayWorkAppService : CrudAppService<OffdayWork, OffdayWorkDto, in
     
     /// <summary>
     /// Prefixes the property name because the query rows are anonymous objects that wrap the entity
-    /// as "offdaywork". With no sorting given, it sorts by Name.
+    /// as "offdaywork". With no sorting given, it sorts by Id (a record has no Name).
     /// </summary>
     private static string NormalizeSorting(string? sorting)
     {
         if (string.IsNullOrEmpty(sorting))
         {
-            return $"offdaywork.Name";
+            return $"offdaywork.Id";
         }
 
         return $"offdaywork.{sorting}";

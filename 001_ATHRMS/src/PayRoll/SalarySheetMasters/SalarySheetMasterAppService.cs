@@ -4,6 +4,7 @@ using AT.HRMS.PayRoll.SalarySheets;
 using AT.HRMS.PayRoll.Salarysheetmasters;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.EntityFrameworkCore;
+using System.Linq.Dynamic.Core;
 using Volo.Abp;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
@@ -132,7 +133,6 @@ public class SalarySheetMasterAppService :
             await AsyncExecuter.ToListAsync(
                 queryWithJoin
                     .OrderBy(
-                        salarySheetMasters =>
                             NormalizeSorting(input.Sorting))
                     .Skip(input.SkipCount)
                     .Take(input.MaxResultCount));
@@ -168,9 +168,9 @@ public class SalarySheetMasterAppService :
         // prefixed with the alias used in the query.
         if (sorting.IsNullOrEmpty())
         {
-            return "salarySheetMasters.Name";
+            return "salarySheetMaster.Id";
         }
 
-        return $"salarySheetMasters.{sorting}";
+        return $"salarySheetMaster.{sorting}";
     }
 }

@@ -22,7 +22,6 @@ using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
 using Volo.Abp.Domain.Repositories;
 using Volo.Abp.Validation;
-using Volo.Abp.Validation.Localization;
 using static System.Collections.Specialized.BitVector32;
 
 

@@ -1,11 +1,9 @@
 using Microsoft.AspNetCore.Authorization;
-using AT.HRMS.MultiTenancy;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
 using Volo.Abp.Domain.Entities;
 using Volo.Abp.Domain.Repositories;
 using Volo.Abp.ObjectMapping;
-using Volo.Abp.Users;
 
 namespace AT.HRMS.Recruitment.RecruitmentBenifits
 {

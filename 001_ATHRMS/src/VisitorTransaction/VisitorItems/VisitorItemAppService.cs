@@ -36,7 +36,7 @@ namespace AT.HRMS.VisitorTransaction.VisitorItems
             var queryable = await Repository.GetQueryableAsync();
 
             var query = from item in queryable
-                        join transaction in await _visitorItemRepository.GetQueryableAsync() on item.VisitorTransactionId equals transaction.Id
+                        join transaction in await _visitorTransactionRepository.GetQueryableAsync() on item.VisitorTransactionId equals transaction.Id
                         where item.Id == id
                         select new { item, TransactionName = transaction.Name };
 
@@ -54,7 +54,7 @@ namespace AT.HRMS.VisitorTransaction.VisitorItems
         public override async Task<PagedResultDto<VisitorItemDto>> GetListAsync(PagedAndSortedResultRequestDto input)
         {
             var queryable = await Repository.GetQueryableAsync();
-            var transactionQueryable = await _visitorItemRepository.GetQueryableAsync();
+            var transactionQueryable = await _visitorTransactionRepository.GetQueryableAsync();
 
             var query = from item in queryable
                         join transaction in transactionQueryable on item.VisitorTransactionId equals transaction.Id

@@ -7,6 +7,8 @@ namespace AT.HRMS.Employee.Benifits
     {
         public int EmployeeId { get; set; }
         public int? BankDetailId { get; set; }
+        public decimal SocialSecurity { get; set; }
+        public decimal ProvidentFund { get; set; }
         public int? BankId { get; set; }
         public string? AccountNumber { get; set; }
         public string? AccountName { get; set; }

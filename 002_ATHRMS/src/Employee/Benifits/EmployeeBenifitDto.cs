@@ -11,6 +11,8 @@ namespace AT.HRMS.Employee.Benifits
     {
         public int EmployeeId { get; set; }
         public int BankDetailId { get; set; }
+        public decimal SocialSecurity { get; set; }
+        public decimal ProvidentFund { get; set; }
         public List<AllowanceItemDto> AllowanceItemDtos { get; set; } = new();
     }
 }

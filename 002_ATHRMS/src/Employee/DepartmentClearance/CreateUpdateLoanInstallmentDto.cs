@@ -11,5 +11,12 @@ namespace AT.HRMS.Employee.DepartmentClearance
         public decimal Amount { get; set; }
         public DateTime Date { get; set; }
         public bool IsPaid { get; set; }
+        public int EmployeeId { get; set; }
+        public int DepartmentId { get; set; }
+        public int FinalSettlementsId { get; set; }
+        public DateTime ClearanceDate { get; set; }
+        public bool IsCleared { get; set; }
+        public string Remarks { get; set; } = string.Empty;
+        public string ClearanceDetail { get; set; } = string.Empty;
     }
 }

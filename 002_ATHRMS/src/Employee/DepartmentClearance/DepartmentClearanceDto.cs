@@ -10,6 +10,7 @@ namespace AT.HRMS.Employee.DepartmentClearance
     {
         public int EmployeeId { get; set; }
         public int DepartmentId { get; set; }
+        public int FinalSettlementsId { get; set; }
         public string DepartmentName { get; set; } = string.Empty;
         public DateTime ClearanceDate { get; set; }
         public bool IsCleared { get; set; }

@@ -13,6 +13,7 @@ namespace AT.HRMS.Employee.FinalSettlement
     {
         public int EmployeeId { get; set; }
         public int DepartmentId { get; set; }
+        public int FinalSettlementsId { get; set; }
         public DateTime ClearanceDate { get; set; }
         public bool IsCleared { get; set; }
         public string Remarks { get; set; } = string.Empty;

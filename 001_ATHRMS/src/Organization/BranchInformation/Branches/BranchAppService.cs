@@ -67,7 +67,7 @@ namespace AT.HRMS.Organization.BranchInformation.Branches
       // one.
       branch.BranchCode = code;
 
-      await Repository.InsertAsync(branch);
+      await Repository.InsertAsync(branch, autoSave: true);
       return ObjectMapper.Map<Branch, BranchDto>(branch);
     }
 
