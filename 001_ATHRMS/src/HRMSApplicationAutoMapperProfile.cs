@@ -361,7 +361,7 @@ public class HRMSApplicationAutoMapperProfile : Profile
 
         CreateMap<AssetsInventory, AssetsInventoryDto>();
         CreateMap<CreateUpdateAssetsInventoryDto, AssetsInventory>();
-        CreateMap<AssetsInventory, AssetsInventoryLookupDto>();
+        CreateMap<AssetsInventory, AssetsInventoryLookupDto>().ForMember(d => d.Name, opt => opt.MapFrom(e => e.AssetsName));
 
         CreateMap<AssetNonConsumable, AssetNonConsumableLookupDto>();
 
@@ -387,11 +387,11 @@ public class HRMSApplicationAutoMapperProfile : Profile
         //RECRUITMENT
         CreateMap<ExperienceLevel, ExperienceLevelDto>();
         CreateMap<CreateUpdateExperienceLevelDto, ExperienceLevel>();
-        CreateMap<ExperienceLevel, ExperienceLevelLookUpDto>();
+        CreateMap<ExperienceLevel, ExperienceLevelLookUpDto>().ForMember(d => d.Name, opt => opt.MapFrom(e => e.Title));
 
         CreateMap<EducationLevel, EducationLevelDto>();
         CreateMap<CreateUpdateEducationLevelDto, EducationLevel>();
-        CreateMap<EducationLevel, EducationLevelLookUpDto>();
+        CreateMap<EducationLevel, EducationLevelLookUpDto>().ForMember(d => d.Name, opt => opt.MapFrom(e => e.Title));
 
         CreateMap<JobFunction, JobFunctionDto>();
         CreateMap<CreateUpdateJobFunctionDto, JobFunction>();
@@ -452,7 +452,7 @@ public class HRMSApplicationAutoMapperProfile : Profile
         CreateMap<CreateUpdateMachineDto, Machine>();
 
         CreateMap<Machine, IpAddressLookUpDto>();
-        CreateMap<Machine, PortLookUpDto>();
+        CreateMap<Machine, PortLookUpDto>().ForMember(d => d.PortNo, opt => opt.MapFrom(e => e.Port.ToString()));
         CreateMap<Machine, MachineNameTypeLookupDto>();
 
         // A second map for the same Attendance to AttendanceDto pair is declared here without the
@@ -497,6 +497,7 @@ public class HRMSApplicationAutoMapperProfile : Profile
 
         // OwnerShipType mappings
         CreateMap<OwnerShipType, OwnerShipTypeLookupDto>();
+        CreateMap<AssetsManagement.PackSizes.PackSize, PackSizeLookupDto>();
         CreateMap<AssetsAllocationsItem, AssetsAllocationsItemDto>();
         CreateMap<CreateUpdateAssetsAllocationsItemDto, AssetsAllocationsItem>();
         CreateMap<AllowanceItem, AllowanceItemDto>();
@@ -544,8 +545,8 @@ public class HRMSApplicationAutoMapperProfile : Profile
         CreateMap<Recruitment.Candidates.Educations.Grades.Grade, GradeLookupDto>();
         CreateMap<ChartOfAccount, ChartOfAccountDto>();
         CreateMap<CreateUpdateChartOfAccountDto, ChartOfAccount>();
-        CreateMap<AccountType, AccountTypeLookupDto>();
-        CreateMap<ChartOfAccount, ChartOfAccountLookupDto>();
+        CreateMap<AccountType, AccountTypeLookupDto>().ForMember(d => d.Name, opt => opt.MapFrom(e => e.AccountTypeName));
+        CreateMap<ChartOfAccount, ChartOfAccountLookupDto>().ForMember(d => d.Name, opt => opt.MapFrom(e => e.AccountName));
 
 
     }

@@ -86,3 +86,32 @@ WHERE NOT EXISTS (SELECT 1 FROM "AppLanguageSkills" WHERE "SkillName" = v);
 INSERT INTO "AppEmployeeStatuses" ("Name")
 SELECT v FROM (VALUES ('Active'), ('Probation'), ('Resigned')) AS s(v)
 WHERE NOT EXISTS (SELECT 1 FROM "AppEmployeeStatuses" WHERE "Name" = v);
+-- Countries, provinces, states, banks, salary payment types, vehicle types, ownership types,
+-- non-consumable assets (of no assets type yet) and pack sizes, which LookUpAppService lists.
+INSERT INTO "AppCountries" ("Name")
+SELECT v FROM (VALUES ('Pakistan'), ('Bangladesh'), ('United Arab Emirates')) AS s(v)
+WHERE NOT EXISTS (SELECT 1 FROM "AppCountries" WHERE "Name" = v);
+INSERT INTO "AppProvinces" ("Name")
+SELECT v FROM (VALUES ('Punjab'), ('Sindh'), ('Khyber Pakhtunkhwa'), ('Balochistan')) AS s(v)
+WHERE NOT EXISTS (SELECT 1 FROM "AppProvinces" WHERE "Name" = v);
+INSERT INTO "AppStates" ("Name")
+SELECT v FROM (VALUES ('Dhaka'), ('Chittagong'), ('Dubai')) AS s(v)
+WHERE NOT EXISTS (SELECT 1 FROM "AppStates" WHERE "Name" = v);
+INSERT INTO "AppBanks" ("BankCode", "Name")
+SELECT c, v FROM (VALUES ('HBL', 'Habib Bank Limited'), ('MCB', 'MCB Bank Limited'), ('UBL', 'United Bank Limited')) AS s(c, v)
+WHERE NOT EXISTS (SELECT 1 FROM "AppBanks" WHERE "BankCode" = c);
+INSERT INTO "AppSalaryPaymentTypes" ("Name")
+SELECT v FROM (VALUES ('Cash'), ('Bank Transfer'), ('Cheque')) AS s(v)
+WHERE NOT EXISTS (SELECT 1 FROM "AppSalaryPaymentTypes" WHERE "Name" = v);
+INSERT INTO "AppVehicleTypes" ("Name")
+SELECT v FROM (VALUES ('Car'), ('Motorcycle'), ('Van')) AS s(v)
+WHERE NOT EXISTS (SELECT 1 FROM "AppVehicleTypes" WHERE "Name" = v);
+INSERT INTO "AppOwnerShipTypes" ("Name")
+SELECT v FROM (VALUES ('Owned'), ('Leased'), ('Rented')) AS s(v)
+WHERE NOT EXISTS (SELECT 1 FROM "AppOwnerShipTypes" WHERE "Name" = v);
+INSERT INTO "AppAssetNonConsumables" ("AssetsTypeId", "Name")
+SELECT 0, v FROM (VALUES ('Office Chair'), ('Desk'), ('Cabinet')) AS s(v)
+WHERE NOT EXISTS (SELECT 1 FROM "AppAssetNonConsumables" WHERE "Name" = v);
+INSERT INTO "AppPackSizes" ("Name")
+SELECT v FROM (VALUES ('Single'), ('Box of 10'), ('Carton of 50')) AS s(v)
+WHERE NOT EXISTS (SELECT 1 FROM "AppPackSizes" WHERE "Name" = v);

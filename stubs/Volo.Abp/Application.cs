@@ -35,22 +35,12 @@ namespace Volo.Abp.Application.Dtos
     }
 
     [Serializable]
-    public class CreationAuditedEntityDto<TKey> : EntityDto<TKey>
+    public class FullAuditedEntityDto<TKey> : EntityDto<TKey>
     {
         public DateTime CreationTime { get; set; }
         public Guid? CreatorId { get; set; }
-    }
-
-    [Serializable]
-    public class AuditedEntityDto<TKey> : CreationAuditedEntityDto<TKey>
-    {
         public DateTime? LastModificationTime { get; set; }
         public Guid? LastModifierId { get; set; }
-    }
-
-    [Serializable]
-    public class FullAuditedEntityDto<TKey> : AuditedEntityDto<TKey>
-    {
         public bool IsDeleted { get; set; }
         public Guid? DeleterId { get; set; }
         public DateTime? DeletionTime { get; set; }
@@ -174,15 +164,6 @@ namespace Volo.Abp.Application.Services
     {
     }
 
-    public interface ICrudAppService<TEntityDto, in TKey, in TGetListInput, in TCreateUpdateInput> : IApplicationService
-    {
-        Task<TEntityDto> GetAsync(TKey id);
-        Task<PagedResultDto<TEntityDto>> GetListAsync(TGetListInput input);
-        Task<TEntityDto> CreateAsync(TCreateUpdateInput input);
-        Task<TEntityDto> UpdateAsync(TKey id, TCreateUpdateInput input);
-        Task DeleteAsync(TKey id);
-    }
-
     public abstract class ApplicationService : IApplicationService, ITransientDependency
     {
         /// <summary>Set by the controller activator, as ABP's property injection sets it.</summary>
@@ -211,7 +192,7 @@ namespace Volo.Abp.Application.Services
     }
 
     public abstract class CrudAppService<TEntity, TEntityDto, TKey, TGetListInput, TCreateUpdateInput>
-        : ApplicationService, ICrudAppService<TEntityDto, TKey, TGetListInput, TCreateUpdateInput>
+        : ApplicationService
         where TEntity : class, IEntity<TKey>
     {
         protected IRepository<TEntity, TKey> Repository { get; }

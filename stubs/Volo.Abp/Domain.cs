@@ -60,26 +60,7 @@ namespace Volo.Abp.Auditing
 
 namespace Volo.Abp.Domain.Entities.Auditing
 {
-    public abstract class CreationAuditedAggregateRoot<TKey> : AggregateRoot<TKey>, IHasCreationTime
-    {
-        public virtual DateTime CreationTime { get; set; }
-        public virtual Guid? CreatorId { get; set; }
-    }
-
-    public abstract class AuditedAggregateRoot<TKey> : CreationAuditedAggregateRoot<TKey>, IHasModificationTime
-    {
-        public virtual DateTime? LastModificationTime { get; set; }
-        public virtual Guid? LastModifierId { get; set; }
-    }
-
-    public abstract class FullAuditedAggregateRoot<TKey> : AuditedAggregateRoot<TKey>, IHasDeletionTime
-    {
-        public virtual bool IsDeleted { get; set; }
-        public virtual Guid? DeleterId { get; set; }
-        public virtual DateTime? DeletionTime { get; set; }
-    }
-
-    public abstract class FullAuditedEntity<TKey> : Entity<TKey>, IHasCreationTime, IHasModificationTime, IHasDeletionTime
+    public abstract class FullAuditedAggregateRoot<TKey> : AggregateRoot<TKey>, IHasCreationTime, IHasModificationTime, IHasDeletionTime
     {
         public virtual DateTime CreationTime { get; set; }
         public virtual Guid? CreatorId { get; set; }

@@ -293,7 +293,9 @@ public class LoansTests : HRMSTestBase
         Assert.Equal(new[] { 300m, 200m }, lines.Select(x => x.GetProperty("amount").GetDecimal()).OrderDescending());
         var page = await Get("/api/app/advance-bulk?MaxResultCount=1");
         Assert.True(page.GetProperty("totalCount").GetInt64() >= 2);
-        Assert.Equal("Loans dept", page.GetProperty("items")[0].GetProperty("departmentName").GetString());
+        Assert.Single(page.GetProperty("items").EnumerateArray());
+        var mine = (await Get("/api/app/advance-bulk?MaxResultCount=1000")).GetProperty("items").EnumerateArray().Single(x => Id(x) == Id(first));
+        Assert.Equal("Loans dept", mine.GetProperty("departmentName").GetString());
         await Put($"/api/app/advance-bulk/{Id(first)}", new
         {
             departmentId = dept, transactionDate = "2026-05-01", totalAmount = 400,

@@ -4,7 +4,6 @@ using System.IO;
 using Microsoft.AspNetCore.Authorization;
 using Volo.Abp.Content;
 using Volo.Abp.Domain.Repositories;
-using Volo.Abp.Json;
 using Microsoft.Extensions.Hosting;
 using System.Collections.Generic;
 
@@ -17,14 +16,14 @@ public class FileManagerAppService : HRMSAppService, IFileManagerService
     public FileManagerAppService(IHostEnvironment hostEnvironment)
     {
         _hostEnvironment = hostEnvironment;
-        DefaultFileManagerURL = _hostEnvironment.ContentRootPath + @"\wwwroot\";
+        DefaultFileManagerURL = _hostEnvironment.ContentRootPath + @"/wwwroot/";
     }
     public string UploadFile(IRemoteStreamContent file)
     {
 
         Stream stream= file.GetStream();
         Guid newFileName = Guid.NewGuid();
-        string filePath = $@"FileManager\{newFileName}_{Path.GetFileName(file.FileName)}";
+        string filePath = $@"FileManager/{newFileName}_{Path.GetFileName(file.FileName)}";
         using (var theFileStream = new FileStream(GetFullPath(filePath), FileMode.Create))
         {
             stream.CopyTo(theFileStream);

@@ -103,7 +103,7 @@ namespace AT.HRMS.Reports
         {
             try
             {
-                var folderPath = Directory.GetCurrentDirectory() + @"\wwwroot";
+                var folderPath = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
                 var reportPath = Path.Combine(folderPath, "RdlcReports", "RptLoanReturnReport.rdlc");
 
                 // Fetch data step by step from repositories

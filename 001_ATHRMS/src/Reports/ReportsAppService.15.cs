@@ -78,14 +78,14 @@ namespace AT.HRMS.Reports
                     select new
                     {
                         EmployeeId = emp.EmployeeId,
-                        EmployeeCode = emp.EmployeeCode,
+                        EmployeeCode = emp.Code,
                         BranchName = Empbrnch != null ? Empbrnch.Name : "Not any",
                         JoiningDate = emp.JoiningDate,
                         DepartmentName = deparartment != null ? deparartment.Name : "Not any",
                         DesignationName = designation != null ? designation.Name : "Not any",
                         BankName = bankName != null ? bankName.Name : "UnKnown",
                         AccountNo = bankDetail != null ? bankDetail.AccountNo : "UnKnown",
-                        FirstName = emp.FirstName,
+                        FirstName = emp.Name,
                         AbsentAmount= salarySheet.AbsentAmount,
                         OverTime = salarySheet.OverTime,
                         AbsentDays = salarySheet.AbsentDays,

@@ -15,7 +15,7 @@ namespace AT.HRMS.Reports
         /// Builds the open-positions report in the requested render type and returns it as a
         /// downloadable stream named "JobPositions".
         /// </summary>
-        public async Task<IRemoteStreamContent> GetJobPositionReport(RenderType Type)
+        private async Task<IRemoteStreamContent> GetJobPositionReport(RenderType Type)
         {
             try
             {

@@ -99,11 +99,7 @@ namespace AT.HRMS.Reports
             {
                 var baseDirectory = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
                 var reportPath = Path.Combine(baseDirectory, "RdlcReports", "RptJobPosition.rdlc");
-                // This report is given no parameters, so the template has to supply or fetch its
-                // own data.
-                return new RemoteStreamContent(
-                     CreateReportFileService.CreateReportFileFunction(reportPath, new Dictionary<string, object>(), Type), "JobPosition", CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"), null
-                    );
+                return await GetJobPositionReport(Type);
             }
             catch (Exception ex)
             {
