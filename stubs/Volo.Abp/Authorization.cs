@@ -96,6 +96,7 @@ namespace Volo.Abp.Authorization.Permissions
             {
                 provider.Define(this);
             }
+            _groups.SelectMany(g => g.Permissions).ToList().ForEach(AddName);
         }
 
         public PermissionGroupDefinition AddGroup(string name)
@@ -105,24 +106,16 @@ namespace Volo.Abp.Authorization.Permissions
             return group;
         }
 
-        public IReadOnlyCollection<string> GetNames()
+        public IReadOnlyCollection<string> GetNames() => _names;
+
+        /// <summary>A name defined twice is refused, as ABP refuses it.</summary>
+        private void AddName(PermissionDefinition permission)
         {
-            lock (_names)
+            if (!_names.Add(permission.Name))
             {
-                if (_names.Count == 0)
-                {
-                    void Add(PermissionDefinition permission)
-                    {
-                        if (!_names.Add(permission.Name))
-                        {
-                            throw new AbpException("There is already an existing permission with name: " + permission.Name);
-                        }
-                        permission.Children.ForEach(Add);
-                    }
-                    _groups.SelectMany(g => g.Permissions).ToList().ForEach(Add);
-                }
-                return _names;
+                throw new AbpException("There is already an existing permission with name: " + permission.Name);
             }
+            permission.Children.ForEach(AddName);
         }
     }
 
