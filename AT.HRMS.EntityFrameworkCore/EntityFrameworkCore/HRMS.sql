@@ -80,9 +80,9 @@ WHERE NOT EXISTS (SELECT 1 FROM "AppDocumentTypes" WHERE "Name" = v);
 INSERT INTO "AppLanguages" ("Name")
 SELECT v FROM (VALUES ('English'), ('Urdu'), ('Arabic')) AS s(v)
 WHERE NOT EXISTS (SELECT 1 FROM "AppLanguages" WHERE "Name" = v);
-INSERT INTO "AppLanguageSkills" ("Name", "SkillName")
-SELECT v, v FROM (VALUES ('Basic'), ('Intermediate'), ('Fluent')) AS s(v)
-WHERE NOT EXISTS (SELECT 1 FROM "AppLanguageSkills" WHERE "SkillName" = v);
+INSERT INTO "AppLanguageSkills" ("Name")
+SELECT v FROM (VALUES ('Basic'), ('Intermediate'), ('Fluent')) AS s(v)
+WHERE NOT EXISTS (SELECT 1 FROM "AppLanguageSkills" WHERE "Name" = v);
 INSERT INTO "AppEmployeeStatuses" ("Name")
 SELECT v FROM (VALUES ('Active'), ('Probation'), ('Resigned')) AS s(v)
 WHERE NOT EXISTS (SELECT 1 FROM "AppEmployeeStatuses" WHERE "Name" = v);

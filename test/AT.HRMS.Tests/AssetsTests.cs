@@ -243,7 +243,7 @@ public class AssetsTests : HRMSTestBase
     [Fact]
     public async Task Expense_claims_are_created_with_lines_read_listed_updated_and_deleted()
     {
-        var (employee, _) = await Employee();
+        var (employee, name) = await Employee();
         var first = Id(await Post(Expense, new
         {
             employeeId = employee, paymentMethodId = 1, transactionDate = "2026-03-01", amount = 30.5, payee = "Shell",
@@ -259,6 +259,7 @@ public class AssetsTests : HRMSTestBase
         var page = await Get($"{Expense}?Sorting=id desc&MaxResultCount=3");
         Assert.Equal(new[] { second, first }, Items(page).Select(Id));
         Assert.Equal(2, Find(page, first).GetProperty("expenseCategoryDto").GetArrayLength());
+        Assert.Equal(name, Str(Find(page, first), "employeeName"));
 
         // An update replaces the lines.
         await Put($"{Expense}/{first}", new
@@ -317,18 +318,21 @@ public class AssetsTests : HRMSTestBase
     {
         const string url = "/api/app/visitor-transaction";
         var type = Id(await Post("/api/app/visitor-type", new { name = "Contractor" }));
-        var first = Id(await Post(url, new { name = "Ann", cnic = "12345", purpose = "Repair", visitorTypeId = type, arrivalTime = "2026-04-01T09:00:00" }));
+        var (host, hostName) = await Employee();
+        var first = Id(await Post(url, new { name = "Ann", cnic = "12345", purpose = "Repair", visitorTypeId = type, visitToEmployeeId = host, arrivalTime = "2026-04-01T09:00:00" }));
         var second = Id(await Post(url, new { name = "Ben", visitorTypeId = 0 }));
         await Post("/api/app/visitor-item", new { visitorTransactionId = first, name = "Toolbox" });
 
         var read = await Get($"{url}/{first}");
         Assert.Equal("Contractor", Str(read, "visitorTypeName"));
+        Assert.Equal(hostName, Str(read, "visitToEmployeeName"));
         Assert.Equal("", Str(read, "departmentName"));
         Assert.Equal("Toolbox", Str(read.GetProperty("visitorItemDtos").EnumerateArray().Single(), "name"));
 
         // The list is not paged, and a visit whose type is missing is kept with no type name.
         var list = await Get($"{url}?MaxResultCount=1");
         Assert.Null(Str(Find(list, second), "visitorTypeName"));
+        Assert.Equal(hostName, Str(Find(list, first), "visitToEmployeeName"));
         Assert.Single(Find(list, first).GetProperty("visitorItemDtos").EnumerateArray());
 
         Assert.Equal("Ann B", Str(await Put($"{url}/{first}", new { name = "Ann B", visitorTypeId = type }), "name"));

@@ -170,9 +170,9 @@ public class EmployeesTests : HRMSTestBase
     {
         var e = await Emp();
         await Crud("employee-language",
-            new { employeeId = e, languageId = 1, readingSkill = 3, writtingSkill = 2, understandingSkill = 3, speakingSkill = 1 },
-            new { employeeId = e, languageId = 2, readingSkill = 1, speakingSkill = 2 },
-            new { employeeId = e, languageId = 3, readingSkill = 2 },
+            new { employeeId = e, languageId = 1, readingSkillId = 3, writingSkillId = 2, understandingSkillId = 3, speakingSkillId = 1 },
+            new { employeeId = e, languageId = 2, readingSkillId = 1, speakingSkillId = 2 },
+            new { employeeId = e, languageId = 3, readingSkillId = 2 },
             "speakingSkillName", "Intermediate", null, null);
         var left = (await Get($"/api/app/employee-language?EmployeeId={e}&Sorting=languageId desc")).GetProperty("items")[0];
         Assert.Equal("Arabic", Str(left, "languageName"));

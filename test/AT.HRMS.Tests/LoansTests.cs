@@ -139,15 +139,15 @@ public class LoansTests : HRMSTestBase
         var (_, a, b) = await Staff();
         var status = Id(await Post("/api/app/loan-status", new { name = "Approved" }));
         var loan = Id(await Loan(a, 100));
-        var first = Id(await Post("/api/app/loan-approval", new { loanApplicationId = loan, loanStatusId = status, loanStatus = status, employeeId = a, details = "ok" }));
-        var second = Id(await Post("/api/app/loan-approval", new { loanApplicationId = loan, loanStatusId = status, loanStatus = status, employeeId = b, details = "ok too" }));
+        var first = Id(await Post("/api/app/loan-approval", new { loanApplicationId = loan, loanStatusId = status, employeeId = a, details = "ok" }));
+        var second = Id(await Post("/api/app/loan-approval", new { loanApplicationId = loan, loanStatusId = status, employeeId = b, details = "ok too" }));
         var read = await Get($"/api/app/loan-approval/{first}");
         Assert.Equal("Approved", read.GetProperty("loanStatusName").GetString());
         Assert.Equal("Lena Borrower", read.GetProperty("employeeName").GetString());
         var list = await Get("/api/app/loan-approval");
         Assert.Equal(list.GetProperty("totalCount").GetInt64(), list.GetProperty("items").GetArrayLength());
         Assert.Contains(list.GetProperty("items").EnumerateArray(), x => Id(x) == second && x.GetProperty("employeeName").GetString() == "Gary Guarantor");
-        Assert.Equal("changed", (await Put($"/api/app/loan-approval/{second}", new { loanApplicationId = loan, loanStatus = status, employeeId = b, details = "changed" })).GetProperty("details").GetString());
+        Assert.Equal("changed", (await Put($"/api/app/loan-approval/{second}", new { loanApplicationId = loan, loanStatusId = status, employeeId = b, details = "changed" })).GetProperty("details").GetString());
         await Delete($"/api/app/loan-approval/{second}");
         Assert.DoesNotContain((await Get("/api/app/loan-approval")).GetProperty("items").EnumerateArray(), x => Id(x) == second);
     }

@@ -40,7 +40,7 @@ public class RecruitmentTests : HRMSTestBase
         Post("/api/app/job-position", new { name, jobTitle = name + " title", positionName = name + " position", departmentId, employmentTypeId = typeId, educationLevelId, jobFunctionId, minSalary = 100, maxSalary = 200, benifitIds = benifitIds ?? Array.Empty<int>() });
 
     private Task<JsonElement> Candidate(int jobPositionId, string firstName, string appliedDate = "2026-01-05T00:00:00") =>
-        Post("/api/app/candidate", new { name = firstName + " Khan", firstName, lastName = "Khan", appliedDate, cityId = 0, jobPositionId, positionId = jobPositionId, genderId = 1, maritalStatusId = 2 });
+        Post("/api/app/candidate", new { name = firstName + " Khan", firstName, lastName = "Khan", appliedDate, cityId = 0, jobPositionId, genderId = 1, maritalStatusId = 2 });
 
     [Theory]
     [InlineData("qualification-skill", "name")]
@@ -171,7 +171,7 @@ public class RecruitmentTests : HRMSTestBase
         var all = await Get("/api/app/candidate?MaxResultCount=1000");
         Assert.Contains(Items(all), c => Id(c) == Id(first));
 
-        var updated = await Put($"/api/app/candidate/{Id(first)}", new { name = "Ali K", firstName = "Ali", lastName = "K", appliedDate = "2026-03-01T00:00:00", jobPositionId = Id(job), positionId = Id(job), genderId = 1, maritalStatusId = 1 });
+        var updated = await Put($"/api/app/candidate/{Id(first)}", new { name = "Ali K", firstName = "Ali", lastName = "K", appliedDate = "2026-03-01T00:00:00", jobPositionId = Id(job), genderId = 1, maritalStatusId = 1 });
         Assert.Equal("K", updated.GetProperty("lastName").GetString());
         Assert.Equal(first.GetProperty("code").GetString(), updated.GetProperty("code").GetString());
 

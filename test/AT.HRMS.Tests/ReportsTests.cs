@@ -311,7 +311,7 @@ public class ReportsTests : HRMSTestBase
         var city = R2Id(await Post("/api/app/city", new { name = tag + " city" }));
         var type = R2Id(await Post("/api/app/employment-type", new { name = tag }));
         var job = R2Id(await Post("/api/app/job-position", new { name = tag, jobTitle = tag + " title", departmentId = dept, employmentTypeId = type, benifitIds = Array.Empty<int>() }));
-        await Post("/api/app/candidate", new { name = tag, firstName = tag, lastName = "K", appliedDate = "2026-01-05", cityId = city, jobPositionId = job, positionId = job, genderId = 1, maritalStatusId = 1 });
+        await Post("/api/app/candidate", new { name = tag, firstName = tag, lastName = "K", appliedDate = "2026-01-05", cityId = city, jobPositionId = job, genderId = 1, maritalStatusId = 1 });
         Assert.Contains($"\t{tag} city\t{tag} title\tMale", await R2Report($"candidate-report?CityId={city}&PositionId={job}"));
     }
 
@@ -464,7 +464,7 @@ public class ReportsTests : HRMSTestBase
         await R3Post("final-settlement", new { employeeId = (await R3Emp(other)).Emp, settlementDate = "2024-06-15", remarks = "S" + other });
         var text = await R3Report($"{settlement}/final-settlement-report");
         Assert.Contains($"S{tag}\t06/15/2024 00:00:00\tE{tag}\tD{tag}\t06/30/2024 00:00:00\tK{tag}\tCleared", text);
-        Assert.Contains($"E{tag}\tD{tag}\t\tB{tag}\t01/15/2024 00:00:00", text);
+        Assert.Contains($"E{tag}\tD{tag}\t\tB{tag}\t01/15/2024 00:00:00\tG{tag}", text);
         Assert.Contains($"I{tag}\t1\tL1{tag}", text);
         Assert.Contains($"\nAccoutClearance\n{e}\t6000\t15000.00", text.Replace("\r", ""));
         Assert.DoesNotContain(other, text);
@@ -547,8 +547,8 @@ public class ReportsTests : HRMSTestBase
         var lines = new[] { a, b }.Select(e => new { employeeId = e, present = 30, payable = 40000 });
         var sheet = await R3Post("salary-sheet-master", new { departmentId = d, fromDate = "2024-04-01", toDate = "2024-04-30", salarySheets = lines });
         var text = await R3Report($"employee-salary-slip?masterId={sheet}&employeeId={a}");
-        Assert.Contains($"\tB{tag}\t01/15/2024 00:00:00\tD{tag}\tG{tag}\t", text);
-        Assert.Contains($"\tE{tag}\t", text);
+        Assert.Contains($"\n{a}\t", text);
+        Assert.Contains($"\tB{tag}\t01/15/2024 00:00:00\tD{tag}\tG{tag}\tHabib Bank Limited\tPK1\tE{tag}\t", text);
         Assert.Contains($"W{tag}\t1500.00\t31500.00", text);
         Assert.DoesNotContain(other, text);
     }

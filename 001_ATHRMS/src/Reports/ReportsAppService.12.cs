@@ -170,10 +170,10 @@ public partial class ReportsAppService : ApplicationService, IReportsService
                                     {
                                         a.a.a.a.a.emp.Name,
                                         DepartmentName = a.a.deparartment?.Name,
-                        ReportingManagerName = designations.Where(e => e.Id == (int?)a.a.a.a.designation?.ReportingTo).Select(e => e.DesignationName).FirstOrDefault(),
+                        ReportingManagerName = designations.Where(e => e.Id == (int?)a.a.a.a.designation?.ReportingTo).Select(e => e.Name).FirstOrDefault(),
                         BranchName = branch?.Name,
                         a.a.a.a.a.emp.JoiningDate,
-                        DesignationName = a.a.a.a.designation?.DesignationName,
+                        DesignationName = a.a.a.a.designation?.Name,
                     }
 
                                     ).ToList();

@@ -77,14 +77,14 @@ namespace AT.HRMS.Reports
                     where emp.Id == employeeId && salaryMaster.Id == masterId
                     select new
                     {
-                        EmployeeId = emp.EmployeeId,
+                        EmployeeId = emp.Id,
                         EmployeeCode = emp.Code,
                         BranchName = Empbrnch != null ? Empbrnch.Name : "Not any",
                         JoiningDate = emp.JoiningDate,
                         DepartmentName = deparartment != null ? deparartment.Name : "Not any",
                         DesignationName = designation != null ? designation.Name : "Not any",
                         BankName = bankName != null ? bankName.Name : "UnKnown",
-                        AccountNo = bankDetail != null ? bankDetail.AccountNo : "UnKnown",
+                        AccountNo = bankDetail != null ? bankDetail.AccountNumber : "UnKnown",
                         FirstName = emp.Name,
                         AbsentAmount= salarySheet.AbsentAmount,
                         OverTime = salarySheet.OverTime,

@@ -127,7 +127,7 @@ namespace AT.HRMS.Reports
                 // dropped. A duplicate Id on a joined side repeats that candidate once per match.
                 var candidatesdata = candidates
                                .Join(cities, candidate => candidate.CityId, city => city.Id, (candidate, city) => new { candidate, city })
-                               .Join(jobpositions, a => a.candidate.PositionId, jobposition => jobposition.Id, (a, jobposition) => new { a, jobposition })
+                               .Join(jobpositions, a => a.candidate.JobPositionId, jobposition => jobposition.Id, (a, jobposition) => new { a, jobposition })
                                .Join(gender, a => a.a.candidate.GenderId, gender => gender.Id, (a, gender) => new { a, gender })
 
                                .Select(a => new

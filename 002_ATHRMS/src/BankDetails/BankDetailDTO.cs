@@ -12,6 +12,5 @@ namespace AT.HRMS.BankDetails
         public string? AccountNumber { get; set; }
         public string? AccountName { get; set; }
         public string? BranchName { get; set; }
-        public string? AccountNo { get; set; }
     }
 }

@@ -10,6 +10,5 @@ namespace AT.HRMS.BankDetails
         public string? AccountNumber { get; set; }
         public string? AccountName { get; set; }
         public string? BranchName { get; set; }
-        public string? AccountNo { get; set; }
     }
 }

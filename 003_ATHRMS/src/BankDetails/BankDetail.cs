@@ -18,8 +18,6 @@ namespace AT.HRMS.BankDetails
         public string? AccountName { get; set; }
         [StringLength(100)]
         public string? BranchName { get; set; }
-        [StringLength(50)]
-        public string? AccountNo { get; set; }
         public Guid? TenantId { get; set; }
     }
 }

@@ -10,7 +10,5 @@ namespace AT.HRMS.LanguageSkills
     {
         [StringLength(100)]
         public string Name { get; set; } = string.Empty;
-        [StringLength(100)]
-        public string SkillName { get; set; } = string.Empty;
     }
 }

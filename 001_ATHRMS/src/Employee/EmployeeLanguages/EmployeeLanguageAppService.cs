@@ -57,13 +57,13 @@ public class EmployeeLanguageAppService : CrudAppService<
         var query = from eLanguage in employeeLanguageQueryable
                     join language in languageQueryable on eLanguage.LanguageId equals language.Id into languages
                     from lanugeLanguage in languages.DefaultIfEmpty()
-                    join readingSkill in languageSkillQueryable on eLanguage.ReadingSkill equals readingSkill.Id into readingSkills
+                    join readingSkill in languageSkillQueryable on eLanguage.ReadingSkillId equals readingSkill.Id into readingSkills
                     from readin in readingSkills.DefaultIfEmpty()
-                    join writingSkill in languageSkillQueryable on eLanguage.WrittingSkill equals writingSkill.Id into writingSkills
+                    join writingSkill in languageSkillQueryable on eLanguage.WritingSkillId equals writingSkill.Id into writingSkills
                     from writing in writingSkills.DefaultIfEmpty()
-                    join understandingSkill in languageSkillQueryable on eLanguage.UnderstandingSkill equals understandingSkill.Id into understandingSkills
+                    join understandingSkill in languageSkillQueryable on eLanguage.UnderstandingSkillId equals understandingSkill.Id into understandingSkills
                     from understanding in understandingSkills.DefaultIfEmpty()
-                    join speakingSkill in languageSkillQueryable on eLanguage.SpeakingSkill equals speakingSkill.Id into speakingSkills
+                    join speakingSkill in languageSkillQueryable on eLanguage.SpeakingSkillId equals speakingSkill.Id into speakingSkills
                     from speaking in speakingSkills.DefaultIfEmpty()
                     where eLanguage.Id == id
                     select new
@@ -72,10 +72,10 @@ public class EmployeeLanguageAppService : CrudAppService<
                         // looked-up names are copied on afterwards.
                         e = eLanguage,
                         lName = lanugeLanguage == null ? "" : lanugeLanguage.Name,
-                        readindName = readin == null ? "" : readin.SkillName,
-                        writtingName = writing == null ? "" : writing.SkillName,
-                        understandingName = understanding == null ? "" : understanding.SkillName,
-                        speakingName = speaking == null ? "" : speaking.SkillName
+                        readindName = readin == null ? "" : readin.Name,
+                        writtingName = writing == null ? "" : writing.Name,
+                        understandingName = understanding == null ? "" : understanding.Name,
+                        speakingName = speaking == null ? "" : speaking.Name
                     };
 
         // A single id is filtered, so at most one row is expected.
@@ -107,23 +107,23 @@ public class EmployeeLanguageAppService : CrudAppService<
         var query = from eLanguage in employeeLanguageQueryable
                     join language in languageQueryable on eLanguage.LanguageId equals language.Id into languages
                     from lanugeLanguage in languages.DefaultIfEmpty()
-                    join readingSkill in languageSkillQueryable on eLanguage.ReadingSkill equals readingSkill.Id into readingSkills
+                    join readingSkill in languageSkillQueryable on eLanguage.ReadingSkillId equals readingSkill.Id into readingSkills
                     from readin in readingSkills.DefaultIfEmpty()
-                    join writingSkill in languageSkillQueryable on eLanguage.WrittingSkill equals writingSkill.Id into writingSkills
+                    join writingSkill in languageSkillQueryable on eLanguage.WritingSkillId equals writingSkill.Id into writingSkills
                     from writing in writingSkills.DefaultIfEmpty()
-                    join understandingSkill in languageSkillQueryable on eLanguage.UnderstandingSkill equals understandingSkill.Id into understandingSkills
+                    join understandingSkill in languageSkillQueryable on eLanguage.UnderstandingSkillId equals understandingSkill.Id into understandingSkills
                     from understanding in understandingSkills.DefaultIfEmpty()
-                    join speakingSkill in languageSkillQueryable on eLanguage.SpeakingSkill equals speakingSkill.Id into speakingSkills
+                    join speakingSkill in languageSkillQueryable on eLanguage.SpeakingSkillId equals speakingSkill.Id into speakingSkills
                     from speaking in speakingSkills.DefaultIfEmpty()
                     where eLanguage.EmployeeId == input.EmployeeId
                     select new
                     {
                         e = eLanguage,
                         lName = lanugeLanguage == null ? "" : lanugeLanguage.Name,
-                        readindName = readin == null ? "" : readin.SkillName,
-                        writtingName = writing == null ? "" : writing.SkillName,
-                        understandingName = understanding == null ? "" : understanding.SkillName,
-                        speakingName = speaking == null ? "" : speaking.SkillName
+                        readindName = readin == null ? "" : readin.Name,
+                        writtingName = writing == null ? "" : writing.Name,
+                        understandingName = understanding == null ? "" : understanding.Name,
+                        speakingName = speaking == null ? "" : speaking.Name
                     };
 
         //Paging

@@ -130,7 +130,7 @@ public class ExpenseTransactionAppService :
             {
                 expenseTransaction,
                 expenseCategory,
-                employeeName = employee.EmployeeName
+                employeeName = employee.Name
             };
 
         var totalCount = await AsyncExecuter.CountAsync(query);

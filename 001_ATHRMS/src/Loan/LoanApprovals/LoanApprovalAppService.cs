@@ -61,7 +61,7 @@ namespace AT.HRMS.Loan.LoanApprovals
             var queryResult = await AsyncExecuter.FirstOrDefaultAsync(
                 from approval in queryable
 
-                    join     LoanStatus in loanStatusQueryable on approval.LoanStatus equals LoanStatus.Id  into LoanStatusGroup
+                    join     LoanStatus in loanStatusQueryable on approval.LoanStatusId equals LoanStatus.Id  into LoanStatusGroup
                     from     LoanStatus in LoanStatusGroup.DefaultIfEmpty()
 
                     join     LoanApplication in loanApplicationQueryable on approval.LoanApplicationId equals LoanApplication.Id into applicationGroup
@@ -102,7 +102,7 @@ namespace AT.HRMS.Loan.LoanApprovals
             var queryResult = await AsyncExecuter.ToListAsync(
                 from approval in queryable
 
-                    join     LoanStatus in loanStatusQueryable on approval.LoanStatus equals LoanStatus.Id  into LoanStatusGroup
+                    join     LoanStatus in loanStatusQueryable on approval.LoanStatusId equals LoanStatus.Id  into LoanStatusGroup
                     from     LoanStatus in LoanStatusGroup.DefaultIfEmpty()
                     
                     join     LoanApplication in loanApplicationQueryable on approval.LoanApplicationId equals LoanApplication.Id into applicationGroup

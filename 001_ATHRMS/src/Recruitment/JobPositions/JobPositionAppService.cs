@@ -303,7 +303,7 @@ namespace AT.HRMS.Recruitment.JobPositions
             // ToList runs the query synchronously, and the result is then wrapped in a completed
             // task.
             var candidates = (await _candidateRepository.GetQueryableAsync())
-                                .Where(cand => cand.PositionId == jobPositionId)
+                                .Where(cand => cand.JobPositionId == jobPositionId)
                                 .Select(cand => new CandidateDto
                                 {
                                     FirstName = cand.FirstName,

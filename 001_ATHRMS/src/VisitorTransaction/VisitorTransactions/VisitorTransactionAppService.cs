@@ -86,7 +86,7 @@ public class VisitorTransactionAppService
             select new
             {
                 visitorTran = withDepartment.withType.visitorTran,
-                employeeName = (tempEmp == null) ? "" : tempEmp.FirstName + " " + tempEmp.MiddleName + " " + tempEmp.LastName,
+                employeeName = (tempEmp == null) ? "" : tempEmp.Name,
                 VisitorTypeName = withDepartment.withType.visitorType.Name,
                 departmentName = (withDepartment.department == null) ? "" : withDepartment.department.Name
             }).FirstOrDefaultAsync();
@@ -138,7 +138,7 @@ public class VisitorTransactionAppService
             select new
             {
                 visitorTran = visitortran.visitorTran,
-                employeeName = (tempEmp == null) ? "" : tempEmp.FirstName + " " + tempEmp.MiddleName + " " + tempEmp.LastName,
+                employeeName = (tempEmp == null) ? "" : tempEmp.Name,
                 VisitorTypeName = visitortran.visitorTypeName,
                 departmentName = (tempDept == null) ? "" : tempDept.Name,
                 visitoritem = tempVisitorItems

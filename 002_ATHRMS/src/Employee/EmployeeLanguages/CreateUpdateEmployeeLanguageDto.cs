@@ -7,9 +7,9 @@ namespace AT.HRMS.Employee.EmployeeLanguages
     {
         public int EmployeeId { get; set; }
         public int LanguageId { get; set; }
-        public int ReadingSkill { get; set; }
-        public int WrittingSkill { get; set; }
-        public int UnderstandingSkill { get; set; }
-        public int SpeakingSkill { get; set; }
+        public int ReadingSkillId { get; set; }
+        public int WritingSkillId { get; set; }
+        public int UnderstandingSkillId { get; set; }
+        public int SpeakingSkillId { get; set; }
     }
 }

@@ -10,13 +10,13 @@ namespace AT.HRMS.Employee.EmployeeLanguages
         public int EmployeeId { get; set; }
         public int LanguageId { get; set; }
         public string LanguageName { get; set; } = string.Empty;
-        public int ReadingSkill { get; set; }
+        public int ReadingSkillId { get; set; }
         public string ReadingSkillName { get; set; } = string.Empty;
-        public int WrittingSkill { get; set; }
+        public int WritingSkillId { get; set; }
         public string WritingSkillName { get; set; } = string.Empty;
-        public int UnderstandingSkill { get; set; }
+        public int UnderstandingSkillId { get; set; }
         public string UnderstandingSkillName { get; set; } = string.Empty;
-        public int SpeakingSkill { get; set; }
+        public int SpeakingSkillId { get; set; }
         public string SpeakingSkillName { get; set; } = string.Empty;
     }
 }

@@ -11,7 +11,6 @@ namespace AT.HRMS.Loan.LoanApprovals
         public string Name { get; set; } = string.Empty;
         public int LoanApplicationId { get; set; }
         public int LoanStatusId { get; set; }
-        public int LoanStatus { get; set; }
         public int EmployeeId { get; set; }
         public string Details { get; set; } = string.Empty;
         public DateTime? ApprovalDate { get; set; }

@@ -6,7 +6,6 @@ namespace AT.HRMS.Organization.Designations
     public class CreateUpdateDesignationDto
     {
         public string Name { get; set; } = string.Empty;
-        public string DesignationName { get; set; } = string.Empty;
         public int DesignationTypeId { get; set; }
         public int ParentDesignationId { get; set; }
         public int ReportingTo { get; set; }

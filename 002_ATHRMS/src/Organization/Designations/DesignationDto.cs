@@ -8,7 +8,6 @@ namespace AT.HRMS.Organization.Designations
     public class DesignationDto : EntityDto<int>
     {
         public string? Name { get; set; }
-        public string? DesignationName { get; set; }
         public int DesignationTypeId { get; set; }
         public int ParentDesignationId { get; set; }
         public int ReportingTo { get; set; }

@@ -17,7 +17,6 @@ namespace AT.HRMS.Recruitment.Candidates
         public DateTime AppliedDate { get; set; }
         public int CityId { get; set; }
         public int JobPositionId { get; set; }
-        public int PositionId { get; set; }
         public int GenderId { get; set; }
         public int MaritalStatusId { get; set; }
     }

@@ -18,10 +18,6 @@ namespace AT.HRMS.Employee.EmployeeLanguages
         public int SpeakingSkillId { get; set; }
         public int WritingSkillId { get; set; }
         public int UnderstandingSkillId { get; set; }
-        public int ReadingSkill { get; set; }
-        public int WrittingSkill { get; set; }
-        public int UnderstandingSkill { get; set; }
-        public int SpeakingSkill { get; set; }
         public Guid? TenantId { get; set; }
     }
 

@@ -17,13 +17,6 @@ namespace AT.HRMS.Employee.Employees
         [Required]
         [StringLength(50)]
         public string Name { get; set; } = string.Empty;
-        public string FullName { get; set; } = string.Empty;
-        public string FirstName { get; set; } = string.Empty;
-        public string MiddleName { get; set; } = string.Empty;
-        public string LastName { get; set; } = string.Empty;
-        public string EmployeeName { get; set; } = string.Empty;
-        public string EmployeeCode { get; set; } = string.Empty;
-        public string EmployeeId { get; set; } = string.Empty;
         [Required]
         [StringLength(50)]
         public string FatherName { get; set; } = string.Empty;

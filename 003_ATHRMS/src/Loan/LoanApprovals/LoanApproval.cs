@@ -14,7 +14,6 @@ namespace AT.HRMS.Loan.LoanApprovals
     {
         public int LoanApplicationId { get; set; }
         public int LoanStatusId { get; set; }
-        public int LoanStatus { get; set; }
         public int EmployeeId { get; set; }
         public string Details { get; set; } = string.Empty;
         [DataType(DataType.Date)]

@@ -12,8 +12,6 @@ namespace AT.HRMS.Organization.Designations
     {
         [StringLength(100)]
         public string Name { get; set; } = string.Empty;
-        [StringLength(100)]
-        public string DesignationName { get; set; } = string.Empty;
         public int DesignationTypeId { get; set; }
         public int ParentDesignationId { get; set; }
         public int ReportingTo { get; set; }
