@@ -544,11 +544,15 @@ public class ReportsTests : HRMSTestBase
             var benefit = await R3Post("employee-benifit", new { employeeId = e, accountNumber = "PK1", bankId = 1 });
             await R3Post("allowance-item", new { employeeBenifitId = benefit, allowanceTypeId = allowance, amount = 1500 });
         }
-        var lines = new[] { a, b }.Select(e => new { employeeId = e, present = 30, payable = 40000 });
-        var sheet = await R3Post("salary-sheet-master", new { departmentId = d, fromDate = "2024-04-01", toDate = "2024-04-30", salarySheets = lines });
+        var sheet = await R3Post("salary-sheet-master", new { departmentId = d, fromDate = "2024-04-01", toDate = "2024-04-30", salaryMonth = 4, salaryYear = 2024, salarySheets = new[] { new { employeeId = b, present = 30, payable = 40000 } } });
+        await R3Post("salary-sheet", new
+        {
+            salarySheetMasterId = sheet, employeeId = a, present = 28, absentDays = 2, absentAmount = 2000, basicAmount = 30000, overTime = 3, overTimeRate = 100,
+            overTimeHours = 3, overTimeAmount = 300, addDeductionAmount = 150, grossAmount = 31650, grandTotal = 31500, payable = 31500
+        });
         var text = await R3Report($"employee-salary-slip?masterId={sheet}&employeeId={a}");
         Assert.Contains($"\n{a}\t", text);
-        Assert.Contains($"\tB{tag}\t01/15/2024 00:00:00\tD{tag}\tG{tag}\tHabib Bank Limited\tPK1\tE{tag}\t", text);
+        Assert.Contains($"\tB{tag}\t01/15/2024 00:00:00\tD{tag}\tG{tag}\tHabib Bank Limited\tPK1\tE{tag}\t2000.00\t3.00\t2\t3.00\t100.00\t300.00\t150.00\t31650.00\t31500.00\t4\t2024\t30000.00", text);
         Assert.Contains($"W{tag}\t1500.00\t31500.00", text);
         Assert.DoesNotContain(other, text);
     }

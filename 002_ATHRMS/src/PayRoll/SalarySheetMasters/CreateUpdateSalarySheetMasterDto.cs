@@ -12,6 +12,8 @@ namespace AT.HRMS.PayRoll.SalarySheetMasters
         public int DepartmentId { get; set; }
         public DateTime FromDate { get; set; }
         public DateTime ToDate { get; set; }
+        public int SalaryMonth { get; set; }
+        public int SalaryYear { get; set; }
         public List<CreateUpdateSalarySheetDto> SalarySheets { get; set; } = new List<CreateUpdateSalarySheetDto>();
     }
 }

@@ -15,5 +15,13 @@ namespace AT.HRMS.PayRoll.SalarySheets
         public decimal Advance { get; set; }
         public decimal Installment { get; set; }
         public decimal Payable { get; set; }
+        public int AbsentDays { get; set; }
+        public decimal AbsentAmount { get; set; }
+        public decimal BasicAmount { get; set; }
+        public decimal OverTimeHours { get; set; }
+        public decimal OverTimeAmount { get; set; }
+        public decimal AddDeductionAmount { get; set; }
+        public decimal GrossAmount { get; set; }
+        public decimal GrandTotal { get; set; }
     }
 }
