@@ -1,6 +1,7 @@
 // Stand-in for Volo.Abp.AspNetCore.Mvc and the sign-in (not served): every concrete app service is a
-// controller at /api/app/{name}, by the conventions in README.md; a unit of work per call; errors as
-// {"error":{"message":...}}; every request signed in as admin, who holds every defined permission.
+// controller at /api/app/{name}, by the conventions in README.md; input DTOs validated by their declared
+// attributes; a unit of work per call; errors as {"error":{"message":...}}; every request signed in as
+// admin, who holds every defined permission.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -49,7 +50,9 @@ namespace Volo.Abp.AspNetCore.Mvc
             services.AddControllers(options =>
                 {
                     options.Conventions.Add(new AbpServiceConvention());
+                    options.SuppressImplicitRequiredAttributeForNonNullableReferenceTypes = true;
                     options.Filters.Add<AbpExceptionFilter>();
+                    options.Filters.Add<AbpValidationActionFilter>();
                     options.Filters.Add<AbpUnitOfWorkFilter>();
                     options.Filters.Add<RemoteStreamContentResultFilter>();
                     options.ModelBinderProviders.Insert(0, new RemoteStreamContentModelBinderProvider());
@@ -145,6 +148,25 @@ namespace Volo.Abp.AspNetCore.Mvc
         }
 
         private static string KebabCase(string name) => Regex.Replace(name, "(?<=[a-z0-9])([A-Z])|(?<=[A-Z])([A-Z][a-z])", "-$1$2").ToLowerInvariant();
+    }
+
+    /// <summary>Refuses, before the call, an input that fails the attributes its DTO declares: 400, naming the failing members.</summary>
+    public class AbpValidationActionFilter : IActionFilter
+    {
+        public void OnActionExecuting(ActionExecutingContext context)
+        {
+            if (!context.ModelState.IsValid)
+            {
+                var errors = context.ModelState.Where(e => e.Value!.Errors.Count > 0)
+                    .Select(e => $"{e.Key}: {string.Join(" ", e.Value!.Errors.Select(error => error.ErrorMessage))}");
+                var message = "Your request is not valid! " + string.Join("; ", errors);
+                context.Result = new ObjectResult(new { error = new { message } }) { StatusCode = StatusCodes.Status400BadRequest };
+            }
+        }
+
+        public void OnActionExecuted(ActionExecutedContext context)
+        {
+        }
     }
 
     /// <summary>Saves the changes of a call at its end, in one transaction for the verbs that write; nothing when it throws.</summary>

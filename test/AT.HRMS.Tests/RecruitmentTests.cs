@@ -74,6 +74,15 @@ public class RecruitmentTests : HRMSTestBase
     }
 
     [Fact]
+    public async Task A_create_missing_its_required_name_is_refused_and_stores_nothing()
+    {
+        var before = (await Get("/api/app/qualification-skill")).GetProperty("totalCount").GetInt64();
+        var error = await Call(HttpMethod.Post, "/api/app/qualification-skill", new { }, HttpStatusCode.BadRequest);
+        Assert.Contains("Name", error.GetProperty("error").GetProperty("message").GetString());
+        Assert.Equal(before, (await Get("/api/app/qualification-skill")).GetProperty("totalCount").GetInt64());
+    }
+
+    [Fact]
     public async Task Job_positions_are_created_read_listed_updated_and_deleted()
     {
         var (departmentId, typeId, title) = await DepartmentAndType();
