@@ -82,7 +82,7 @@ public class AssetsTests : HRMSTestBase
         var read = await Get($"{url}/{Id(first)}");
         Assert.Equal("Laptops", Str(read, "assetsTypeName"));
         Assert.Equal("Laptops", Str(Find(await Get($"{url}?MaxResultCount=1000"), second), "assetsTypeName"));
-        Assert.Single(Items(await Get($"{url}?SkipCount=1&MaxResultCount=1")));
+        Assert.Equal(Id(first), Id(Items(await Get($"{url}?Sorting=id desc&SkipCount=1&MaxResultCount=1")).Single()));
 
         var updated = await Put($"{url}/{second}", new { assetsTypeId = type, assetsName = "Elite 2", purchasePrice = 950, quantity = 2 });
         Assert.Equal(950m, updated.GetProperty("purchasePrice").GetDecimal());
@@ -122,7 +122,7 @@ public class AssetsTests : HRMSTestBase
         var read = await Get($"{url}/{first}");
         Assert.All(read.GetProperty("assetsAllocationsItemDto").EnumerateArray(), l => Assert.Equal("Dock", Str(l, "assetsInventoryName")));
         Assert.Equal("Spare", Str(Find(await Get($"{url}?MaxResultCount=1000"), second), "details"));
-        Assert.Single(Items(await Get($"{url}?SkipCount=1&MaxResultCount=1")));
+        Assert.Equal(first, Id(Items(await Get($"{url}?Sorting=id desc&SkipCount=1&MaxResultCount=1")).Single()));
 
         // The update keeps and changes only the lines named by itemID, and deletes the others.
         var updated = await Put($"{url}/{first}", new
@@ -152,7 +152,9 @@ public class AssetsTests : HRMSTestBase
         var read = await Get($"{url}/{second}");
         Assert.Equal("Mouse", Str(read, "assetsInventoryName"));
         Assert.Equal(3m, read.GetProperty("quantity").GetDecimal());
-        Assert.Equal("Mouse", Str(Find(await Get($"{url}?MaxResultCount=1000"), first), "assetsInventoryName"));
+        var page = await Get($"{url}?Sorting=id desc&MaxResultCount=2");
+        Assert.Equal(new[] { second, first }, Items(page).Select(Id));
+        Assert.Equal("Mouse", Str(Find(page, first), "assetsInventoryName"));
 
         var updated = await Put($"{url}/{first}", new { assetsAllocationId = allocation, assetsInventoryId = inventory, quantity = 4, remarks = "a2" });
         Assert.Equal("a2", Str(updated, "remarks"));
@@ -306,7 +308,9 @@ public class AssetsTests : HRMSTestBase
         var read = await Get($"{url}/{second}");
         Assert.Equal("Umbrella", Str(read, "name"));
         Assert.Equal("Guest visit", Str(read, "visitorTransactionName"));
-        Assert.Equal("Guest visit", Str(Find(await Get($"{url}?MaxResultCount=1000"), first), "visitorTransactionName"));
+        var page = await Get($"{url}?Sorting=id desc&MaxResultCount=2");
+        Assert.Equal(new[] { second, first }, Items(page).Select(Id));
+        Assert.Equal("Guest visit", Str(Find(page, first), "visitorTransactionName"));
 
         Assert.Equal("Helmet", Str(await Put($"{url}/{first}", new { visitorTransactionId = visit, name = "Helmet" }), "name"));
         await Delete($"{url}/{second}");

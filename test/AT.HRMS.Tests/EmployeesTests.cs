@@ -44,8 +44,8 @@ public class EmployeesTests : HRMSTestBase
 
     /// <summary>
     /// The CRUD every listed employee sub-service shares: create two for one employee, read the
-    /// second with its joined name, list that employee's one-item page, update the first, delete
-    /// the second.
+    /// second with its joined name, list that employee's one-item page newest first, update the
+    /// first, delete the second.
     /// </summary>
     private async Task Crud(string service, object first, object second, object update,
         string joinedName, string joinedValue, string? updatedName, string? updatedValue)
@@ -55,9 +55,9 @@ public class EmployeesTests : HRMSTestBase
         var b = Id(await Post(url, second));
         Assert.Equal(joinedValue, Str(await Get($"{url}/{b}"), joinedName));
         var employeeId = (await Get($"{url}/{a}")).GetProperty("employeeId").GetInt32();
-        var page = await Get($"{url}?EmployeeId={employeeId}&MaxResultCount=1");
+        var page = await Get($"{url}?EmployeeId={employeeId}&Sorting=id desc&MaxResultCount=1");
         Assert.Equal(2, page.GetProperty("totalCount").GetInt64());
-        Assert.Single(page.GetProperty("items").EnumerateArray());
+        Assert.Equal(b, Id(page.GetProperty("items").EnumerateArray().Single()));
         var updated = await Put($"{url}/{a}", update);
         if (updatedName != null)
         {
@@ -237,8 +237,8 @@ public class EmployeesTests : HRMSTestBase
         var read = await Get($"/api/app/employee-benifit/{Id(banked)}");
         Assert.Equal("Fuel", Str(read.GetProperty("allowanceItemDtos")[0], "allowanceTypeName"));
 
-        var list = await Get($"/api/app/employee-benifit?EmployeeId={plain},{Id(banked)}");
-        Assert.Equal(2, list.GetProperty("totalCount").GetInt64());
+        var list = await Get($"/api/app/employee-benifit?EmployeeId={plain},{Id(banked)}&Sorting=id desc");
+        Assert.Equal(new[] { Id(banked), plain }, list.GetProperty("items").EnumerateArray().Select(Id));
 
         // An update replaces the bank detail and drops the allowance items.
         var updated = await Put($"/api/app/employee-benifit/{Id(banked)}", new { employeeId = e, accountNumber = "PK999" });
@@ -262,9 +262,9 @@ public class EmployeesTests : HRMSTestBase
         Assert.Equal("A Final Settlement already exists for this Employee.", Str(duplicate.GetProperty("error"), "message"));
 
         Assert.Equal("Leaver A", Str(await Get($"/api/app/final-settlement/{Id(first)}"), "employeeName"));
-        var page = await Get("/api/app/final-settlement?MaxResultCount=1");
+        var page = await Get("/api/app/final-settlement?Sorting=id desc&MaxResultCount=1");
         Assert.True(page.GetProperty("totalCount").GetInt64() >= 2);
-        Assert.Single(page.GetProperty("items").EnumerateArray());
+        Assert.Equal(second, Id(page.GetProperty("items").EnumerateArray().Single()));
         var updated = await Put($"/api/app/final-settlement/{second}", new { employeeId = b, settlementDate = "2024-06-21", totalAmount = 2000 });
         Assert.Equal(2000, Dec(updated, "totalAmount"));
         await Delete($"/api/app/final-settlement/{second}");

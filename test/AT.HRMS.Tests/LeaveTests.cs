@@ -42,19 +42,16 @@ public class LeaveTests : HRMSTestBase
     }
 
     /// <summary>Creates two records, reads one, lists both, updates one, deletes the other.</summary>
-    private async Task Crud(string service, object first, object second, object update, string field, string expected, Action<JsonElement>? checkRead = null, bool sorted = true)
+    private async Task Crud(string service, object first, object second, object update, string field, string expected, Action<JsonElement>? checkRead = null)
     {
         var url = Api + service;
         var a = Id(await Post(url, first));
         var b = Id(await Post(url, second));
         checkRead?.Invoke(await Get($"{url}/{b}"));
 
-        var page = await Get(url + (sorted ? "?Sorting=Id%20desc&MaxResultCount=2" : "?SkipCount=1&MaxResultCount=1"));
+        var page = await Get(url + "?Sorting=Id%20desc&MaxResultCount=2");
         Assert.True(page.GetProperty("totalCount").GetInt64() >= 2);
-        if (sorted)
-            Assert.Equal(new[] { b, a }, Items(page).Select(Id));
-        else
-            Assert.Single(Items(page));
+        Assert.Equal(new[] { b, a }, Items(page).Select(Id));
 
         Assert.Equal(expected, Str(await Put($"{url}/{a}", update), field));
         Assert.Equal(expected, Str(await Get($"{url}/{a}"), field));
@@ -103,7 +100,7 @@ public class LeaveTests : HRMSTestBase
             new { name = "Monday", leaveDayStatusId = working },
             new { name = "Sunday", leaveDayStatusId = off },
             new { name = "Mon", leaveDayStatusId = working }, "name", "Mon",
-            read => Assert.Equal("Weekend", Str(read, "leaveDayStatusName")), sorted: false);
+            read => Assert.Equal("Weekend", Str(read, "leaveDayStatusName")));
     }
 
     [Fact]
@@ -164,7 +161,7 @@ public class LeaveTests : HRMSTestBase
             new { leaveApplicationId = a, leaveStatusId = pending, approvedDate = "2026-03-02T00:00:00" },
             new { leaveApplicationId = b, leaveStatusId = approved, approvedDate = "2026-03-03T00:00:00" },
             new { leaveApplicationId = a, leaveStatusId = approved, approvedDate = "2026-03-04T00:00:00" }, "approvedDate", "2026-03-04T00:00:00",
-            read => Assert.Equal("Approved", Str(read, "leaveStatusName")), sorted: false);
+            read => Assert.Equal("Approved", Str(read, "leaveStatusName")));
     }
 
     [Fact]
@@ -182,9 +179,9 @@ public class LeaveTests : HRMSTestBase
         Assert.StartsWith("Annual", Str(read, "leaveTypeName"));
         Assert.StartsWith("LAI-", Str(read, "invoiceNumber"));
 
-        var page = await Get(Api + "leave-application?SkipCount=1&MaxResultCount=1");
+        var page = await Get(Api + "leave-application?Sorting=id desc&MaxResultCount=2");
         Assert.True(page.GetProperty("totalCount").GetInt64() >= 2);
-        Assert.Single(Items(page));
+        Assert.Equal(new[] { second, first }, Items(page).Select(Id));
 
         var invoice = Str(await Get($"{Api}leave-application/{first}"), "invoiceNumber");
         var updated = await Put($"{Api}leave-application/{first}", new

@@ -68,9 +68,9 @@ public class LoansTests : HRMSTestBase
         var first = Id(await Post("/api/app/loan-guarantor", new { loanApplicationId = loan, guarantorEmployeeId = b }));
         var second = Id(await Post("/api/app/loan-guarantor", new { loanApplicationId = loan, guarantorEmployeeId = a }));
         Assert.Equal("Gary Guarantor", (await Get($"/api/app/loan-guarantor/{first}")).GetProperty("guarantorEmployeeName").GetString());
-        var page = await Get("/api/app/loan-guarantor?MaxResultCount=1");
+        var page = await Get("/api/app/loan-guarantor?Sorting=id desc&MaxResultCount=1");
         Assert.True(page.GetProperty("totalCount").GetInt64() >= 2);
-        Assert.Single(page.GetProperty("items").EnumerateArray());
+        Assert.Equal(second, Id(page.GetProperty("items").EnumerateArray().Single()));
         var updated = await Put($"/api/app/loan-guarantor/{second}", new { loanApplicationId = loan, guarantorEmployeeId = b });
         Assert.Equal(b, updated.GetProperty("guarantorEmployeeId").GetInt32());
         await Delete($"/api/app/loan-guarantor/{second}");
@@ -188,9 +188,9 @@ public class LoansTests : HRMSTestBase
         var detail = (await Get($"/api/app/loan-return/{Id(first)}")).GetProperty("loanReturnDetail").EnumerateArray().Single();
         Assert.Equal(300, detail.GetProperty("returnAmount").GetDecimal());
         Assert.Equal("Car", detail.GetProperty("loanPurpose").GetString());
-        var page = await Get("/api/app/loan-return?MaxResultCount=1");
+        var page = await Get("/api/app/loan-return?Sorting=id desc&MaxResultCount=1");
         Assert.True(page.GetProperty("totalCount").GetInt64() >= 2);
-        Assert.Single(page.GetProperty("items").EnumerateArray());
+        Assert.Equal(second, Id(page.GetProperty("items").EnumerateArray().Single()));
         // An update replaces the return's detail lines with the ones sent.
         await Put($"/api/app/loan-return/{Id(first)}", new
         {
@@ -246,9 +246,9 @@ public class LoansTests : HRMSTestBase
         var line = (await Get($"/api/app/settlement-installment/{Id(first)}")).GetProperty("settlementInstallmentDetailDtos").EnumerateArray().Single();
         Assert.Equal(200, line.GetProperty("settlementAmount").GetDecimal());
         Assert.Equal(1200, line.GetProperty("loanAmount").GetDecimal());
-        var page = await Get("/api/app/settlement-installment?MaxResultCount=1");
+        var page = await Get("/api/app/settlement-installment?Sorting=id desc&MaxResultCount=1");
         Assert.True(page.GetProperty("totalCount").GetInt64() >= 2);
-        Assert.Single(page.GetProperty("items").EnumerateArray());
+        Assert.Equal(second, Id(page.GetProperty("items").EnumerateArray().Single()));
         await Put($"/api/app/settlement-installment/{Id(first)}", new { employeeId = a, settlementInstallmentDetails = new[] { new { loanApplicationId = loan, settlementAmount = 250 } } });
         var lines = (await Get($"/api/app/settlement-installment/{Id(first)}")).GetProperty("settlementInstallmentDetailDtos");
         Assert.Equal(250, lines.EnumerateArray().Single().GetProperty("settlementAmount").GetDecimal());
@@ -267,9 +267,9 @@ public class LoansTests : HRMSTestBase
         var read = await Get($"/api/app/advance-payment/{second}");
         Assert.Equal("Gary Guarantor", read.GetProperty("employeeName").GetString());
         Assert.Equal("Loans dept", read.GetProperty("departmentName").GetString());
-        var page = await Get("/api/app/advance-payment?MaxResultCount=1");
+        var page = await Get("/api/app/advance-payment?Sorting=id desc&MaxResultCount=1");
         Assert.True(page.GetProperty("totalCount").GetInt64() >= 2);
-        Assert.Single(page.GetProperty("items").EnumerateArray());
+        Assert.Equal(second, Id(page.GetProperty("items").EnumerateArray().Single()));
         var updated = await Put($"/api/app/advance-payment/{Id(first)}", new { employeeId = a, departmentId = dept, transactionDate = "2026-04-01", amount = 350 });
         Assert.Equal(350, updated.GetProperty("amount").GetDecimal());
         Assert.Equal(next, updated.GetProperty("invoiceNumber").GetString());
@@ -291,9 +291,9 @@ public class LoansTests : HRMSTestBase
         var second = Id(await Post("/api/app/advance-bulk", new { departmentId = dept, transactionDate = "2026-05-02", totalAmount = 0 }));
         var lines = (await Get($"/api/app/advance-bulk/{Id(first)}")).GetProperty("bulkDetails").EnumerateArray().ToList();
         Assert.Equal(new[] { 300m, 200m }, lines.Select(x => x.GetProperty("amount").GetDecimal()).OrderDescending());
-        var page = await Get("/api/app/advance-bulk?MaxResultCount=1");
+        var page = await Get("/api/app/advance-bulk?Sorting=id desc&MaxResultCount=1");
         Assert.True(page.GetProperty("totalCount").GetInt64() >= 2);
-        Assert.Single(page.GetProperty("items").EnumerateArray());
+        Assert.Equal(second, Id(page.GetProperty("items").EnumerateArray().Single()));
         var mine = (await Get("/api/app/advance-bulk?MaxResultCount=1000")).GetProperty("items").EnumerateArray().Single(x => Id(x) == Id(first));
         Assert.Equal("Loans dept", mine.GetProperty("departmentName").GetString());
         await Put($"/api/app/advance-bulk/{Id(first)}", new

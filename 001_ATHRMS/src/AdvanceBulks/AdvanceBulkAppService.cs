@@ -50,7 +50,7 @@ namespace AT.HRMS.AdvanceBulks
                           join department in queryable on advancebalk.DepartmentId equals department.Id
                           select new { advancebalk, departmentName = department.Name });
 
-            var orderedQuery = query1.OrderBy(advanceBulk => NormalizeSorting(input.Sorting))
+            var orderedQuery = query1.OrderBy(NormalizeSorting(input.Sorting))
                             .Skip(input.SkipCount)
                             .Take(input.MaxResultCount);
 
@@ -73,17 +73,17 @@ namespace AT.HRMS.AdvanceBulks
         }
 
         /// <summary>
-        /// An empty or null sort falls back to Name. Any other value is prefixed with
-        /// "advanceBulk." as given.
+        /// An empty or null sort falls back to Id (a batch has no Name). Any other value is
+        /// prefixed with "advancebalk." as given.
         /// </summary>
         private static string NormalizeSorting(string sorting)
         {
             if (sorting.IsNullOrEmpty())
             {
-                return "advanceBulk.Name";
+                return "advancebalk.Id";
             }
 
-            return $"advanceBulk.{sorting}";
+            return $"advancebalk.{sorting}";
         }
 
         public override async Task<AdvanceBulkDto> CreateAsync(CreateUpdateAdvanceBulkDto input)

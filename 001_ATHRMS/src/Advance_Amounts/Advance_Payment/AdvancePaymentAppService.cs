@@ -170,7 +170,7 @@ namespace AT.HRMS.Advance_Amounts.Advance_Payment
                   select new { advancepayment, employeeName = employee.Name, departmentName = department.Name };
 
       query = query
-          .OrderBy(advancepayment => NormalizeSorting(input.Sorting))
+          .OrderBy(NormalizeSorting(input.Sorting))
           .Skip(input.SkipCount)
           .Take(input.MaxResultCount);
 
@@ -192,13 +192,13 @@ namespace AT.HRMS.Advance_Amounts.Advance_Payment
 
 
     /// <summary>
-    /// A sort string that is empty or null falls back to "advancePayment.Name". Any other value
+    /// A sort string that is empty or null falls back to "advancePayment.Id". Any other value
     /// gets the "advancePayment." prefix.
     /// </summary>
     private static string NormalizeSorting(string sorting)
     {
       if (sorting.IsNullOrEmpty())
-        return $"advancePayment.Name";
+        return $"advancePayment.Id";
 
       return $"advancePayment.{sorting}";
     }

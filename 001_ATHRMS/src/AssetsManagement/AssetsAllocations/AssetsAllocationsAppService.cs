@@ -6,6 +6,7 @@ using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Dynamic.Core;
 using System.Threading.Tasks;
 using System.Web.Mvc;
 using Volo.Abp.Application.Dtos;
@@ -177,7 +178,7 @@ namespace AT.HRMS.AssetsManagement.AssetsAllocations
                         select new { assetsAllocation, employeeName = employee.Name };
 
             var pagedAndFiltered = query
-                .OrderBy(assetsInventory => NormalizeSorting(input.Sorting))
+                .OrderBy(NormalizeSorting(input.Sorting))
                 .Skip(input.SkipCount)
                 .Take(input.MaxResultCount);
 
@@ -197,11 +198,11 @@ namespace AT.HRMS.AssetsManagement.AssetsAllocations
         }
         private static string NormalizeSorting(string sorting)
         {
-            // An empty or null sorting value falls back to the allocation's Name. Any other value
+            // An empty or null sorting value falls back to the allocation's Id. Any other value
             // is prefixed so it names a member of the projected allocation.
             if (sorting.IsNullOrEmpty())
             {
-                return "assetsAllocation.Name";
+                return "assetsAllocation.Id";
             }
             return $"assetsAllocation.{sorting}";
         }

@@ -56,7 +56,7 @@ namespace AT.HRMS.AssetsManagement.AssetsAllocationsItems
                         join assetsAllocation in AssetsAllocationQueryable on assetsAllocationItem.AssetsAllocationId equals assetsAllocation.Id
                         select new { assetsAllocationItem, AssetsInventoryName = assetsInventory.AssetsName };
             //Paging, Sorting, and Skip
-            query = query.OrderBy(x => NormalizeSorting(input.Sorting)).Skip(input.SkipCount).Take(input.MaxResultCount);
+            query = query.OrderBy(NormalizeSorting(input.Sorting)).Skip(input.SkipCount).Take(input.MaxResultCount);
             //Execute the query
             var queryResult = await AsyncExecuter.ToListAsync(query);
             //Convert the query result to a list of AssetsAllocationsItemDto objects
@@ -77,7 +77,7 @@ namespace AT.HRMS.AssetsManagement.AssetsAllocationsItems
         {
             if (sorting.IsNullOrEmpty())
             {
-                return $"assetsAllocationItem.Name";
+                return $"assetsAllocationItem.Id";
             }
             return $"assetsAllocationItem.{sorting}";
         }

@@ -3,6 +3,7 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Linq;
+using System.Linq.Dynamic.Core;
 using System.Threading.Tasks;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
@@ -127,7 +128,7 @@ namespace AT.HRMS.AssetsManagement.AssetsInventories
 
             // Apply sorting and paging parameters
             var sortedAndPagedQuery = query
-                .OrderBy(assetsInventory => NormalizeSorting(input.Sorting))
+                .OrderBy(NormalizeSorting(input.Sorting))
                 .Skip(input.SkipCount)
                 .Take(input.MaxResultCount);
 
@@ -155,7 +156,7 @@ namespace AT.HRMS.AssetsManagement.AssetsInventories
         }
 
         /// <summary>
-        /// Builds a sort expression with the "assetsInventory." prefix and falls back to Name when
+        /// Builds a sort expression with the "assetsInventory." prefix and falls back to Id when
         /// no sorting is given.
         /// </summary>
         private static string NormalizeSorting(string sorting)
@@ -163,7 +164,7 @@ namespace AT.HRMS.AssetsManagement.AssetsInventories
             if (!sorting.IsNullOrEmpty())
                 return $"assetsInventory.{sorting}";
             else
-                return $"assetsInventory.Name";
+                return $"assetsInventory.Id";
         }
 
         /// <summary>

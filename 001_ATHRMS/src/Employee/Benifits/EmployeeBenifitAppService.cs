@@ -6,6 +6,7 @@ using AT.HRMS.SalaryTypes;
 using Microsoft.AspNetCore.Authorization;
 using System;
 using System.Linq;
+using System.Linq.Dynamic.Core;
 using System.Threading.Tasks;
 using Volo.Abp;
 using Volo.Abp.Application.Dtos;
@@ -87,9 +88,8 @@ namespace AT.HRMS.Employee.Benifits
             // becomes [3, 7]. Every piece must parse as an int.
             var benifitIds = input.EmployeeId?.Split(",").Select(int.Parse).ToList();
             IQueryable<EmployeeBenifit> employeeBenifits =
-                 from benifit in await _employeeBenifitRepository.GetQueryableAsync()
+                 from benifit in (await _employeeBenifitRepository.GetQueryableAsync()).OrderBy(NormalizeSorting(input.Sorting))
                  where benifitIds.Contains(benifit.Id)
-                 orderby input.Sorting
                  select benifit;
 
             // Every allowance type and item is loaded into memory once, then joined per benefit
@@ -134,9 +134,9 @@ namespace AT.HRMS.Employee.Benifits
         {
             if (sorting.IsNullOrEmpty())
             {
-                return "benifits.Name";
+                return "Id";
             }
-            return $"benifits.{sorting}";
+            return $"{sorting}";
         }
 
 

@@ -102,7 +102,7 @@ namespace AT.HRMS.Employee.Depandents
 
             //Paging
             query = query
-                .OrderBy(eDepandent => NormalizeSorting(input.Sorting))
+                .OrderBy(NormalizeSorting(input.Sorting))
                 .Skip(input.SkipCount)
                 .Take(input.MaxResultCount);
 
@@ -126,17 +126,17 @@ namespace AT.HRMS.Employee.Depandents
         }
 
         /// <summary>
-        /// Prefixes the requested sort with "eDepandent."; a null or empty value becomes
-        /// "eDepandent.Name".
+        /// Prefixes the requested sort with "employee."; a null or empty value becomes
+        /// "employee.Name".
         /// </summary>
         private static string NormalizeSorting(string sorting)
         {
             if (sorting.IsNullOrEmpty())
             {
-                return $"eDepandent.{nameof(EmployeeDepandent.Name)}";
+                return $"employee.{nameof(EmployeeDepandent.Name)}";
             }
 
-            return $"eDepandent.{sorting}";
+            return $"employee.{sorting}";
         }
 
 

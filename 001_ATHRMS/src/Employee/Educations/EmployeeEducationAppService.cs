@@ -3,6 +3,7 @@ using AT.HRMS.Qualification.Educations;
 using Microsoft.AspNetCore.Authorization;
 using System;
 using System.Linq;
+using System.Linq.Dynamic.Core;
 using System.Threading.Tasks;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
@@ -64,7 +65,7 @@ namespace AT.HRMS.Employee.Educations
             }
             // Paging runs in the query, so only one page is loaded. For example, SkipCount 20 and
             // MaxResultCount 10 give rows 21 to 30.
-            var qwery = query.OrderBy(eEducation => NormalizeSorting(input.Sorting))
+            var qwery = query.OrderBy(NormalizeSorting(input.Sorting))
             .Skip(input.SkipCount)
             .Take(input.MaxResultCount);
 
@@ -81,16 +82,16 @@ namespace AT.HRMS.Employee.Educations
         }
 
         /// <summary>
-        /// An empty or null value becomes "eEducation.Name". Any other value gets the "eEducation."
-        /// prefix, so "Id desc" becomes "eEducation.Id desc".
+        /// An empty or null value becomes "e.Id" (a record has no Name). Any other value gets the
+        /// "e." prefix, so "Id desc" becomes "e.Id desc".
         /// </summary>
         private static string NormalizeSorting(string sorting)
         {
             if (sorting.IsNullOrEmpty())
             {
-                return "eEducation.Name";
+                return "e.Id";
             }
-            else { return "eEducation." + sorting; }
+            else { return "e." + sorting; }
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Linq.Dynamic.Core;
 using System.Threading.Tasks;
 using AT.HRMS.Documents;
 using AT.HRMS.Employee.Employees;
@@ -82,7 +83,7 @@ public class EmployeeDocumentAppService : CrudAppService<
         var totalCount = await AsyncExecuter.CountAsync(query);
 
         query = query
-            .OrderBy(x => NormalizeSorting(input.Sorting))
+            .OrderBy(NormalizeSorting(input.Sorting))
             .Skip(input.SkipCount)
             .Take(input.MaxResultCount);
 
@@ -105,9 +106,9 @@ public class EmployeeDocumentAppService : CrudAppService<
         // A null or empty sorting string falls back to the default.
         if (sorting.IsNullOrEmpty())
         {
-            return "eDocument.Name";
+            return "e.Id";
         }
 
-        return $"eDocument.{sorting}";
+        return $"e.{sorting}";
     }
 }

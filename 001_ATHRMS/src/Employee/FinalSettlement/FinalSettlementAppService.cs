@@ -158,7 +158,7 @@ namespace AT.HRMS.Employee.FinalSettlement
                       (settlement, employee) => new { Settlement = settlement, EmployeeName = employee.Name });
 
             var items = await AsyncExecuter.ToListAsync(queryWithEmployeeName
-                .OrderBy(x => NormalizeSorting(input.Sorting))
+                .OrderBy(NormalizeSorting(input.Sorting))
                 .Skip(input.SkipCount)
                 .Take(input.MaxResultCount));
 
@@ -176,7 +176,7 @@ namespace AT.HRMS.Employee.FinalSettlement
 
         private static string NormalizeSorting(string sorting)
         {
-            return sorting.IsNullOrEmpty() ? "advancePayment.Name" : $"advancePayment.{sorting}";
+            return sorting.IsNullOrEmpty() ? "Settlement.Id" : $"Settlement.{sorting}";
         }
 
         public async Task<AccountClearaceDto> GetEmployeeAccountSettlementAsync(int employeeId, DateTime date)

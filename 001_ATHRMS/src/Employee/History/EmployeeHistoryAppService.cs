@@ -40,7 +40,7 @@ namespace AT.HRMS.Employee.History
             var totalCount = await AsyncExecuter.CountAsync(queryable);
 
             queryable = queryable
-                .OrderBy(history => NormalizeSorting(input.Sorting))
+                .OrderBy(NormalizeSorting(input.Sorting))
                 .Skip(input.SkipCount)
                 .Take(input.MaxResultCount);
             
@@ -51,16 +51,16 @@ namespace AT.HRMS.Employee.History
             return new PagedResultDto<EmployeeHistoryDto>(totalCount, entityDtos);
         }
         /// <summary>
-        /// A null or empty sorting falls back to Name. Otherwise the text gets a "history." prefix,
-        /// so "Name desc" becomes "history.Name desc".
+        /// A null or empty sorting falls back to Name. Otherwise the text names a member of the
+        /// entity as given, so "Name desc" stays "Name desc".
         /// </summary>
         private static string NormalizeSorting(string sorting)
         {
             if (sorting.IsNullOrEmpty())
             {
-                return $"history.{nameof(EmployeeHistory.Name)}";
+                return $"{nameof(EmployeeHistory.Name)}";
             }
-            return $"history.{sorting}";
+            return $"{sorting}";
         }
     }
 }

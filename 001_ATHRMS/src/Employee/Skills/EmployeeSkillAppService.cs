@@ -3,6 +3,7 @@ using AT.HRMS.Qualification.Skills;
 using Microsoft.AspNetCore.Authorization;
 using System;
 using System.Linq;
+using System.Linq.Dynamic.Core;
 using System.Threading.Tasks;
 using Volo.Abp;
 using Volo.Abp.Application.Dtos;
@@ -80,7 +81,7 @@ namespace AT.HRMS.Employee.Skills
 
             var totalCount = await AsyncExecuter.CountAsync(query);
             query = query
-                .OrderBy(eSkill => NormalizeSorting(input.Sorting))
+                .OrderBy(NormalizeSorting(input.Sorting))
                 .Skip(input.SkipCount)
                 .Take(input.MaxResultCount);
 
@@ -102,7 +103,7 @@ namespace AT.HRMS.Employee.Skills
         private static string NormalizeSorting(string sorting)
         {
             if (sorting.IsNullOrEmpty())
-                return "eSkill.Name";
+                return "eSkill.Id";
 
             return $"eSkill.{sorting}";
         }

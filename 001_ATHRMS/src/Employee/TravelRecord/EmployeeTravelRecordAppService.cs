@@ -8,6 +8,7 @@ using Volo.Abp.Domain.Repositories;
 using Volo.Abp.Application.Services;
 using Volo.Abp.Domain.Entities;
 using System.Linq;
+using System.Linq.Dynamic.Core;
 using System.Threading.Tasks;
 
 namespace AT.HRMS.Employee.TravelRecord
@@ -84,7 +85,7 @@ namespace AT.HRMS.Employee.TravelRecord
                 query = query.Where(e => e.eTravelRecord.EmployeeId == input.EmployeeId);
             }
 
-            var applications = await AsyncExecuter.ToListAsync(query.OrderBy(x => NormalizeSorting(input.Sorting)).Skip(input.SkipCount).Take(input.MaxResultCount));
+            var applications = await AsyncExecuter.ToListAsync(query.OrderBy(NormalizeSorting(input.Sorting)).Skip(input.SkipCount).Take(input.MaxResultCount));
             var applicationDtos = applications.Select(x =>
             {
                 var eTravel= ObjectMapper.Map<EmployeeTravelRecord, EmployeeTravelRecordDto>(x.eTravelRecord);

@@ -124,8 +124,7 @@ public class LeaveApplicationAppService : CrudAppService<LeaveApplication, Leave
                 totalApprovals = leaveType.TotalApprovals
             };
 
-        var query = from app in joinResult
-            orderby NormalizeSorting(input.Sorting)
+        var query = from app in joinResult.OrderBy(NormalizeSorting(input.Sorting))
             select app;
 
         var pagedResult = await AsyncExecuter.ToListAsync(query
@@ -150,10 +149,10 @@ public class LeaveApplicationAppService : CrudAppService<LeaveApplication, Leave
     {
         if (sorting.IsNullOrEmpty())
         {
-            return "app.Name";
+            return "application.Id";
         }
 
-        return $"app.{sorting}";
+        return $"application.{sorting}";
     }
 
     [HttpGet]

@@ -70,17 +70,23 @@ namespace AT.HRMS.LeaveSetting.Approval
 
             // The inner join drops any approval whose LeaveStatusId has no matching status row, so
             // such approvals never appear in the list.
+            // EF Core cannot order by a member of a group's First(), so the first approval of each
+            // group is found by its id and joined again.
+            var firstIds = from approval in queryable
+                           join status in leaveStatusQueryable on approval.LeaveStatusId equals status.Id
+                           group approval by approval.LeaveApplicationId into grouped
+                           select grouped.Min(a => a.Id);
             var query = (from approval in queryable
                          join status in leaveStatusQueryable on approval.LeaveStatusId equals status.Id
-                         group new { approval, statusName = status.Name } by approval.LeaveApplicationId into grouped
+                         where firstIds.Contains(approval.Id)
                          select new
                          {
-                             // Only one approval per leave request is returned, taken from the
-                             // first row of its group, together with that row's status name.
-                             approval = grouped.First().approval,
-                             statusName = grouped.First().statusName
+                             // Only one approval per leave request is returned, the first of its
+                             // group (the lowest id), together with its status name.
+                             approval,
+                             statusName = status.Name
                          })
-                .OrderBy(app => NormalizeSorting(input.Sorting))
+                .OrderBy(NormalizeSorting(input.Sorting))
                 .Skip(input.SkipCount)
                 .Take(input.MaxResultCount);
 
@@ -100,17 +106,17 @@ namespace AT.HRMS.LeaveSetting.Approval
         }
 
         /// <summary>
-        /// An empty or null sorting value falls back to "app.Name". Otherwise the input is
-        /// prefixed, so "Id DESC" becomes "app.Id DESC".
+        /// An empty or null sorting value falls back to "approval.Id". Otherwise the input is
+        /// prefixed, so "Id DESC" becomes "approval.Id DESC".
         /// </summary>
         private static string NormalizeSorting(string sorting)
         {
             if (sorting.IsNullOrEmpty())
             {
-                return $"app.Name";
+                return $"approval.Id";
             }
 
-            return $"app.{sorting}";
+            return $"approval.{sorting}";
         }
     }
 }

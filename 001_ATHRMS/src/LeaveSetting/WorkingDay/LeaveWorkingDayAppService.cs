@@ -93,7 +93,7 @@ namespace AT.HRMS.LeaveSetting.WorkingDay
                              };
 
             // Apply sorting and paging
-            var query = queryable1.OrderBy(working => NormalizeSorting(input.Sorting))
+            var query = queryable1.OrderBy(NormalizeSorting(input.Sorting))
                                   .Skip(input.SkipCount)
                                   .Take(input.MaxResultCount);
 
@@ -115,17 +115,17 @@ namespace AT.HRMS.LeaveSetting.WorkingDay
         }
 
         /// <summary>
-        /// Prefixes the sort text with the "working" name; an empty or null value falls back to
-        /// "working.Name".
+        /// Prefixes the sort text with the "wDay" name; an empty or null value falls back to
+        /// "wDay.Name".
         /// </summary>
         private static string NormalizeSorting(string sorting)
         {
             if (sorting.IsNullOrEmpty())
             {
-                return $"working.{nameof(LeaveWorkingDay.Name)}";
+                return $"wDay.{nameof(LeaveWorkingDay.Name)}";
             }
 
-            return $"working.{sorting}";
+            return $"wDay.{sorting}";
         }
 
     }

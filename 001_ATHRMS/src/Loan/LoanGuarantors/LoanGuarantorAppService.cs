@@ -3,6 +3,7 @@ using AutoMapper.Internal.Mappers;
 using Microsoft.AspNetCore.Authorization;
 using System;
 using System.Linq;
+using System.Linq.Dynamic.Core;
 using System.Threading.Tasks;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
@@ -88,7 +89,7 @@ public class LoanGuarantorAppService :
             };
 
         var pagedQuery = query
-    .OrderBy(loanApplication => NormalizeSorting(input.Sorting))
+    .OrderBy(NormalizeSorting(input.Sorting))
     .Skip(input.SkipCount)
     .Take(input.MaxResultCount);
 
@@ -116,13 +117,13 @@ public class LoanGuarantorAppService :
 
     /// <summary>
     /// Sort names address the anonymous row, so each gets the "loanGuarantor." prefix, e.g. "Id"
-    /// becomes "loanGuarantor.Id"; a null or empty value falls back to Name.
+    /// becomes "loanGuarantor.Id"; a null or empty value falls back to Id (a guarantor has no Name).
     /// </summary>
     private static string NormalizeSorting(string sorting)
     {
         if (sorting.IsNullOrEmpty())
         {
-            return "loanGuarantor.Name";
+            return "loanGuarantor.Id";
         }
 
         return $"loanGuarantor.{sorting}";

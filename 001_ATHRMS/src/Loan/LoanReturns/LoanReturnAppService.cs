@@ -214,7 +214,7 @@ namespace AT.HRMS.Loan.LoanReturns
                         };
 
             var data = query
-                .OrderBy(x => NormalizeSorting(input.Sorting))
+                .OrderBy(NormalizeSorting(input.Sorting))
                 .Skip(input.SkipCount)
                 .Take(input.MaxResultCount);
 
@@ -233,9 +233,9 @@ namespace AT.HRMS.Loan.LoanReturns
         {
             if (sorting.IsNullOrEmpty())
             {
-                return "loanReturn.Name";
+                return "loan.Id";
             }
-            return $"loanReturn.{sorting}";
+            return $"loan.{sorting}";
         }
 
         public override async Task<LoanReturnDto> CreateAsync(CreateUpdateLoanReturnDto input)

@@ -82,7 +82,7 @@ namespace AT.HRMS.Loan.SettlementInstallments
 
             // Step 3: Apply Sorting
             var sortedQuery = queryResult
-                .OrderBy(x => NormalizeSorting(input.Sorting))
+                .OrderBy(NormalizeSorting(input.Sorting))
                 .Skip(input.SkipCount)
                 .Take(input.MaxResultCount);
 
@@ -245,7 +245,7 @@ namespace AT.HRMS.Loan.SettlementInstallments
             // With no sort given, the list falls back to a default sort key.
             if (sorting.IsNullOrEmpty())
             {
-                return "settlementinstallment.Name";
+                return "settlementinstallment.Id";
             }
 
             return $"settlementinstallment.{sorting}";

@@ -61,7 +61,7 @@ namespace AT.HRMS.VisitorTransaction.VisitorItems
                         select new { item, TransactionName = transaction.Name };
 
             query = query
-                .OrderBy(visiItem => NormalizeSorting(input.Sorting))
+                .OrderBy(NormalizeSorting(input.Sorting))
                 .Skip(input.SkipCount)
                 .Take(input.MaxResultCount);
 
@@ -82,10 +82,10 @@ namespace AT.HRMS.VisitorTransaction.VisitorItems
         {
             if (sorting.IsNullOrEmpty())
             {
-                return $"visiItem.{nameof(VisitorItem.Name)}";
+                return $"item.{nameof(VisitorItem.Name)}";
             }
 
-            return $"visiItem.{sorting}";
+            return $"item.{sorting}";
         }
     }
 }
