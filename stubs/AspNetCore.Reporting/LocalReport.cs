@@ -27,18 +27,13 @@ namespace AspNetCore.Reporting
         }
 
         /// <summary>
-        /// A line name=value for each report parameter; then for each DataSet the template declares:
-        /// its name, then a line per row of the data source of that name, with the row's value of each
-        /// Field, tab-separated. A DataSet without a data source or a Field that a row lacks is an
-        /// error, as in the real renderer.
+        /// For each DataSet the template declares: its name, then a line per row of the data source
+        /// of that name, with the row's value of each Field, tab-separated. A DataSet without a data
+        /// source or a Field that a row lacks is an error, as in the real renderer.
         /// </summary>
         public byte[] Execute(RenderType renderType, Dictionary<string, string>? parameters = null)
         {
             var text = new StringBuilder();
-            foreach (var parameter in parameters ?? new Dictionary<string, string>())
-            {
-                text.AppendLine(parameter.Key + "=" + parameter.Value);
-            }
             foreach (var dataSet in _template.Descendants().Where(e => e.Name.LocalName == "DataSet"))
             {
                 var name = (string)dataSet.Attribute("Name")!;

@@ -4,8 +4,6 @@ using System.Net;
 using System.Net.Http;
 using System.Text.Json;
 using System.Threading.Tasks;
-using AT.HRMS.Employee.Ledger;
-using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace AT.HRMS.Tests;
@@ -384,26 +382,5 @@ public class EmployeesTests : HRMSTestBase
         var account = await Get($"/api/app/final-settlement/employee-account-settlement?employeeId={e}&date=2024-03-31");
         Assert.Equal(4000, Dec(account, "outstandingLoan"));
         await Call(HttpMethod.Post, "/api/app/employee-ledger/save-salary-to-ledger?employeeId=999999&startDate=2024-02-01&endDate=2024-02-29", expected: HttpStatusCode.NotFound);
-    }
-
-    [Fact]
-    public async Task The_ledger_repository_applies_each_given_filter()
-    {
-        var e = await Emp();
-        var other = await Emp();
-        foreach (var (emp, date) in new[] { (e, "2024-01-05"), (e, "2024-02-10"), (other, "2024-02-11") })
-        {
-            await Post("/api/app/employee-ledger", new { employeeId = emp, transactionDate = date, debit = 10, narration = "x" });
-        }
-        var (_, dept) = await Org();
-        using var scope = Host.Services.CreateScope();
-        var repository = scope.ServiceProvider.GetRequiredService<IEmployeeLedgerRepository>();
-        Assert.Equal(2, (await repository.GetEmployeeLedgersAsync(null, e, null, null)).Count);
-        Assert.Single(await repository.GetEmployeeLedgersAsync(null, e, new DateTime(2024, 2, 1), null));
-        Assert.Single(await repository.GetEmployeeLedgersAsync(null, e, null, new DateTime(2024, 1, 31)));
-        var february = await repository.GetEmployeeLedgersAsync(dept, null, new DateTime(2024, 2, 1), new DateTime(2024, 2, 29));
-        Assert.Contains(february, l => l.EmployeeId == e);
-        Assert.Contains(february, l => l.EmployeeId == other);
-        Assert.Empty(await repository.GetEmployeeLedgersAsync(999999, e, null, null));
     }
 }

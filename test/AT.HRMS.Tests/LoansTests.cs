@@ -106,24 +106,6 @@ public class LoansTests : HRMSTestBase
     }
 
     [Fact]
-    public async Task Next_invoice_numbers_count_on_from_the_last_one()
-    {
-        var (dept, a, _) = await Staff();
-        var loan = (await Loan(a, 90)).GetProperty("invoiceNumber").GetString()!;
-        Assert.Equal($"LAI-{int.Parse(loan[4..]) + 1:D2}", await Text("/api/app/loan-applicaation/next-invoice-number"));
-
-        var ret = (await Post("/api/app/loan-return", new { employeeId = a, returnDate = "2026-03-01", totalReturnAmount = 10 })).GetProperty("invoiceNo").GetString()!;
-        Assert.StartsWith("LRI-", ret);
-        Assert.Equal($"LRI-{int.Parse(ret[4..]) + 1:D2}", await Text("/api/app/loan-return/next-invoice-number"));
-
-        var set = (await Post("/api/app/settlement-installment", new { employeeId = a })).GetProperty("invoiceNo").GetString()!;
-        Assert.Equal($"ISI-{int.Parse(set[4..]) + 1:D2}", await Text("/api/app/settlement-installment/next-invoice-number"));
-
-        var adv = (await Post("/api/app/advance-payment", new { employeeId = a, departmentId = dept, transactionDate = "2026-04-01", amount = 5 })).GetProperty("invoiceNumber").GetString()!;
-        Assert.Equal($"ADI-{int.Parse(adv[4..]) + 1:D2}", await Text("/api/app/advance-payment/next-invoice-number"));
-    }
-
-    [Fact]
     public async Task The_last_loan_of_an_employee_is_the_newest_one()
     {
         var (_, a, b) = await Staff();

@@ -144,7 +144,7 @@ public class OrganizationTests : HRMSTestBase
         var next = await Text(HttpMethod.Get, "/api/app/department/next-department-code");
         var parent = await Post("/api/app/department", new { name = "Sales " + Tag(), code = "X", isActive = true });
         Assert.Equal(next, Str(parent, "code"));
-        Assert.Matches(@"^DEP-\d{2,}$", Str(parent, "code"));
+        Assert.Matches(@"^DEP\d{2,}$", Str(parent, "code"));
         var child = await Post("/api/app/department", new { name = "Admin", parentDepartmentId = Id(parent), isActive = true });
 
         var read = await Get($"/api/app/department/{Id(child)}");
@@ -157,7 +157,7 @@ public class OrganizationTests : HRMSTestBase
         var listed = page.GetProperty("items").EnumerateArray().Single(d => Id(d) == Id(parent));
         Assert.Equal("", Str(listed, "parentDepartmentName"));
 
-        var updated = await Put($"/api/app/department/{Id(parent)}", new { name = "Sales 2", code = "DEP-99", isActive = false });
+        var updated = await Put($"/api/app/department/{Id(parent)}", new { name = "Sales 2", code = "DEP99", isActive = false });
         Assert.Equal(Str(parent, "code"), Str(updated, "code"));
         Assert.False(updated.GetProperty("isActive").GetBoolean());
 

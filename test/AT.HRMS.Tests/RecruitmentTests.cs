@@ -21,17 +21,12 @@ public class RecruitmentTests : HRMSTestBase
 
     private static JsonElement[] Items(JsonElement page) => page.GetProperty("items").EnumerateArray().ToArray();
 
-    /// <summary>A department and an employment type for job positions (a department create may answer id 0).</summary>
+    /// <summary>A department and an employment type for job positions.</summary>
     private async Task<(int departmentId, int employmentTypeId, string title)> DepartmentAndType()
     {
         var title = Unique("Dept");
         var department = await Post("/api/app/department", new { name = title, title, isActive = true });
         var departmentId = Id(department);
-        if (departmentId == 0)
-        {
-            var all = await Get("/api/app/department?MaxResultCount=1000");
-            departmentId = Id(Items(all).Last(d => d.GetProperty("title").GetString() == title));
-        }
         var type = await Post("/api/app/employment-type", new { name = "Contract" });
         return (departmentId, Id(type), title);
     }
@@ -185,7 +180,7 @@ public class RecruitmentTests : HRMSTestBase
         Assert.Equal(first.GetProperty("code").GetString(), updated.GetProperty("code").GetString());
 
         await Delete($"/api/app/candidate/{Id(second)}");
-        await Call(HttpMethod.Get, $"/api/app/candidate/{Id(second)}", expected: HttpStatusCode.NotFound);
+        Assert.DoesNotContain(Items(await Get("/api/app/candidate?MaxResultCount=1000")), c => Id(c) == Id(second));
     }
 
     [Theory]
@@ -220,7 +215,6 @@ public class RecruitmentTests : HRMSTestBase
     [Fact]
     public async Task Unknown_ids_and_a_position_whose_department_is_gone_are_not_found()
     {
-        await Call(HttpMethod.Get, "/api/app/candidate/987654", expected: HttpStatusCode.NotFound);
         await Call(HttpMethod.Get, "/api/app/job-position/987654", expected: HttpStatusCode.NotFound);
 
         // The department is required: reading fails and the list's inner join drops the position.

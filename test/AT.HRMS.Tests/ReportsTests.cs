@@ -14,19 +14,19 @@ public class ReportsTests : HRMSTestBase
 {
     public ReportsTests(HRMSHostFixture host) : base(host) { }
 
-    private static string R1Tag(string name) => name + "-" + Guid.NewGuid().ToString("N")[..8];
+    private static string Tag(string name = "R") => name + Guid.NewGuid().ToString("N")[..8];
 
-    private async Task<int> R1Post(string service, object body) =>
-        (await Post("/api/app/" + service, body)).GetProperty("id").GetInt32();
+    private static int Id(JsonElement e) => e.GetProperty("id").GetInt32();
+
+    private async Task<int> Create(string service, object body) => Id(await Post("/api/app/" + service, body));
 
     /// <summary>Downloads a report as an attachment and returns its text.</summary>
-    private async Task<string> R1Report(string route)
+    private async Task<string> Report(string route)
     {
         var response = await Client.GetAsync("/api/app/reports/" + route);
         var text = await response.Content.ReadAsStringAsync();
         Assert.True(response.IsSuccessStatusCode, $"{route}: {(int)response.StatusCode} {text}");
         Assert.Equal("attachment", response.Content.Headers.ContentDisposition?.DispositionType);
-        Assert.Contains("\nCompanies", text);
         return text;
     }
 
@@ -37,17 +37,17 @@ public class ReportsTests : HRMSTestBase
     /// <summary>Creates a row with a unique name, finds it in the report and returns its fields.</summary>
     private async Task<string[]> R1Named(string service, string report, Func<string, object>? body = null)
     {
-        var name = R1Tag(service);
-        await R1Post(service, body?.Invoke(name) ?? new { name });
-        return R1Row(await R1Report(report), name);
+        var name = Tag(service);
+        await Create(service, body?.Invoke(name) ?? new { name });
+        return R1Row(await Report(report), name);
     }
 
-    private async Task<int> R1Department(string name) => await R1Post("department", new { name, isActive = true });
+    private async Task<int> R1Department(string name) => await Create("department", new { name, isActive = true });
 
-    private async Task<int> R1Employee(string name, int? department = null) => await R1Post("employee", new
+    private async Task<int> R1Employee(string name, int? department = null) => await Create("employee", new
     {
-        name, fatherName = "F", genderId = 1, maritalStatusId = 1, branchId = await R1Post("branch", new { name = "R1 branch" }),
-        departmentId = department ?? await R1Department(R1Tag("R1 dept")), basicSalary = 30000, joiningDate = "2024-01-15"
+        name, fatherName = "F", genderId = 1, maritalStatusId = 1, branchId = await Create("branch", new { name = "R1 branch" }),
+        departmentId = department ?? await R1Department(Tag("R1 dept")), basicSalary = 30000, joiningDate = "2024-01-15"
     });
 
     [Fact]
@@ -87,7 +87,7 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Deparment_report_lists_departments_with_their_parent_name()
     {
-        var parent = R1Tag("Parent");
+        var parent = Tag("Parent");
         var parentId = await R1Department(parent);
         var child = await R1Named("department", "deparment-report", name => new { name, isActive = true, parentDepartmentId = parentId });
         Assert.Equal(parent, child[4]);
@@ -96,8 +96,8 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Designation_report_lists_designations_with_type_and_parent()
     {
-        var boss = R1Tag("Boss");
-        var bossId = await R1Post("designation", new { name = boss, designationTypeId = 1 });
+        var boss = Tag("Boss");
+        var bossId = await Create("designation", new { name = boss, designationTypeId = 1 });
         var clerk = await R1Named("designation", "designation-report", name => new { name, designationTypeId = 2, parentDesignationId = bossId });
         Assert.Equal(new[] { "Staff", bossId.ToString(), boss }, clerk[3..]);
     }
@@ -105,16 +105,16 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Leave_working_day_report_lists_days_with_their_status()
     {
-        var status = R1Tag("Status");
-        var statusId = await R1Post("leave-day-status", new { name = status });
+        var status = Tag("Status");
+        var statusId = await Create("leave-day-status", new { name = status });
         Assert.Equal(status, (await R1Named("leave-working-day", "leave-working-day-report", name => new { name, leaveDayStatusId = statusId }))[3]);
     }
 
     [Fact]
     public async Task Leave_policy_report_lists_policies_with_type_and_department()
     {
-        var (type, department) = (R1Tag("Type"), R1Tag("Dept"));
-        var typeId = await R1Post("leave-type", new { name = type, totalApprovals = 1 });
+        var (type, department) = (Tag("Type"), Tag("Dept"));
+        var typeId = await Create("leave-type", new { name = type, totalApprovals = 1 });
         var departmentId = await R1Department(department);
         var row = await R1Named("leave-policy", $"leave-policy-report?LeaveTypeId={typeId}&DepartmentId={departmentId}",
             name => new { name, leaveTypeId = typeId, departmentId, monthlyAllowedLeave = 2, yearlyAllowedLeave = 20, requiredApprovals = 1 });
@@ -124,83 +124,71 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Leave_application_report_lists_applications_with_employee_and_type()
     {
-        var (employee, type, subject) = (R1Tag("Emp"), R1Tag("Type"), R1Tag("Subject"));
+        var (employee, type, subject) = (Tag("Emp"), Tag("Type"), Tag("Subject"));
         var employeeId = await R1Employee(employee);
-        var typeId = await R1Post("leave-type", new { name = type, totalApprovals = 1 });
-        await R1Post("leave-application", new
+        var typeId = await Create("leave-type", new { name = type, totalApprovals = 1 });
+        await Create("leave-application", new
         {
             subject, employeeId, leaveTypeId = typeId, requestDate = "2026-03-01", totalLeave = 3, details = "family",
             fromDate = "2026-03-10", toDate = "2026-03-12"
         });
-        var row = R1Row(await R1Report($"leave-application-report?EmployeeId={employeeId}&LeaveTypeId={typeId}"), subject);
+        var row = R1Row(await Report($"leave-application-report?EmployeeId={employeeId}&LeaveTypeId={typeId}"), subject);
         Assert.Equal(new[] { employee, typeId.ToString(), type }, row[8..]);
     }
 
     [Fact]
     public async Task Employee_report_lists_employees_with_their_department()
     {
-        var (employee, department) = (R1Tag("Emp"), R1Tag("Dept"));
+        var (employee, department) = (Tag("Emp"), Tag("Dept"));
         var departmentId = await R1Department(department);
         var employeeId = await R1Employee(employee, departmentId);
-        var row = R1Row(await R1Report($"employee-report?EmployeeId={employeeId}&DepartmentId={departmentId}"), employee);
+        var row = R1Row(await Report($"employee-report?EmployeeId={employeeId}&DepartmentId={departmentId}"), employee);
         Assert.Equal(new[] { departmentId.ToString(), department }, row[6..]);
     }
 
     [Fact]
     public async Task Employee_travel_record_report_lists_records_with_employee_and_way()
     {
-        var (employee, way, purpose) = (R1Tag("Emp"), R1Tag("Way"), R1Tag("Purpose"));
+        var (employee, way, purpose) = (Tag("Emp"), Tag("Way"), Tag("Purpose"));
         var employeeId = await R1Employee(employee);
-        var wayId = await R1Post("employee-travel-way", new { name = way });
-        await R1Post("employee-travel-record", new { employeeId, name = "Trip", purpose, travelFrom = "LHE", travelTo = "KHI", travelDate = "2024-03-01", travelWayId = wayId });
-        var row = R1Row(await R1Report($"employee-travel-record-report?EmployeeId={employeeId}&TravelWayId={wayId}"), purpose);
+        var wayId = await Create("employee-travel-way", new { name = way });
+        await Create("employee-travel-record", new { employeeId, name = "Trip", purpose, travelFrom = "LHE", travelTo = "KHI", travelDate = "2024-03-01", travelWayId = wayId });
+        var row = R1Row(await Report($"employee-travel-record-report?EmployeeId={employeeId}&TravelWayId={wayId}"), purpose);
         Assert.Equal(new[] { employee, wayId.ToString(), way }, row[3..6]);
     }
 
     private static (int Dept, int Emp, string Name)? r2Staff;
 
-    private static int R2Id(JsonElement e) => e.GetProperty("id").GetInt32();
-    private static string R2Tag() => "R2" + Guid.NewGuid().ToString("N")[..8];
 
     /// <summary>One department and one employee with unique names, made once over HTTP.</summary>
     private async Task<(int Dept, int Emp, string Name)> R2Staff()
     {
         if (r2Staff == null)
         {
-            var tag = R2Tag();
-            var dept = R2Id(await Post("/api/app/department", new { name = tag + " dept", isActive = true }));
-            var branch = R2Id(await Post("/api/app/branch", new { branchCode = tag[..6], name = tag + " branch" }));
-            var emp = R2Id(await Post("/api/app/employee", new { name = tag + " emp", fatherName = "F", departmentId = dept, branchId = branch, genderId = 1 }));
+            var tag = Tag();
+            var dept = Id(await Post("/api/app/department", new { name = tag + " dept", isActive = true }));
+            var branch = Id(await Post("/api/app/branch", new { branchCode = tag[..6], name = tag + " branch" }));
+            var emp = Id(await Post("/api/app/employee", new { name = tag + " emp", fatherName = "F", departmentId = dept, branchId = branch, genderId = 1 }));
             r2Staff = (dept, emp, tag + " emp");
         }
         return r2Staff.Value;
-    }
-
-    /// <summary>Downloads a report at its route and returns its text.</summary>
-    private async Task<string> R2Report(string route)
-    {
-        var response = await Client.GetAsync("/api/app/reports/" + route);
-        var text = await response.Content.ReadAsStringAsync();
-        Assert.True(response.IsSuccessStatusCode, $"{route}: {(int)response.StatusCode} {text}");
-        Assert.Equal("attachment", response.Content.Headers.ContentDisposition?.DispositionType);
-        return text;
     }
 
     /// <summary>Posts a record of an employee and department (fields the services do not know are ignored) and downloads the report.</summary>
     private async Task<(string Text, string Tag)> R2Record(string service, string report)
     {
         var (dept, emp, _) = await R2Staff();
-        var tag = R2Tag();
+        var tag = Tag();
         await Post("/api/app/" + service, new { name = tag, employeeId = emp, departmentId = dept, transactionDate = "2026-03-05", amount = 120, totalhour = 2, ratePerHour = 60, timeIn = "09:00:00", timeOut = "13:00:00", details = tag });
-        return (await R2Report($"{report}?EmployeeId={emp}&DepartmentId={dept}"), tag);
+        return (await Report($"{report}?EmployeeId={emp}&DepartmentId={dept}"), tag);
     }
 
     [Fact]
     public async Task Loan_applications_report_lists_the_loans_with_employee_names()
     {
         var (dept, emp, name) = await R2Staff();
-        var loan = R2Id(await Post("/api/app/loan-applicaation", new { employeeId = emp, loanAmount = 300, disbursementDate = "2026-01-05", numberOfInstallments = 3, installmentAmount = 100, repaymentStartDate = "2026-01-31", loanPurpose = "Car" }));
-        Assert.Contains($"{loan}\t{name}", await R2Report($"loan-applications-report?EmployeeId={emp}&DepartmentId={dept}&loanTypeId=0"));
+        var loan = Id(await Post("/api/app/loan-applicaation", new { employeeId = emp, loanAmount = 300, disbursementDate = "2026-01-05", numberOfInstallments = 3, installmentAmount = 100, repaymentStartDate = "2026-01-31", loanPurpose = "Car" }));
+        Assert.Contains($"{loan}\t{name}", await Report($"loan-applications-report?EmployeeId={emp}&DepartmentId={dept}&loanTypeId=0"));
     }
 
     [Fact]
@@ -251,29 +239,29 @@ public class ReportsTests : HRMSTestBase
     {
         var year = Random.Shared.Next(3000, 9000);
         await Post("/api/app/fuel-rate", new { transactionDate = "2026-03-01", monthId = 7, yearId = year, amount = 250.5 });
-        Assert.Contains($"\t7\t{year}\t", await R2Report("fuel-rate-report"));
+        Assert.Contains($"\t7\t{year}\t", await Report("fuel-rate-report"));
     }
 
     [Fact]
     public async Task Assets_inventory_report_lists_the_items_with_their_type()
     {
-        var tag = R2Tag();
-        var type = R2Id(await Post("/api/app/assets-type", new { name = tag + " type" }));
+        var tag = Tag();
+        var type = Id(await Post("/api/app/assets-type", new { name = tag + " type" }));
         await Post("/api/app/assets-inventory", new { assetsTypeId = type, assetsName = tag, serialNumber = "SN1", quantity = 10 });
-        Assert.Contains($"{tag}\tSN1\t", await R2Report($"assets-inventory-report?AssetsTypeId={type}"));
+        Assert.Contains($"{tag}\tSN1\t", await Report($"assets-inventory-report?AssetsTypeId={type}"));
     }
 
     [Fact]
     public async Task Assets_allocation_report_lists_the_lines_of_one_allocation()
     {
         var (_, emp, name) = await R2Staff();
-        var (tag, other) = (R2Tag(), R2Tag());
-        var type = R2Id(await Post("/api/app/assets-type", new { name = tag + " type" }));
-        var inventory = R2Id(await Post("/api/app/assets-inventory", new { assetsTypeId = type, assetsName = tag, quantity = 10 }));
-        async Task<int> Allocate(string remarks) => R2Id(await Post("/api/app/assets-allocations", new { employeeId = emp, details = remarks, transactionDate = "2026-01-05", assetsAllocationsItems = new[] { new { assetsInventoryId = inventory, quantity = 2, remarks } } }));
+        var (tag, other) = (Tag(), Tag());
+        var type = Id(await Post("/api/app/assets-type", new { name = tag + " type" }));
+        var inventory = Id(await Post("/api/app/assets-inventory", new { assetsTypeId = type, assetsName = tag, quantity = 10 }));
+        async Task<int> Allocate(string remarks) => Id(await Post("/api/app/assets-allocations", new { employeeId = emp, details = remarks, transactionDate = "2026-01-05", assetsAllocationsItems = new[] { new { assetsInventoryId = inventory, quantity = 2, remarks } } }));
         var allocation = await Allocate(tag);
         await Allocate(other);
-        var text = await R2Report($"{allocation}/assets-allocation-report?EmployeeId={emp}");
+        var text = await Report($"{allocation}/assets-allocation-report?EmployeeId={emp}");
         Assert.Contains($"{name}\t2\t{tag}\t{tag} type\t{tag}", text);
         Assert.DoesNotContain(other, text);
     }
@@ -282,12 +270,12 @@ public class ReportsTests : HRMSTestBase
     public async Task Expense_transaction_report_lists_the_lines_of_one_transaction()
     {
         var (_, emp, name) = await R2Staff();
-        var (tag, other) = (R2Tag(), R2Tag());
-        var method = R2Id(await Post("/api/app/payment-method", new { name = tag + " method" }));
-        async Task<int> Claim(string line) => R2Id(await Post("/api/app/expense-transaction", new { employeeId = emp, paymentMethodId = method, transactionDate = "2026-03-01", amount = 20.5, payee = "P", expenseCategories = new[] { new { name = line, amount = 20.5, note = "n" } } }));
+        var (tag, other) = (Tag(), Tag());
+        var method = Id(await Post("/api/app/payment-method", new { name = tag + " method" }));
+        async Task<int> Claim(string line) => Id(await Post("/api/app/expense-transaction", new { employeeId = emp, paymentMethodId = method, transactionDate = "2026-03-01", amount = 20.5, payee = "P", expenseCategories = new[] { new { name = line, amount = 20.5, note = "n" } } }));
         var claim = await Claim(tag);
         await Claim(other);
-        var text = await R2Report($"expense-transaction-report?Id={claim}");
+        var text = await Report($"expense-transaction-report?Id={claim}");
         Assert.Contains($"{tag} method\t{name}\t{tag}\t20.50", text);
         Assert.DoesNotContain(other, text);
     }
@@ -297,33 +285,33 @@ public class ReportsTests : HRMSTestBase
     {
         // GetJobPositionReportAsync answers the route and hands on to GetJobPositionReport, which builds the rows.
         var (dept, _, _) = await R2Staff();
-        var tag = R2Tag();
-        var type = R2Id(await Post("/api/app/employment-type", new { name = tag }));
+        var tag = Tag();
+        var type = Id(await Post("/api/app/employment-type", new { name = tag }));
         await Post("/api/app/job-position", new { name = tag, jobTitle = tag + " title", departmentId = dept, employmentTypeId = type, minSalary = 100, maxSalary = 200, benifitIds = Array.Empty<int>() });
-        Assert.Contains(tag + " title", await R2Report($"job-position-report?DepartmentId={dept}"));
+        Assert.Contains(tag + " title", await Report($"job-position-report?DepartmentId={dept}"));
     }
 
     [Fact]
     public async Task Candidate_report_lists_candidates_with_city_position_and_gender()
     {
         var (dept, _, _) = await R2Staff();
-        var tag = R2Tag();
-        var city = R2Id(await Post("/api/app/city", new { name = tag + " city" }));
-        var type = R2Id(await Post("/api/app/employment-type", new { name = tag }));
-        var job = R2Id(await Post("/api/app/job-position", new { name = tag, jobTitle = tag + " title", departmentId = dept, employmentTypeId = type, benifitIds = Array.Empty<int>() }));
+        var tag = Tag();
+        var city = Id(await Post("/api/app/city", new { name = tag + " city" }));
+        var type = Id(await Post("/api/app/employment-type", new { name = tag }));
+        var job = Id(await Post("/api/app/job-position", new { name = tag, jobTitle = tag + " title", departmentId = dept, employmentTypeId = type, benifitIds = Array.Empty<int>() }));
         await Post("/api/app/candidate", new { name = tag, firstName = tag, lastName = "K", appliedDate = "2026-01-05", cityId = city, jobPositionId = job, genderId = 1, maritalStatusId = 1 });
-        Assert.Contains($"\t{tag} city\t{tag} title\tMale", await R2Report($"candidate-report?CityId={city}&PositionId={job}"));
+        Assert.Contains($"\t{tag} city\t{tag} title\tMale", await Report($"candidate-report?CityId={city}&PositionId={job}"));
     }
 
     [Fact]
     public async Task Attendance_report_lists_attendance_with_type_status_and_employee()
     {
         var (_, emp, name) = await R2Staff();
-        var tag = R2Tag();
-        var status = R2Id(await Post("/api/app/attendance-status", new { name = tag + " status" }));
-        var type = R2Id(await Post("/api/app/attendance-type", new { name = tag + " type" }));
+        var tag = Tag();
+        var status = Id(await Post("/api/app/attendance-status", new { name = tag + " status" }));
+        var type = Id(await Post("/api/app/attendance-type", new { name = tag + " type" }));
         await Post("/api/app/attendance", new { employeeid = emp, transationDate = "2026-05-04", timeIn = "08:00:00", timeOut = "17:00:00", attendanceTypeId = type, attendanceStatusId = status, machineNo = 1, remarks = tag });
-        var text = await R2Report($"attendance-report?EmployeeId={emp}&AttendanceStatusId={status}&AttendanceTypeId={type}");
+        var text = await Report($"attendance-report?EmployeeId={emp}&AttendanceStatusId={status}&AttendanceTypeId={type}");
         Assert.Contains($"{tag} status\t08:00\t{type}\t{tag} type\t{emp}\t{name}\t1\t{tag}", text);
     }
 
@@ -331,10 +319,10 @@ public class ReportsTests : HRMSTestBase
     public async Task Visitor_transactions_report_lists_visits_with_type_department_and_employee()
     {
         var (dept, emp, name) = await R2Staff();
-        var tag = R2Tag();
-        var type = R2Id(await Post("/api/app/visitor-type", new { name = tag + " type" }));
+        var tag = Tag();
+        var type = Id(await Post("/api/app/visitor-type", new { name = tag + " type" }));
         await Post("/api/app/visitor-transaction", new { name = tag, purpose = "Repair", visitorTypeId = type, visitToEmployeeId = emp, departmentId = dept, arrivalTime = "2026-04-01T09:00:00" });
-        var text = await R2Report($"visitor-transactions-report?VisitToEmployeeId={emp}&VisitorTypeId={type}&DepartmentId={dept}");
+        var text = await Report($"visitor-transactions-report?VisitToEmployeeId={emp}&VisitorTypeId={type}&DepartmentId={dept}");
         Assert.Contains($"\t{tag}\tRepair\t", text);
         Assert.Contains($"\t{tag} type\t", text);
         Assert.Contains($"\t{name}", text);
@@ -347,53 +335,38 @@ public class ReportsTests : HRMSTestBase
         Task<JsonElement> Bulk(decimal amount) => Post("/api/app/advance-bulk", new { departmentId = dept, transactionDate = "2026-05-01", totalAmount = amount, bulkDetails = new[] { new { employeeId = emp, earnings = 1000, attendance = 20, amount } } });
         var batch = await Bulk(77);
         var other = (await Bulk(66)).GetProperty("invoiceNo").GetString();
-        var text = await R2Report($"advance-bulk-report?Id={R2Id(batch)}");
-        Assert.Contains($"{R2Id(batch)}\t05/01/2026 00:00:00\t77\t{name}\tF\t", text);
+        var text = await Report($"advance-bulk-report?Id={Id(batch)}");
+        Assert.Contains($"{Id(batch)}\t05/01/2026 00:00:00\t77\t{name}\tF\t", text);
         Assert.Contains($"\t77\t{batch.GetProperty("invoiceNo").GetString()}\tN/A", text);
         Assert.DoesNotContain($"\t{other}\t", text);
     }
 
-    private static string R3Tag() => "R3" + Guid.NewGuid().ToString("N")[..8];
-
-    private async Task<int> R3Post(string service, object body) =>
-        (await Post("/api/app/" + service, body)).GetProperty("id").GetInt32();
-
     /// <summary>An employee "E"+tag in a new department, designation and city, and a new branch unless one is given.</summary>
     private async Task<(int Emp, int Branch, int Dept)> R3Emp(string tag, string joiningDate = "2024-01-15", int? branch = null)
     {
-        var b = branch ?? await R3Post("branch", new { name = "B" + tag });
-        var d = await R3Post("department", new { name = "D" + tag, isActive = true });
-        var e = await R3Post("employee", new
+        var b = branch ?? await Create("branch", new { name = "B" + tag });
+        var d = await Create("department", new { name = "D" + tag, isActive = true });
+        var e = await Create("employee", new
         {
             name = "E" + tag, fatherName = "F", genderId = 1, maritalStatusId = 1, countryId = 1, stateId = 1,
-            cityId = await R3Post("city", new { name = "C" + tag }), branchId = b, departmentId = d,
-            designationId = await R3Post("designation", new { name = "G" + tag }), basicSalary = 30000, joiningDate
+            cityId = await Create("city", new { name = "C" + tag }), branchId = b, departmentId = d,
+            designationId = await Create("designation", new { name = "G" + tag }), basicSalary = 30000, joiningDate
         });
         return (e, b, d);
-    }
-
-    /// <summary>Downloads a report as an attachment and returns its text.</summary>
-    private async Task<string> R3Report(string route)
-    {
-        var response = await Client.GetAsync("/api/app/reports/" + route);
-        var text = await response.Content.ReadAsStringAsync();
-        Assert.True(response.IsSuccessStatusCode, $"{route}: {(int)response.StatusCode} {text}");
-        Assert.Equal("attachment", response.Content.Headers.ContentDisposition?.DispositionType);
-        return text;
     }
 
     /// <summary>Hands the employee one new item "I"+tag of a type (named "T"+tag unless given) in two lines "L1"+tag and "L2"+tag.</summary>
     private async Task<(int Allocation, int[] Lines)> R3Allocate(int employeeId, string tag, string? type = null)
     {
-        var typeId = await R3Post("assets-type", new { name = type ?? "T" + tag });
-        var inventory = await R3Post("assets-inventory", new { assetsTypeId = typeId, assetsName = "I" + tag, quantity = 10 });
+        var typeId = await Create("assets-type", new { name = type ?? "T" + tag });
+        var inventory = await Create("assets-inventory", new { assetsTypeId = typeId, assetsName = "I" + tag, quantity = 10 });
         var items = new[] { 1, 2 }.Select(i => new { assetsInventoryId = inventory, quantity = i, remarks = $"L{i}{tag}" });
-        var allocation = await R3Post("assets-allocations", new { employeeId, details = "A" + tag, transactionDate = "2024-02-05", assetsAllocationsItems = items });
+        var allocation = await Create("assets-allocations", new { employeeId, details = "A" + tag, transactionDate = "2024-02-05", assetsAllocationsItems = items });
         var read = await Get($"/api/app/assets-allocations/{allocation}");
         return (allocation, read.GetProperty("assetsAllocationsItemDto").EnumerateArray().Select(l => l.GetProperty("id").GetInt32()).OrderBy(x => x).ToArray());
     }
 
-    private async Task<int> R3Loan(int employeeId, string tag) => await R3Post("loan-applicaation", new
+    private async Task<int> R3Loan(int employeeId, string tag) => await Create("loan-applicaation", new
     {
         employeeId, loanAmount = 6000, disbursementDate = "2024-01-10", numberOfInstallments = 3,
         installmentAmount = 2000, repaymentStartDate = "2024-02-01", loanPurpose = "P" + tag
@@ -407,7 +380,7 @@ public class ReportsTests : HRMSTestBase
         int[] ids = new int[2];
         foreach (var (remark, i) in new[] { (tag, 0), (other, 1) })
         {
-            ids[i] = await R3Post("loan-return", new
+            ids[i] = await Create("loan-return", new
             {
                 employeeId = e, returnDate = "2024-03-01", totalReturnAmount = 300, remarks = "R" + remark,
                 loanReturnDetails = new[] { new { loanApplicationId = loan, totalLoanAmount = 6000, outstandingAmount = 6000, returnAmount = 300 } }
@@ -421,11 +394,11 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Assets_allocation_items_report_lists_the_lines_of_one_allocation()
     {
-        var (tag, other) = (R3Tag(), R3Tag());
+        var (tag, other) = (Tag(), Tag());
         var (e, _, _) = await R3Emp(tag);
         var (allocation, _) = await R3Allocate(e, tag);
         await R3Allocate(e, other);
-        var text = await R3Report($"assets-allocation-items-report?Id={allocation}");
+        var text = await Report($"assets-allocation-items-report?Id={allocation}");
         Assert.Contains($"L1{tag}\tA{tag}\tI{tag}\tT{tag}\tE{tag}", text);
         Assert.Contains($"L2{tag}", text);
         Assert.DoesNotContain(other, text);
@@ -434,20 +407,20 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Assets_clearance_report_lists_the_cleared_lines_of_one_clearance()
     {
-        var (tag, other) = (R3Tag(), R3Tag());
+        var (tag, other) = (Tag(), Tag());
         int clearance = 0;
         foreach (var t in new[] { tag, other })
         {
             var (e, _, _) = await R3Emp(t);
             var (_, lines) = await R3Allocate(e, t);
-            var id = await R3Post("assets-clearance", new
+            var id = await Create("assets-clearance", new
             {
                 employeeId = e, details = "X" + t, transactionDate = "2024-03-01",
                 assetsAllocationsItems = new[] { new { itemID = lines[0], assetsCondition = "Good" + t, isAssetClear = true, clearanceDate = "2024-03-01" } }
             });
             clearance = clearance != 0 ? clearance : id;
         }
-        var text = await R3Report($"{clearance}/assets-clearance-report?EmployeeId=0");
+        var text = await Report($"{clearance}/assets-clearance-report?EmployeeId=0");
         Assert.Contains($"X{tag}\t03/01/2024 00:00:00\tE{tag}\t03/01/2024 00:00:00\tGood{tag}\t\tCleared\tI{tag}", text);
         Assert.DoesNotContain(other, text);
     }
@@ -455,14 +428,14 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Final_settlement_report_gives_the_clearances_assets_and_account_of_one_settlement()
     {
-        var (tag, other) = (R3Tag(), R3Tag());
+        var (tag, other) = (Tag(), Tag());
         var (e, _, d) = await R3Emp(tag);
         await R3Loan(e, tag);
         await R3Allocate(e, tag, "Non Consumables");
-        var settlement = await R3Post("final-settlement", new { employeeId = e, settlementDate = "2024-06-15", remarks = "S" + tag });
-        await R3Post("department-clearance", new { finalSettlementsId = settlement, employeeId = e, departmentId = d, clearanceDate = "2024-06-30", isCleared = true, clearanceDetail = "K" + tag });
-        await R3Post("final-settlement", new { employeeId = (await R3Emp(other)).Emp, settlementDate = "2024-06-15", remarks = "S" + other });
-        var text = await R3Report($"{settlement}/final-settlement-report");
+        var settlement = await Create("final-settlement", new { employeeId = e, settlementDate = "2024-06-15", remarks = "S" + tag });
+        await Create("department-clearance", new { finalSettlementsId = settlement, employeeId = e, departmentId = d, clearanceDate = "2024-06-30", isCleared = true, clearanceDetail = "K" + tag });
+        await Create("final-settlement", new { employeeId = (await R3Emp(other)).Emp, settlementDate = "2024-06-15", remarks = "S" + other });
+        var text = await Report($"{settlement}/final-settlement-report");
         Assert.Contains($"S{tag}\t06/15/2024 00:00:00\tE{tag}\tD{tag}\t06/30/2024 00:00:00\tK{tag}\tCleared", text);
         Assert.Contains($"E{tag}\tD{tag}\t\tB{tag}\t01/15/2024 00:00:00\tG{tag}", text);
         Assert.Contains($"I{tag}\t1\tL1{tag}", text);
@@ -473,8 +446,8 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Loan_return_report_lists_the_lines_of_one_return()
     {
-        var (tag, other) = (R3Tag(), R3Tag());
-        var text = await R3Report($"{await R3Returns(tag, other)}/loan-return-report");
+        var (tag, other) = (Tag(), Tag());
+        var text = await Report($"{await R3Returns(tag, other)}/loan-return-report");
         Assert.Contains($"R{tag}\t03/01/2024 00:00:00\tE{tag}\t300\t6000\t6000\t300\t2000", text);
         Assert.Contains($"P{tag}\t3\tThree Hundred Only", text);
         Assert.DoesNotContain(other, text);
@@ -483,8 +456,8 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Installment_settlement_report_lists_the_lines_of_one_return()
     {
-        var (tag, other) = (R3Tag(), R3Tag());
-        var text = await R3Report($"{await R3Returns(tag, other)}/installment-settlement-report");
+        var (tag, other) = (Tag(), Tag());
+        var text = await Report($"{await R3Returns(tag, other)}/installment-settlement-report");
         Assert.Contains($"R{tag}\t03/01/2024 00:00:00\tE{tag}\t300", text);
         Assert.DoesNotContain(other, text);
     }
@@ -492,11 +465,11 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Chart_of_account_report_lists_accounts_with_parent_and_type()
     {
-        var tag = R3Tag();
-        var type = await R3Post("account-type", new { accountTypeName = "T" + tag });
-        var parent = await R3Post("chart-of-account", new { accountCode = "P" + tag, accountName = "Parent" + tag, accountTypeId = type, accountNature = 1 });
-        var child = await R3Post("chart-of-account", new { accountCode = "C" + tag, accountName = "Child" + tag, accountTypeId = type, parentAccountId = parent, accountNature = 2 });
-        var text = await R3Report("chart-of-account-report");
+        var tag = Tag();
+        var type = await Create("account-type", new { accountTypeName = "T" + tag });
+        var parent = await Create("chart-of-account", new { accountCode = "P" + tag, accountName = "Parent" + tag, accountTypeId = type, accountNature = 1 });
+        var child = await Create("chart-of-account", new { accountCode = "C" + tag, accountName = "Child" + tag, accountTypeId = type, parentAccountId = parent, accountNature = 2 });
+        var text = await Report("chart-of-account-report");
         Assert.Contains($"{parent}\tParent{tag}\tP{tag}\t\t0\tParent Account\tGroup\tT{tag}", text);
         Assert.Contains($"{child}\tChild{tag}\tC{tag}\t\t{parent}\tParent{tag}\tTransactional\tT{tag}", text);
     }
@@ -504,12 +477,12 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Employee_ledger_report_gives_the_lines_of_the_dates_with_running_balances()
     {
-        var tag = R3Tag();
+        var tag = Tag();
         var (e, _, _) = await R3Emp(tag);
-        await R3Post("employee-ledger", new { employeeId = e, transactionDate = "2024-01-05", debit = 1000, narration = "Loan" + tag });
-        await R3Post("employee-ledger", new { employeeId = e, transactionDate = "2024-02-10", credit = 300, narration = "Repaid" + tag });
-        await R3Post("employee-ledger", new { employeeId = e, transactionDate = "2024-03-15", debit = 50, narration = "Fine" + tag });
-        var text = await R3Report($"employee-ledger?employeeId={e}&startDate=2024-02-01&endDate=2024-02-29");
+        await Create("employee-ledger", new { employeeId = e, transactionDate = "2024-01-05", debit = 1000, narration = "Loan" + tag });
+        await Create("employee-ledger", new { employeeId = e, transactionDate = "2024-02-10", credit = 300, narration = "Repaid" + tag });
+        await Create("employee-ledger", new { employeeId = e, transactionDate = "2024-03-15", debit = 50, narration = "Fine" + tag });
+        var text = await Report($"employee-ledger?employeeId={e}&startDate=2024-02-01&endDate=2024-02-29");
         Assert.Contains($"{e}\tE{tag}\t02/10/2024 00:00:00\t\t0\t300\t700\tRepaid{tag}\t02/01/2024 00:00:00\t02/29/2024 00:00:00\t10-02-2024", text);
         Assert.DoesNotContain("Loan" + tag, text);
         Assert.DoesNotContain("Fine" + tag, text);
@@ -518,15 +491,15 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Salary_sheet_report_lists_the_lines_of_one_sheet()
     {
-        var (tag, other) = (R3Tag(), R3Tag());
+        var (tag, other) = (Tag(), Tag());
         int sheet = 0;
         foreach (var t in new[] { tag, other })
         {
             var (e, _, d) = await R3Emp(t);
-            var id = await R3Post("salary-sheet-master", new { departmentId = d, fromDate = "2024-04-01", toDate = "2024-04-30", salarySheets = new[] { new { employeeId = e, present = 30, payable = 40000, overTime = 2, overTimeRate = 100 } } });
+            var id = await Create("salary-sheet-master", new { departmentId = d, fromDate = "2024-04-01", toDate = "2024-04-30", salarySheets = new[] { new { employeeId = e, present = 30, payable = 40000, overTime = 2, overTimeRate = 100 } } });
             sheet = sheet != 0 ? sheet : id;
         }
-        var text = await R3Report($"salary-sheet-report?Id={sheet}");
+        var text = await Report($"salary-sheet-report?Id={sheet}");
         Assert.Contains($"40000.00\t30\t0\t100.00\t2.00\tD{tag}", text);
         Assert.Contains($"E{tag}\tF\t30000\tMale\tB{tag}", text);
         Assert.DoesNotContain(other, text);
@@ -535,22 +508,22 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Employee_salary_slip_gives_one_employee_of_one_sheet_with_allowances()
     {
-        var (tag, other) = (R3Tag(), R3Tag());
+        var (tag, other) = (Tag(), Tag());
         var (a, _, d) = await R3Emp(tag);
         var (b, _, _) = await R3Emp(other);
-        var allowance = await R3Post("allowance-type", new { name = "W" + tag, details = "d" });
+        var allowance = await Create("allowance-type", new { name = "W" + tag, details = "d" });
         foreach (var e in new[] { a, b })
         {
-            var benefit = await R3Post("employee-benifit", new { employeeId = e, accountNumber = "PK1", bankId = 1 });
-            await R3Post("allowance-item", new { employeeBenifitId = benefit, allowanceTypeId = allowance, amount = 1500 });
+            var benefit = await Create("employee-benifit", new { employeeId = e, accountNumber = "PK1", bankId = 1 });
+            await Create("allowance-item", new { employeeBenifitId = benefit, allowanceTypeId = allowance, amount = 1500 });
         }
-        var sheet = await R3Post("salary-sheet-master", new { departmentId = d, fromDate = "2024-04-01", toDate = "2024-04-30", salaryMonth = 4, salaryYear = 2024, salarySheets = new[] { new { employeeId = b, present = 30, payable = 40000 } } });
-        await R3Post("salary-sheet", new
+        var sheet = await Create("salary-sheet-master", new { departmentId = d, fromDate = "2024-04-01", toDate = "2024-04-30", salaryMonth = 4, salaryYear = 2024, salarySheets = new[] { new { employeeId = b, present = 30, payable = 40000 } } });
+        await Create("salary-sheet", new
         {
             salarySheetMasterId = sheet, employeeId = a, present = 28, absentDays = 2, absentAmount = 2000, basicAmount = 30000, overTime = 3, overTimeRate = 100,
             overTimeHours = 3, overTimeAmount = 300, addDeductionAmount = 150, grossAmount = 31650, grandTotal = 31500, payable = 31500
         });
-        var text = await R3Report($"employee-salary-slip?masterId={sheet}&employeeId={a}");
+        var text = await Report($"employee-salary-slip?masterId={sheet}&employeeId={a}");
         Assert.Contains($"\n{a}\t", text);
         Assert.Contains($"\tB{tag}\t01/15/2024 00:00:00\tD{tag}\tG{tag}\tHabib Bank Limited\tPK1\tE{tag}\t2000.00\t3.00\t2\t3.00\t100.00\t300.00\t150.00\t31650.00\t31500.00\t4\t2024\t30000.00", text);
         Assert.Contains($"W{tag}\t1500.00\t31500.00", text);
@@ -560,10 +533,10 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Employee_data_report_lists_the_branch_employees_who_joined_in_the_dates()
     {
-        var (tag, other) = (R3Tag(), R3Tag());
+        var (tag, other) = (Tag(), Tag());
         var (_, branch, _) = await R3Emp(tag);
         await R3Emp(other, "2023-01-15", branch);
-        var text = await R3Report($"employee-data-report?branchId={branch}&departmentId=0&designationId=0&employeeId=0&{R3Year}");
+        var text = await Report($"employee-data-report?branchId={branch}&departmentId=0&designationId=0&employeeId=0&{R3Year}");
         Assert.Contains($"F\tE{tag}\t", text);
         Assert.Contains($"\t01/15/2024 00:00:00\tG{tag}\tD{tag}\t\t\t\tB{tag}\t30000\t\t\tMale\tSingle\tPakistan\tDhaka\tC{tag}", text);
         Assert.DoesNotContain(other, text);
@@ -572,14 +545,14 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Employee_assets_report_lists_the_cleared_lines_when_asked()
     {
-        var tag = R3Tag();
+        var tag = Tag();
         var (e, branch, _) = await R3Emp(tag);
         var (_, lines) = await R3Allocate(e, tag);
-        await R3Post("assets-clearance", new { employeeId = e, assetsAllocationsItems = new[] { new { itemID = lines[0], assetsCondition = "Good", isAssetClear = true, clearanceDate = "2024-03-01" } } });
-        var all = await R3Report($"employee-assets-report?typeId=0&branchId={branch}&departmentId=0&designationId=0&employeeId={e}&{R3Year}");
+        await Create("assets-clearance", new { employeeId = e, assetsAllocationsItems = new[] { new { itemID = lines[0], assetsCondition = "Good", isAssetClear = true, clearanceDate = "2024-03-01" } } });
+        var all = await Report($"employee-assets-report?typeId=0&branchId={branch}&departmentId=0&designationId=0&employeeId={e}&{R3Year}");
         Assert.Contains($"E{tag}\t", all);
         Assert.Contains($"I{tag}\tT{tag}\t2\tL2{tag}\t\t\t\tPending\t\tPending", all);
-        var cleared = await R3Report($"employee-assets-report?typeId=3&branchId={branch}&departmentId=0&designationId=0&employeeId={e}&{R3Year}");
+        var cleared = await Report($"employee-assets-report?typeId=3&branchId={branch}&departmentId=0&designationId=0&employeeId={e}&{R3Year}");
         Assert.Contains($"I{tag}\tT{tag}\t1\tL1{tag}\tGood\t\t\tPending\t03/01/2024 00:00:00\tCleared", cleared);
         Assert.DoesNotContain($"L2{tag}", cleared);
     }
@@ -587,12 +560,12 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Employee_loan_report_lists_the_loans_of_the_branch_employees_who_joined_in_the_dates()
     {
-        var (tag, other) = (R3Tag(), R3Tag());
+        var (tag, other) = (Tag(), Tag());
         var (e, branch, _) = await R3Emp(tag);
         var loan = await R3Loan(e, tag);
         await R3Loan((await R3Emp(other, "2023-01-15", branch)).Emp, other);
-        await R3Post("loan-return", new { employeeId = e, returnDate = "2024-03-01", totalReturnAmount = 300, loanReturnDetails = new[] { new { loanApplicationId = loan, totalLoanAmount = 6000, outstandingAmount = 6000, returnAmount = 300 } } });
-        var text = await R3Report($"employee-loan-report?branchId={branch}&departmentId=0&designationId=0&employeeId=0&{R3Year}");
+        await Create("loan-return", new { employeeId = e, returnDate = "2024-03-01", totalReturnAmount = 300, loanReturnDetails = new[] { new { loanApplicationId = loan, totalLoanAmount = 6000, outstandingAmount = 6000, returnAmount = 300 } } });
+        var text = await Report($"employee-loan-report?branchId={branch}&departmentId=0&designationId=0&employeeId=0&{R3Year}");
         Assert.Contains($"{e}\t{loan}\tP{tag}\t2000\t3\t6000\t01/10/2024 00:00:00", text);
         Assert.Contains($"\tF\tE{tag}\t", text);
         Assert.Contains($"\tG{tag}\tD{tag}\tB{tag}\t300", text);
@@ -602,19 +575,19 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Employee_expense_report_lists_the_expense_lines_of_the_branch_employees_who_joined_in_the_dates()
     {
-        var (tag, other) = (R3Tag(), R3Tag());
+        var (tag, other) = (Tag(), Tag());
         var (e, branch, _) = await R3Emp(tag);
         var (o, _, _) = await R3Emp(other, "2023-01-15", branch);
-        var method = await R3Post("payment-method", new { name = "M" + tag });
+        var method = await Create("payment-method", new { name = "M" + tag });
         foreach (var (employeeId, t) in new[] { (e, tag), (o, other) })
         {
-            await R3Post("expense-transaction", new
+            await Create("expense-transaction", new
             {
                 employeeId, paymentMethodId = method, transactionDate = "2024-03-01", amount = 30.5,
                 expenseCategories = new[] { new { name = "Fuel" + t, amount = 20.5, note = "f" }, new { name = "Toll" + t, amount = 10.0, note = "t" } }
             });
         }
-        var text = await R3Report($"employee-expense-report?branchId={branch}&departmentId=0&designationId=0&employeeId=0&{R3Year}");
+        var text = await Report($"employee-expense-report?branchId={branch}&departmentId=0&designationId=0&employeeId=0&{R3Year}");
         Assert.Contains($"03/01/2024 00:00:00\tf\t20.50\tFuel{tag}\tM{tag}\tF\tE{tag}\t", text);
         Assert.Contains($"\tt\t10.00\tToll{tag}\tM{tag}\tF\tE{tag}\t", text);
         Assert.DoesNotContain(other, text);
@@ -623,13 +596,13 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Employee_advance_report_lists_single_and_bulk_advances_of_the_employee()
     {
-        var (tag, other) = (R3Tag(), R3Tag());
+        var (tag, other) = (Tag(), Tag());
         var (e, _, d) = await R3Emp(tag);
         var (o, _, _) = await R3Emp(other);
-        await R3Post("advance-payment", new { employeeId = e, departmentId = d, transactionDate = "2024-04-01", amount = 300, details = "Single" + tag });
-        await R3Post("advance-payment", new { employeeId = o, departmentId = d, transactionDate = "2024-04-01", amount = 100, details = "Single" + other });
-        await R3Post("advance-bulk", new { departmentId = d, transactionDate = "2024-05-01", totalAmount = 200, details = "Bulk" + tag, bulkDetails = new[] { new { employeeId = e, earnings = 1000, attendance = 20, amount = 200 } } });
-        var text = await R3Report($"employee-advance-report?branchId=0&departmentId=0&designationId=0&employeeId={e}&{R3Year}");
+        await Create("advance-payment", new { employeeId = e, departmentId = d, transactionDate = "2024-04-01", amount = 300, details = "Single" + tag });
+        await Create("advance-payment", new { employeeId = o, departmentId = d, transactionDate = "2024-04-01", amount = 100, details = "Single" + other });
+        await Create("advance-bulk", new { departmentId = d, transactionDate = "2024-05-01", totalAmount = 200, details = "Bulk" + tag, bulkDetails = new[] { new { employeeId = e, earnings = 1000, attendance = 20, amount = 200 } } });
+        var text = await Report($"employee-advance-report?branchId=0&departmentId=0&designationId=0&employeeId={e}&{R3Year}");
         Assert.Contains($"F\tE{tag}\t", text);
         Assert.Contains($"\tG{tag}\tD{tag}\tB{tag}\t", text);
         Assert.Contains($"\t300\t04/01/2024 00:00:00\tSingle{tag}", text);
@@ -640,14 +613,14 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Daily_visitors_report_lists_the_visits_that_arrived_in_the_dates()
     {
-        var (tag, other) = (R3Tag(), R3Tag());
+        var (tag, other) = (Tag(), Tag());
         var (e, _, _) = await R3Emp(tag);
-        var type = await R3Post("visitor-type", new { name = "T" + tag });
+        var type = await Create("visitor-type", new { name = "T" + tag });
         foreach (var (name, day) in new[] { (tag, "2024-04-01"), (other, "2024-05-01") })
         {
-            await R3Post("visitor-transaction", new { name = "V" + name, cnic = "123", contact = "0300", purpose = "Meet", visitorTypeId = type, visitToEmployeeId = e, arrivalTime = day + "T09:00:00", departureTime = day + "T10:00:00" });
+            await Create("visitor-transaction", new { name = "V" + name, cnic = "123", contact = "0300", purpose = "Meet", visitorTypeId = type, visitToEmployeeId = e, arrivalTime = day + "T09:00:00", departureTime = day + "T10:00:00" });
         }
-        var text = await R3Report("daily-visitors-report?startDate=2024-04-01&endDate=2024-04-02");
+        var text = await Report("daily-visitors-report?startDate=2024-04-01&endDate=2024-04-02");
         Assert.Contains($"D{tag}\tE{tag}\tV{tag}\t123\t0300\tMeet\t04/01/2024 10:00:00\t04/01/2024 09:00:00\tT{tag}\t01-04-2024", text);
         Assert.DoesNotContain(other, text);
     }

@@ -1,4 +1,3 @@
-using Npgsql;
 using Microsoft.Extensions.Hosting;
 using System;
 using System.Collections.Generic;

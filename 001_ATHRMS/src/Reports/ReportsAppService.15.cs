@@ -22,7 +22,6 @@ using Volo.Abp.Application.Services;
 using Volo.Abp.Content;
 using Volo.Abp.Domain.Repositories;
 using Volo.Abp.DependencyInjection;
-using Npgsql;
 using Microsoft.EntityFrameworkCore;
 using Volo.Abp;
 using Volo.Abp.Authorization;

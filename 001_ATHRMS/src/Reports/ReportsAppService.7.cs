@@ -97,8 +97,6 @@ namespace AT.HRMS.Reports
         {
             try
             {
-                var baseDirectory = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
-                var reportPath = Path.Combine(baseDirectory, "RdlcReports", "RptJobPosition.rdlc");
                 return await GetJobPositionReport(Type);
             }
             catch (Exception ex)

@@ -429,7 +429,7 @@ namespace AT.HRMS.Reports
 
                 // The download name is built from the extension chosen above, so it follows the
                 // render type.
-                var fileName = "ChartOfAccounts" + ext;
+                var fileName = "Departments" + ext;
                  return new RemoteStreamContent(
                     CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type),
                   fileName,

@@ -1,4 +1,5 @@
 using System.Linq.Dynamic.Core;
+using AT.HRMS;
 using AT.HRMS.Permissions;
 using AT.HRMS.SalaryTypes;
 using Microsoft.AspNetCore.Authorization;

@@ -308,9 +308,10 @@ namespace AT.HRMS.Employee.Employees
             {
                 // Validate the last employee code format
                 var codeParts = lastEmployee.Code.Split('-');
-                // The last code must split on '-' into at least three parts, the serial being the
-                // last; a department code such as "DEP-01" adds a part.
-                if (codeParts.Length < 3 || !int.TryParse(codeParts[codeParts.Length - 1], out int lastSerial))
+                // The last code must split on '-' into exactly three parts. A branch or department
+                // code that contains '-' would make the stored code fail this check on the next
+                // creation.
+                if (codeParts.Length != 3 || !int.TryParse(codeParts[2], out int lastSerial))
                 {
                     throw new UserFriendlyException($"Invalid employee code format: {lastEmployee.Code}");
                 }

@@ -87,8 +87,8 @@ namespace AT.HRMS.Recruitment.Candidates
 
         public override async Task<CandidateDto> GetAsync(int id)
         {
-            // GetAsync throws EntityNotFoundException for an unknown id.
-            var candidate = await Repository.GetAsync(id);
+            // FindAsync returns null for an unknown id.
+            var candidate = await Repository.FindAsync(id);
 
             var cities = await _cityRepository.GetQueryableAsync();
 

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Linq.Dynamic.Core;
 using System.Threading.Tasks;
+using AT.HRMS;
 using AT.HRMS.Permissions;
 using AT.HRMS.VisitorTransaction.VisitorItems;
 using AT.HRMS.VisitorTransaction.VisitorTransactions;

@@ -7,10 +7,6 @@ namespace AT.HRMS.Employee.DepartmentClearance
     /// </summary>
     public class CreateUpdateLoanInstallmentDto
     {
-        public int LoanApplicationId { get; set; }
-        public decimal Amount { get; set; }
-        public DateTime Date { get; set; }
-        public bool IsPaid { get; set; }
         public int EmployeeId { get; set; }
         public int DepartmentId { get; set; }
         public int FinalSettlementsId { get; set; }
