@@ -136,7 +136,7 @@ namespace AT.HRMS.Employee.Benifits
             {
                 return "Id";
             }
-            return $"{sorting}";
+            return sorting;
         }
 
 

@@ -58,9 +58,9 @@ namespace AT.HRMS.Employee.History
         {
             if (sorting.IsNullOrEmpty())
             {
-                return $"{nameof(EmployeeHistory.Name)}";
+                return nameof(EmployeeHistory.Name);
             }
-            return $"{sorting}";
+            return sorting;
         }
     }
 }
