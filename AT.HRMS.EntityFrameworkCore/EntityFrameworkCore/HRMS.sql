@@ -25,9 +25,9 @@ $$;
 INSERT INTO "AppGenders" ("Name")
 SELECT v FROM (VALUES ('Male'), ('Female'), ('Other')) AS s(v)
 WHERE NOT EXISTS (SELECT 1 FROM "AppGenders" WHERE "Name" = v);
-INSERT INTO "AppMaritalStatuses" ("Name", "MaritalStatusName")
-SELECT v, v FROM (VALUES ('Single'), ('Married'), ('Divorced'), ('Widowed')) AS s(v)
-WHERE NOT EXISTS (SELECT 1 FROM "AppMaritalStatuses" WHERE "MaritalStatusName" = v);
+INSERT INTO "AppMaritalStatuses" ("Name")
+SELECT v FROM (VALUES ('Single'), ('Married'), ('Divorced'), ('Widowed')) AS s(v)
+WHERE NOT EXISTS (SELECT 1 FROM "AppMaritalStatuses" WHERE "Name" = v);
 INSERT INTO "AppGrades" ("Name")
 SELECT v FROM (VALUES ('A+'), ('A'), ('B'), ('C'), ('D')) AS s(v)
 WHERE NOT EXISTS (SELECT 1 FROM "AppGrades" WHERE "Name" = v);

@@ -32,7 +32,7 @@ public class RecruitmentTests : HRMSTestBase
     }
 
     private Task<JsonElement> JobPosition(int departmentId, int typeId, string name, int? educationLevelId = null, int? jobFunctionId = null, int[]? benifitIds = null) =>
-        Post("/api/app/job-position", new { name, jobTitle = name + " title", positionName = name + " position", departmentId, employmentTypeId = typeId, educationLevelId, jobFunctionId, minSalary = 100, maxSalary = 200, benifitIds = benifitIds ?? Array.Empty<int>() });
+        Post("/api/app/job-position", new { name, jobTitle = name + " title", departmentId, employmentTypeId = typeId, educationLevelId, jobFunctionId, minSalary = 100, maxSalary = 200, benifitIds = benifitIds ?? Array.Empty<int>() });
 
     private Task<JsonElement> Candidate(int jobPositionId, string firstName, string appliedDate = "2026-01-05T00:00:00") =>
         Post("/api/app/candidate", new { name = firstName + " Khan", firstName, lastName = "Khan", appliedDate, cityId = 0, jobPositionId, genderId = 1, maritalStatusId = 2 });
@@ -160,7 +160,7 @@ public class RecruitmentTests : HRMSTestBase
         await Post("/api/app/experience", new { candidateId = Id(first), companyName = "Acme", position = "Dev", startDate = "2020-01-01T00:00:00", responsibilities = "code" });
 
         var read = await Get($"/api/app/candidate/{Id(first)}");
-        Assert.Equal(job.GetProperty("positionName").GetString(), read.GetProperty("positionName").GetString());
+        Assert.Equal(job.GetProperty("jobTitle").GetString(), read.GetProperty("positionName").GetString());
         Assert.Equal("Male", read.GetProperty("genderName").GetString());
         Assert.Equal("Married", read.GetProperty("maritalStatusName").GetString());
         var education = Assert.Single(read.GetProperty("educations").EnumerateArray());
@@ -171,7 +171,8 @@ public class RecruitmentTests : HRMSTestBase
         var code = second.GetProperty("code").GetString();
         var byCode = await Get($"/api/app/candidate?Sorting={code}");
         var row = Items(byCode).Single(c => Id(c) == Id(second));
-        Assert.Equal(job.GetProperty("positionName").GetString(), row.GetProperty("positionName").GetString());
+        Assert.Equal(job.GetProperty("jobTitle").GetString(), row.GetProperty("positionName").GetString());
+        Assert.Equal("Married", row.GetProperty("maritalStatusName").GetString());
         var all = await Get("/api/app/candidate?MaxResultCount=1000");
         Assert.Contains(Items(all), c => Id(c) == Id(first));
 

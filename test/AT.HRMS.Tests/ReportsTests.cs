@@ -321,11 +321,10 @@ public class ReportsTests : HRMSTestBase
         var (dept, emp, name) = await R2Staff();
         var tag = Tag();
         var type = Id(await Post("/api/app/visitor-type", new { name = tag + " type" }));
-        await Post("/api/app/visitor-transaction", new { name = tag, purpose = "Repair", visitorTypeId = type, visitToEmployeeId = emp, departmentId = dept, arrivalTime = "2026-04-01T09:00:00" });
+        await Post("/api/app/visitor-transaction", new { name = tag, purpose = "Repair", visitorTypeId = type, visitToEmployeeId = emp, visitToDepartmentId = dept, arrivalTime = "2026-04-01T09:00:00" });
         var text = await Report($"visitor-transactions-report?VisitToEmployeeId={emp}&VisitorTypeId={type}&DepartmentId={dept}");
         Assert.Contains($"\t{tag}\tRepair\t", text);
-        Assert.Contains($"\t{tag} type\t", text);
-        Assert.Contains($"\t{name}", text);
+        Assert.Contains($"\t{tag} type\t{name.Replace(" emp", " dept")}\t{name}", text);
     }
 
     [Fact]

@@ -138,7 +138,7 @@ namespace AT.HRMS.Reports
                         vType
                     })
                     .Join(departments
-                    , a => a.vT.DepartmentId
+                    , a => a.vT.VisitToDepartmentId
                     , department => department.Id
                     , (a, department) => new
                     {

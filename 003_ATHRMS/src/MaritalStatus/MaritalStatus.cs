@@ -10,7 +10,5 @@ namespace AT.HRMS.MaritalStatus
     {
         [StringLength(50)]
         public string Name { get; set; } = string.Empty;
-        [StringLength(50)]
-        public string MaritalStatusName { get; set; } = string.Empty;
     }
 }

@@ -102,9 +102,9 @@ namespace AT.HRMS.Recruitment.Candidates
             // Each FirstOrDefault on a queryable is its own query. When a referenced row is
             // missing, the name is left null.
             dto.CityName = cities.FirstOrDefault(c => c.Id == candidate.CityId)?.Name;
-            dto.PositionName = jobpositions.FirstOrDefault(j => j.Id == candidate.JobPositionId)?.PositionName;
+            dto.PositionName = jobpositions.FirstOrDefault(j => j.Id == candidate.JobPositionId)?.JobTitle;
             dto.GenderName = genders.FirstOrDefault(g => g.Id == candidate.GenderId)?.Name;
-            dto.MaritalStatusName = maritalstatus.FirstOrDefault(m => m.Id == candidate.MaritalStatusId)?.MaritalStatusName;
+            dto.MaritalStatusName = maritalstatus.FirstOrDefault(m => m.Id == candidate.MaritalStatusId)?.Name;
 
             var educations = await _educationRepository.GetQueryableAsync();
             var experiences = await _experienceRepository.GetQueryableAsync();
@@ -168,7 +168,7 @@ namespace AT.HRMS.Recruitment.Candidates
                     join marital in maritalstatus on candidate.MaritalStatusId equals marital.Id into joinedMarital
                     from marital in joinedMarital.DefaultIfEmpty()
 
-                    select new { candidate, cityName = city != null ? city.Name : null, jobpositionName = job != null ? job.PositionName : null, genderName = gender != null ? gender.Name : null, maritalStatusName = marital != null ? marital.MaritalStatusName : null };
+                    select new { candidate, cityName = city != null ? city.Name : null, jobpositionName = job != null ? job.JobTitle : null, genderName = gender != null ? gender.Name : null, maritalStatusName = marital != null ? marital.Name : null };
 
             // The Sorting text also acts as a filter on Code, so a non-empty Sorting value narrows
             // the rows before sorting.

@@ -13,7 +13,6 @@ namespace AT.HRMS.Recruitment.JobPositions
         public string? JobCode { get; set; }
         public string Name { get; set; } = string.Empty;
         public string JobTitle { get; set; } = string.Empty;
-        public string PositionName { get; set; } = string.Empty;
         public string ShortDescription { get; set; } = string.Empty;
         public int DepartmentId { get; set; }
         public int EmploymentTypeId { get; set; }

@@ -17,7 +17,6 @@ namespace AT.HRMS.VisitorTransaction.VisitorTransactions
         public int VisitorTypeId { get; set; }
         public int VisitToEmployeeId { get; set; }
         public int VisitToDepartmentId { get; set; }
-        public int DepartmentId { get; set; }
         public DateTime? ArrivalTime { get; set; }
         public DateTime? DepartureTime { get; set; }
         public string? VisitorTypeName { get; set; }

@@ -16,8 +16,6 @@ namespace AT.HRMS.Recruitment.JobPositions
         public string Name { get; set; } = string.Empty;
         [StringLength(100)]
         public string JobTitle { get; set; } = string.Empty;
-        [StringLength(100)]
-        public string PositionName { get; set; } = string.Empty;
         [StringLength(500)]
         public string ShortDescription { get; set; } = string.Empty;
         public int DepartmentId { get; set; }

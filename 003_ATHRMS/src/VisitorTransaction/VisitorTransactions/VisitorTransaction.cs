@@ -21,7 +21,6 @@ namespace AT.HRMS.VisitorTransaction.VisitorTransactions
         public int VisitorTypeId { get; set; }
         public int VisitToEmployeeId { get; set; }
         public int VisitToDepartmentId { get; set; }
-        public int DepartmentId { get; set; }
         public DateTime? ArrivalTime { get; set; }
         public DateTime? DepartureTime { get; set; }
         public Guid? TenantId { get; set; }
