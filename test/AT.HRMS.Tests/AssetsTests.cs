@@ -83,6 +83,10 @@ public class AssetsTests : HRMSTestBase
         Assert.Equal("Laptops", Str(read, "assetsTypeName"));
         Assert.Equal("Laptops", Str(Find(await Get($"{url}?MaxResultCount=1000"), second), "assetsTypeName"));
         Assert.Equal(Id(first), Id(Items(await Get($"{url}?Sorting=id desc&SkipCount=1&MaxResultCount=1")).Single()));
+        for (var n = int.Parse(Str(first, "productNumber")![3..]) + 2; n <= 101; n++)
+        {
+            Assert.Equal($"PN-{n:D2}", Str(await Post(url, new { assetsTypeId = type, assetsName = "Spare", quantity = 1 }), "productNumber"));
+        }
 
         var updated = await Put($"{url}/{second}", new { assetsTypeId = type, assetsName = "Elite 2", purchasePrice = 950, quantity = 2 });
         Assert.Equal(950m, updated.GetProperty("purchasePrice").GetDecimal());
@@ -181,10 +185,10 @@ public class AssetsTests : HRMSTestBase
         Assert.Equal("Badge", Str(cleared, "assetsInventoryName"));
         Assert.True(cleared.GetProperty("isAssetClear").GetBoolean());
 
-        // The list is not paged: it holds every clearance.
         var list = await Get($"{Clearance}?MaxResultCount=1");
-        Assert.Equal("Other", Str(Find(list, second), "details"));
-        Assert.Equal(Items(list).Length, list.GetProperty("totalCount").GetInt32());
+        Assert.Single(Items(list));
+        Assert.True(list.GetProperty("totalCount").GetInt32() >= 2);
+        Assert.Equal("Other", Str(Find(await Get($"{Clearance}?MaxResultCount=1000"), second), "details"));
 
         var updated = await Put($"{Clearance}/{first}", new
         {
@@ -200,6 +204,11 @@ public class AssetsTests : HRMSTestBase
         var line = await Get($"/api/app/assets-allocations-item/{lines[0]}");
         Assert.Equal(JsonValueKind.Null, line.GetProperty("assetsClearanceId").ValueKind);
         Assert.Equal(JsonValueKind.Null, line.GetProperty("isAssetClear").ValueKind);
+
+        // A clearance keeps the number its client sends; the next one counts on from the highest.
+        await Post(Clearance, new { employeeId = NoEmployee(), invoiceNumber = "ACI-99" });
+        await Post(Clearance, new { employeeId = NoEmployee(), invoiceNumber = "ACI-100" });
+        Assert.Equal("ACI-101", await Client.GetStringAsync(Clearance + "/next-invoice-number"));
     }
 
     [Fact]
@@ -257,8 +266,8 @@ public class AssetsTests : HRMSTestBase
         Assert.Equal(new[] { "Fuel", "Toll" }, read.GetProperty("expenseCategoryDto").EnumerateArray().Select(c => Str(c, "name")).OrderBy(n => n));
         Assert.Empty((await Get($"{Expense}/{second}")).GetProperty("expenseCategoryDto").EnumerateArray());
 
-        // Paging counts joined rows, one per line: the top three rows are the second claim and the first's two lines.
-        var page = await Get($"{Expense}?Sorting=id desc&MaxResultCount=3");
+        // Paging counts claims: the top two are the second claim and the first with both its lines.
+        var page = await Get($"{Expense}?Sorting=id desc&MaxResultCount=2");
         Assert.Equal(new[] { second, first }, Items(page).Select(Id));
         Assert.Equal(2, Find(page, first).GetProperty("expenseCategoryDto").GetArrayLength());
         Assert.Equal(name, Str(Find(page, first), "employeeName"));
@@ -333,8 +342,9 @@ public class AssetsTests : HRMSTestBase
         Assert.Equal("", Str(read, "departmentName"));
         Assert.Equal("Toolbox", Str(read.GetProperty("visitorItemDtos").EnumerateArray().Single(), "name"));
 
-        // The list is not paged, and a visit whose type is missing is kept with no type name.
-        var list = await Get($"{url}?MaxResultCount=1");
+        // A visit whose type is missing is kept with no type name.
+        var list = await Get($"{url}?Sorting=id desc&MaxResultCount=2");
+        Assert.Equal(new[] { second, first }, Items(list).Select(Id));
         Assert.Null(Str(Find(list, second), "visitorTypeName"));
         Assert.Equal(hostName, Str(Find(list, first), "visitToEmployeeName"));
         Assert.Single(Find(list, first).GetProperty("visitorItemDtos").EnumerateArray());
@@ -342,5 +352,6 @@ public class AssetsTests : HRMSTestBase
         Assert.Equal("Ann B", Str(await Put($"{url}/{first}", new { name = "Ann B", visitorTypeId = type }), "name"));
         await Delete($"{url}/{second}");
         Assert.DoesNotContain(second, Items(await Get(url)).Select(Id));
+        await Call(HttpMethod.Get, $"{url}/{second}", expected: HttpStatusCode.NotFound);
     }
 }

@@ -222,6 +222,7 @@ public class AttendanceTests : HRMSTestBase
         await Attendance(worker, "2030-07-03");
         using var device = Device(
             $"{worker},1,0,2030-07-01 08:30:00,0",
+            $"{worker},1,1,2030-07-01 18:00:00,0",
             $"{worker},1,1,2030-07-02 18:45:00,0",
             $"{worker},1,0,2030-07-03 07:00:00,0",
             $"{noInfo},1,0,2030-07-01 08:00:00,0",
@@ -235,7 +236,7 @@ public class AttendanceTests : HRMSTestBase
 
         var rows = (await Rows(worker, "2030-07-01", "2030-07-03")).OrderBy(r => r.GetProperty("transationDate").GetString()).ToArray();
         Assert.Equal(3, rows.Length);
-        Assert.Equal(("08:30:00", "00:00:00", 30, 7), (rows[0].GetProperty("timeIn").GetString(), rows[0].GetProperty("timeOut").GetString(), rows[0].GetProperty("overTimeMinutes").GetInt32(), rows[0].GetProperty("machineNo").GetInt32()));
+        Assert.Equal(("08:30:00", "18:00:00", 60, 7), (rows[0].GetProperty("timeIn").GetString(), rows[0].GetProperty("timeOut").GetString(), rows[0].GetProperty("overTimeMinutes").GetInt32(), rows[0].GetProperty("machineNo").GetInt32()));
         Assert.Equal(("00:00:00", "18:45:00", 75), (rows[1].GetProperty("timeIn").GetString(), rows[1].GetProperty("timeOut").GetString(), rows[1].GetProperty("overTimeMinutes").GetInt32()));
         Assert.Equal($"Auto-fetched from biometric machine: {name}", rows[1].GetProperty("remarks").GetString());
         Assert.Equal("hand", rows[2].GetProperty("remarks").GetString());

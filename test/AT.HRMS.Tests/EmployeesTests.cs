@@ -175,6 +175,7 @@ public class EmployeesTests : HRMSTestBase
         var left = (await Get($"/api/app/employee-language?EmployeeId={e}&Sorting=languageId desc")).GetProperty("items")[0];
         Assert.Equal("Arabic", Str(left, "languageName"));
         Assert.Equal("Intermediate", Str(left, "readingSkillName"));
+        await Call(HttpMethod.Get, $"/api/app/employee-language/{Id(left) + 1000}", expected: HttpStatusCode.NotFound);
     }
 
     [Fact]
@@ -237,6 +238,10 @@ public class EmployeesTests : HRMSTestBase
 
         var list = await Get($"/api/app/employee-benifit?EmployeeId={plain},{Id(banked)}&Sorting=id desc");
         Assert.Equal(new[] { Id(banked), plain }, list.GetProperty("items").EnumerateArray().Select(Id));
+        var page = await Get($"/api/app/employee-benifit?EmployeeId={plain},{Id(banked)}&Sorting=id desc&MaxResultCount=1");
+        Assert.Equal(2, page.GetProperty("totalCount").GetInt32());
+        Assert.Equal(Id(banked), Id(page.GetProperty("items").EnumerateArray().Single()));
+        Assert.Equal(Id(banked), Id((await Get("/api/app/employee-benifit?Sorting=id desc")).GetProperty("items")[0]));
 
         // An update replaces the bank detail and drops the allowance items.
         var updated = await Put($"/api/app/employee-benifit/{Id(banked)}", new { employeeId = e, accountNumber = "PK999" });
@@ -381,6 +386,10 @@ public class EmployeesTests : HRMSTestBase
 
         var account = await Get($"/api/app/final-settlement/employee-account-settlement?employeeId={e}&date=2024-03-31");
         Assert.Equal(4000, Dec(account, "outstandingLoan"));
+        // Saved again, the month deducts no installment that is paid already.
+        await Call(HttpMethod.Post, $"/api/app/employee-ledger/save-salary-to-ledger?employeeId={e}&startDate=2024-02-01&endDate=2024-02-29");
+        var again = (await Get($"/api/app/employee-ledger/employee-ledger?EmployeeId={e}&StartDate={today}")).GetProperty("items").EnumerateArray().ToList();
+        Assert.Equal(("Loan installment February 2024", 0m), (Str(again[3], "narration"), Dec(again[3], "credit")));
         await Call(HttpMethod.Post, "/api/app/employee-ledger/save-salary-to-ledger?employeeId=999999&startDate=2024-02-01&endDate=2024-02-29", expected: HttpStatusCode.NotFound);
     }
 }

@@ -207,6 +207,11 @@ public class LeaveTests : HRMSTestBase
 
         var number = int.Parse(next.Replace("LAI-", ""));
         Assert.Equal($"LAI-{number + 1:D2}", await Client.GetStringAsync(Api + "leave-application/next-invoice-number"));
+        var leaveType = await LeaveType();
+        for (var n = number + 1; n <= 101; n++)
+        {
+            Assert.Equal($"LAI-{n:D2}", Str(await Get($"{Api}leave-application/{await Application(leaveType)}"), "invoiceNumber"));
+        }
     }
 
     [Fact]

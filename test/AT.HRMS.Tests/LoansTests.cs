@@ -42,6 +42,10 @@ public class LoansTests : HRMSTestBase
             installmentAmount = amount / 3, repaymentStartDate = "2026-01-31", loanPurpose = "Car"
         });
 
+    /// <summary>A ledger line of the employee as another record of that number with one more digit writes it.</summary>
+    private async Task<int> LedgerLine(int employeeId, string transactionType, string narration) =>
+        Id(await Post("/api/app/employee-ledger", new { employeeId, transactionDate = "2026-02-01", transactionType, narration }));
+
     [Theory]
     [InlineData("loan-type")]
     [InlineData("loan-status")]
@@ -101,8 +105,12 @@ public class LoansTests : HRMSTestBase
         var updated = await Put($"/api/app/loan-applicaation/{second}", new { employeeId = a, loanAmount = 700, disbursementDate = "2026-02-01", loanPurpose = "Books" });
         Assert.Equal(700, updated.GetProperty("loanAmount").GetDecimal());
         Assert.Equal(secondLoan.GetProperty("invoiceNumber").GetString(), updated.GetProperty("invoiceNumber").GetString());
+        var other = await LedgerLine(a, "Loan disbursed", $"Loan disbursed: Car (Invoice: {secondLoan.GetProperty("invoiceNumber").GetString()}5)");
         await Delete($"/api/app/loan-applicaation/{second}");
         await Call(HttpMethod.Get, $"/api/app/loan-applicaation/{second}", expected: HttpStatusCode.NotFound);
+        await Get($"/api/app/employee-ledger/{other}");
+        // A loan not disbursed yet is saved with its ledger line.
+        await Post("/api/app/loan-applicaation", new { employeeId = a, loanAmount = 100, loanPurpose = "Later" });
     }
 
     [Fact]
@@ -130,8 +138,10 @@ public class LoansTests : HRMSTestBase
         Assert.Equal(list.GetProperty("totalCount").GetInt64(), list.GetProperty("items").GetArrayLength());
         Assert.Contains(list.GetProperty("items").EnumerateArray(), x => Id(x) == second && x.GetProperty("employeeName").GetString() == "Gary Guarantor");
         Assert.Equal("changed", (await Put($"/api/app/loan-approval/{second}", new { loanApplicationId = loan, loanStatusId = status, employeeId = b, details = "changed" })).GetProperty("details").GetString());
+        Assert.Equal(second, Id((await Get("/api/app/loan-approval?Sorting=id desc&MaxResultCount=1")).GetProperty("items").EnumerateArray().Single()));
         await Delete($"/api/app/loan-approval/{second}");
         Assert.DoesNotContain((await Get("/api/app/loan-approval")).GetProperty("items").EnumerateArray(), x => Id(x) == second);
+        await Call(HttpMethod.Get, $"/api/app/loan-approval/{second}", expected: HttpStatusCode.NotFound);
     }
 
     [Fact]
@@ -181,8 +191,10 @@ public class LoansTests : HRMSTestBase
         });
         var lines = (await Get($"/api/app/loan-return/{Id(first)}")).GetProperty("loanReturnDetail");
         Assert.Equal(250, lines.EnumerateArray().Single().GetProperty("returnAmount").GetDecimal());
+        var other = await LedgerLine(a, "Loan Return", $"Loan Return: Loan Amount Returned Against Invoice: {(await Get($"/api/app/loan-return/{second}")).GetProperty("invoiceNo").GetString()}5");
         await Delete($"/api/app/loan-return/{second}");
         await Call(HttpMethod.Get, $"/api/app/loan-return/{second}", expected: HttpStatusCode.NotFound);
+        await Get($"/api/app/employee-ledger/{other}");
     }
 
     [Fact]
@@ -224,6 +236,10 @@ public class LoansTests : HRMSTestBase
         var next = await Text("/api/app/settlement-installment/next-invoice-number");
         var first = await Post("/api/app/settlement-installment", new { employeeId = a, settlementInstallmentDetails = new[] { new { loanApplicationId = loan, settlementAmount = 200 } } });
         Assert.Equal(next, first.GetProperty("invoiceNo").GetString());
+        for (var n = int.Parse(next[4..]) + 1; n <= 101; n++)
+        {
+            Assert.Equal($"ISI-{n:D2}", (await Post("/api/app/settlement-installment", new { employeeId = b })).GetProperty("invoiceNo").GetString());
+        }
         var second = Id(await Post("/api/app/settlement-installment", new { employeeId = b }));
         var line = (await Get($"/api/app/settlement-installment/{Id(first)}")).GetProperty("settlementInstallmentDetailDtos").EnumerateArray().Single();
         Assert.Equal(200, line.GetProperty("settlementAmount").GetDecimal());
@@ -255,8 +271,10 @@ public class LoansTests : HRMSTestBase
         var updated = await Put($"/api/app/advance-payment/{Id(first)}", new { employeeId = a, departmentId = dept, transactionDate = "2026-04-01", amount = 350 });
         Assert.Equal(350, updated.GetProperty("amount").GetDecimal());
         Assert.Equal(next, updated.GetProperty("invoiceNumber").GetString());
+        var other = await LedgerLine(b, "Advance disbursed", $"Advance disbursed:  (Invoice: {read.GetProperty("invoiceNumber").GetString()}5)");
         await Delete($"/api/app/advance-payment/{second}");
         await Call(HttpMethod.Get, $"/api/app/advance-payment/{second}", expected: HttpStatusCode.NotFound);
+        await Get($"/api/app/employee-ledger/{other}");
     }
 
     [Fact]

@@ -228,15 +228,17 @@ public class OrganizationTests : HRMSTestBase
         string generate(int parent, int nature) => $"/api/app/chart-of-account/generate-account-code?accountTypeId={type}&parentAccountId={parent}&accountNature={nature}";
 
         Assert.Equal("1", await Text(HttpMethod.Get, next(0, 1)));
-        Assert.Equal("1-01", await Text(HttpMethod.Get, next(0, 0)));
+        Assert.Equal($"{type}-01", await Text(HttpMethod.Get, next(0, 0)));
         var group = Id(await Post("/api/app/chart-of-account", new { accountCode = "4", accountName = "Group", accountTypeId = type, accountNature = 1 }));
         await Post("/api/app/chart-of-account", new { accountCode = "1-05", accountName = "Top", accountTypeId = type, accountNature = 0 });
         Assert.Equal("5", await Text(HttpMethod.Get, next(0, 1)));
-        Assert.Equal("1-06", await Text(HttpMethod.Get, next(0, 0)));
+        Assert.Equal($"{type}-06", await Text(HttpMethod.Get, next(0, 0)));
 
         Assert.Equal("41", await Text(HttpMethod.Post, generate(group, 1)));
         await Post("/api/app/chart-of-account", new { accountCode = "43", accountName = "Sub", accountTypeId = type, parentAccountId = group, accountNature = 1 });
         Assert.Equal("44", await Text(HttpMethod.Post, generate(group, 1)));
+        await Post("/api/app/chart-of-account", new { accountCode = "410", accountName = "Tenth", accountTypeId = type, parentAccountId = group, accountNature = 1 });
+        Assert.Equal("411", await Text(HttpMethod.Post, generate(group, 1)));
         Assert.Equal("4-01", await Text(HttpMethod.Post, generate(group, 0)));
         await Post("/api/app/chart-of-account", new { accountCode = "4-01", accountName = "Leaf", accountTypeId = type, parentAccountId = group });
         Assert.Equal("4-02", await Text(HttpMethod.Get, next(group, 0)));

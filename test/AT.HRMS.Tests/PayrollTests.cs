@@ -92,6 +92,7 @@ public class PayrollTests : HRMSTestBase
         Assert.Equal("Medical", Str(await Get($"/api/app/allowance-item/{first}"), "allowanceTypeName"));
         await Delete($"/api/app/allowance-item/{second}");
         Assert.DoesNotContain(second, await Ids("allowance-item"));
+        await Call(HttpMethod.Get, $"/api/app/allowance-item/{second}", expected: HttpStatusCode.NotFound);
     }
 
     /// <summary>One body for every employee record: each service binds the fields it has.</summary>
@@ -126,6 +127,7 @@ public class PayrollTests : HRMSTestBase
         }
         await Delete($"/api/app/{route}/{second}");
         Assert.DoesNotContain(second, await Ids(route));
+        await Call(HttpMethod.Get, $"/api/app/{route}/{second}", expected: HttpStatusCode.NotFound);
     }
 
     [Theory]
@@ -139,6 +141,10 @@ public class PayrollTests : HRMSTestBase
         Assert.Equal(next, await Text($"/api/app/{route}/next-invoice-number"));
         Assert.Equal(next, Str(await Post($"/api/app/{route}", Record(employee, department, 1)), "invoiceNumber"));
         Assert.Equal($"{prefix}{int.Parse(next[4..]) + 1:D2}", await Text($"/api/app/{route}/next-invoice-number"));
+        for (var n = int.Parse(next[4..]) + 1; n <= 101; n++)
+        {
+            Assert.Equal($"{prefix}{n:D2}", Str(await Post($"/api/app/{route}", Record(employee, department, 1)), "invoiceNumber"));
+        }
     }
 
     private static object Sheet(int department, string from, string to, params object[] lines) => new { departmentId = department, fromDate = from, toDate = to, salarySheets = lines };

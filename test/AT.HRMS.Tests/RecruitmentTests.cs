@@ -180,8 +180,10 @@ public class RecruitmentTests : HRMSTestBase
         Assert.Equal("K", updated.GetProperty("lastName").GetString());
         Assert.Equal(first.GetProperty("code").GetString(), updated.GetProperty("code").GetString());
 
+        Assert.Equal(Id(second), Id(Items(await Get("/api/app/candidate?Sorting=candidate.Id desc&MaxResultCount=1")).Single()));
         await Delete($"/api/app/candidate/{Id(second)}");
         Assert.DoesNotContain(Items(await Get("/api/app/candidate?MaxResultCount=1000")), c => Id(c) == Id(second));
+        await Call(HttpMethod.Get, $"/api/app/candidate/{Id(second)}", expected: HttpStatusCode.NotFound);
     }
 
     [Theory]

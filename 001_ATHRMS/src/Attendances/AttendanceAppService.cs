@@ -118,8 +118,8 @@ public class AttendanceAppService : CrudAppService<Attendance,AttendanceDto, int
             throw new Exception("Unable to connect to the attendance machine.");
         }
 
-        // The device is disabled while its log is read and re-enabled afterwards. An exception
-        // between here and the re-enable leaves it disabled.
+        // The device is disabled while its log is read and re-enabled afterwards, also when an
+        // exception stops the read.
         _zkemkeeper.EnableDevice(1, false);
         _zkemkeeper.ReadAllGLogData(1);
         List<Attendance> attendanceList = new List<Attendance>();
@@ -132,6 +132,8 @@ public class AttendanceAppService : CrudAppService<Attendance,AttendanceDto, int
 
         // The SDK yields one punch per call until it returns false. Every record built here gets
         // machine number 1 and the same fixed type and status ids.
+        try
+        {
         while (_zkemkeeper.SSR_GetGeneralLogData(machineNumber, out string employeeIdString, out int lastStatus, out int inOutMode,
             out int year, out int month, out int day, out int hour, out int minute, out int second, ref dwWorkCode))
         {
@@ -193,6 +195,16 @@ public class AttendanceAppService : CrudAppService<Attendance,AttendanceDto, int
                 overtimeMinutes += (int)(transactionTime - shiftEnd).TotalMinutes;
             }
 
+            // A second punch of the same day in this pull fills the other time of that day's row.
+            var pending = attendanceList.FirstOrDefault(a => a.Employeeid == employeeId && a.transationDate == transactionDateOnly);
+            if (pending != null)
+            {
+                pending.TimeIn = inOutMode == 0 ? transactionTime : pending.TimeIn;
+                pending.TimeOut = inOutMode == 1 ? transactionTime : pending.TimeOut;
+                pending.OverTimeMinutes += overtimeMinutes;
+                continue;
+            }
+
             var attendance = new Attendance
             {
                 Employeeid = employeeId,
@@ -208,8 +220,11 @@ public class AttendanceAppService : CrudAppService<Attendance,AttendanceDto, int
 
             attendanceList.Add(attendance);
         }
-
-        _zkemkeeper.EnableDevice(1, true);
+        }
+        finally
+        {
+            _zkemkeeper.EnableDevice(1, true);
+        }
         if (attendanceList.Count > 0)
         {
             // Rows are inserted in one batch after the device is re-enabled, and only when

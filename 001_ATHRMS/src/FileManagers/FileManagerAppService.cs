@@ -9,6 +9,7 @@ using System.Collections.Generic;
 
 namespace AT.HRMS.FileManagers;
 
+[Authorize]
 public class FileManagerAppService : HRMSAppService, IFileManagerService
 {
     private readonly string DefaultFileManagerURL;

@@ -36,6 +36,11 @@ public static class HRMSPermissions
         public const string Delete = "HRMS.LeaveApplications.Delete";
     }
 
+    public static class ApplicationApprovals
+    {
+        public const string Edit = "HRMS.ApplicationApprovals.Edit";
+    }
+
     public static class EmployeeCurrentInfos
     {
         public const string Default = "HRMS.EmployeeCurrentInfos";
@@ -56,11 +61,16 @@ public static class HRMSPermissions
     {
         public const string Default = "HRMS.VisitorItems";
         public const string Create = "HRMS.VisitorItems.Create";
+        public const string Edit = "HRMS.VisitorItems.Edit";
+        public const string Delete = "HRMS.VisitorItems.Delete";
     }
 
     public static class OverTimeCategories
     {
         public const string Default = "HRMS.OverTimeCategories";
+        public const string Create = "HRMS.OverTimeCategories.Create";
+        public const string Edit = "HRMS.OverTimeCategories.Edit";
+        public const string Delete = "HRMS.OverTimeCategories.Delete";
     }
 
     public static class OverTimeRecords

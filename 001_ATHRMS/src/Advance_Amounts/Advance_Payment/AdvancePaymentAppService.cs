@@ -217,11 +217,11 @@ namespace AT.HRMS.Advance_Amounts.Advance_Payment
 
       var ledgerEntries = await _employeeLedgerRepository.GetQueryableAsync();
       // An entry is matched by employee, by the "Advance disbursed" type and by the invoice number
-      // in its narration. No other key links it to the advance.
+      // that ends its narration. No other key links it to the advance.
       var ledgersToDelete = await ledgerEntries.Where(x =>
                                            x.EmployeeId == advancePayment.EmployeeId &&
                                            x.TransactionType == "Advance disbursed" &&
-                                           x.Narration.Contains(advancePayment.InvoiceNumber)).ToListAsync();
+                                           x.Narration.EndsWith($"(Invoice: {advancePayment.InvoiceNumber})")).ToListAsync();
 
       foreach (var ledger in ledgersToDelete)
       {

@@ -9,6 +9,7 @@ using AT.HRMS.Allownce.AllowanceTypes;
 using AT.HRMS.Employee.Benifits;
 using System.Threading.Tasks;
 using Volo.Abp.Application.Services;
+using Volo.Abp.Domain.Entities;
 
 namespace AT.HRMS.Allownce.AllowanceItems
 {
@@ -54,6 +55,10 @@ namespace AT.HRMS.Allownce.AllowanceItems
             // Inner joins drop any item whose allowance type or employee benefit no longer exists,
             // so such an item is not found here even when its id exists.
             var allowncesItem = await AsyncExecuter.FirstOrDefaultAsync(query.Where(a => a.allowanceItem.Id == id));
+            if (allowncesItem == null)
+            {
+                throw new EntityNotFoundException(typeof(AllowanceItem), id);
+            }
 
             // AllowanceTypeName is set after mapping because the name comes from the joined type,
             // not from the item.

@@ -5,6 +5,7 @@ using System.Linq.Dynamic.Core;
 using System.Threading.Tasks;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
+using Volo.Abp.Domain.Entities;
 using AT.HRMS.Employee.Employees;
 using AT.HRMS.Organization.Departments;
 using AT.HRMS.Allownce.AllowncesRecords;
@@ -61,6 +62,10 @@ namespace AT.HRMS.Allownce.AllowncesRecords
             // The query is executed through the ABP async executer so that the query layer is not
             // tied to EF Core.
             var queryResult = await AsyncExecuter.FirstOrDefaultAsync(query);
+            if (queryResult == null)
+            {
+                throw new EntityNotFoundException(typeof(AllowncesRecord), id);
+            }
                         
             // The names come from the joins and are copied onto the mapped DTO after mapping.
             var dto = ObjectMapper.Map<AllowncesRecord, AllowncesRecordDto>(queryResult.allowncesRecord);

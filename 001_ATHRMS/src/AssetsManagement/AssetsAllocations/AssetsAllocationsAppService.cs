@@ -2,6 +2,7 @@ using AT.HRMS.AssetsManagement.AssetsAllocationsItems;
 using AT.HRMS.AssetsManagement.AssetsInventories;
 using AT.HRMS.AssetsManagement.AssetsTypes;
 using AT.HRMS.Employee.Employees;
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
@@ -15,6 +16,7 @@ using Volo.Abp.Domain.Repositories;
 
 namespace AT.HRMS.AssetsManagement.AssetsAllocations
 {
+    [Authorize("HRMS.AssetsAllocations")]
     public class AssetsAllocationsAppService : CrudAppService<AssetsAllocation, AssetsAllocationDto, int, PagedAndSortedResultRequestDto, CreateUpdateAssetsAllocationDto>, IAssetsAllocationService
     {
         private readonly IEmployeeRepository _employeeRepository;

@@ -59,7 +59,8 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
         private async Task<string> GenerateUniqueInvoiceNumberAsync()
         {
             var lastIC = await (await Repository.GetQueryableAsync())
-             .OrderByDescending(x => x.InvoiceNumber)
+             .OrderByDescending(x => x.InvoiceNumber.Length)
+                .ThenByDescending(x => x.InvoiceNumber)
                 .FirstOrDefaultAsync();
 
             int nextNumber = 1;
@@ -241,7 +242,8 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
                         select new { Clearance, employeeName = employee.Name };
 
 
-            query = query.OrderBy(x => x.Clearance.TransactionDate);
+            var totalCount = await AsyncExecuter.CountAsync(query);
+            query = query.OrderBy(x => x.Clearance.TransactionDate).Skip(input.SkipCount).Take(input.MaxResultCount);
 
             var results = await AsyncExecuter.ToListAsync(query);
 
@@ -254,7 +256,7 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
             }).ToList();
 
             return new PagedResultDto<AssetsClaranceDto>(
-                dtos.Count,
+                totalCount,
                 dtos
             );
         }

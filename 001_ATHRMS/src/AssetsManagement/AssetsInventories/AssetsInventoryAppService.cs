@@ -63,7 +63,8 @@ namespace AT.HRMS.AssetsManagement.AssetsInventories
         {
             var lastInvoice = await (await Repository
                 .GetQueryableAsync())
-                .OrderByDescending(x => x.ProductNumber)
+                .OrderByDescending(x => x.ProductNumber.Length)
+                .ThenByDescending(x => x.ProductNumber)
                 .FirstOrDefaultAsync();
 
             // With no rows, or when the top number cannot be parsed as an integer, numbering

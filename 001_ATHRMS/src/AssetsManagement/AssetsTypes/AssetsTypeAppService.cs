@@ -22,11 +22,9 @@ namespace AT.HRMS.AssetsManagement.AssetsTypes
         public AssetsTypeAppService(IAssetsTypeRepository assetsRepository): base(assetsRepository) 
          {
 
-            // These names use the AllowanceTypes prefix, so callers need those policies rather
-            // than AssetsTypes ones.
-            CreatePolicyName = "HRMS.AllowanceTypes.Create";
-            UpdatePolicyName = "HRMS.AllowanceTypes.Edit";
-            DeletePolicyName = "HRMS.AllowanceTypes.Delete";
+            CreatePolicyName = "HRMS.AssetsTypes.Create";
+            UpdatePolicyName = "HRMS.AssetsTypes.Edit";
+            DeletePolicyName = "HRMS.AssetsTypes.Delete";
         }
     }
 }

@@ -85,11 +85,11 @@ namespace AT.HRMS.Employee.Benifits
         public override async Task<PagedResultDto<EmployeeBenifitDto>> GetListAsync(EmployeeIdPagedAndSortedResultRequestDto input)
         {
             // EmployeeId holds a comma-separated list of benefit ids, not an employee id; "3,7"
-            // becomes [3, 7]. Every piece must parse as an int.
+            // becomes [3, 7]. Every piece must parse as an int. Without it every benefit is listed.
             var benifitIds = input.EmployeeId?.Split(",").Select(int.Parse).ToList();
             IQueryable<EmployeeBenifit> employeeBenifits =
                  from benifit in (await _employeeBenifitRepository.GetQueryableAsync()).OrderBy(NormalizeSorting(input.Sorting))
-                 where benifitIds.Contains(benifit.Id)
+                 where benifitIds == null || benifitIds.Contains(benifit.Id)
                  select benifit;
 
             // Every allowance type and item is loaded into memory once, then joined per benefit
@@ -97,7 +97,7 @@ namespace AT.HRMS.Employee.Benifits
             var allAllowanceTypes = await AsyncExecuter.ToListAsync(await _allowanceTypRepository.GetQueryableAsync());
             var allAllowanceItems = await AsyncExecuter.ToListAsync(await _allowanceItemRepository.GetQueryableAsync());
 
-            var employeeBenifitsDtos = (from i in await AsyncExecuter.ToListAsync(employeeBenifits)
+            var employeeBenifitsDtos = (from i in await AsyncExecuter.ToListAsync(employeeBenifits.Skip(input.SkipCount).Take(input.MaxResultCount))
                                         select ObjectMapper.Map<EmployeeBenifit, EmployeeBenifitDto>(i)).ToList();
 
             employeeBenifitsDtos.ForEach(eBenifitDto =>
@@ -183,6 +183,7 @@ namespace AT.HRMS.Employee.Benifits
         }
         public override async Task<EmployeeBenifitDto> UpdateAsync(int id, CreateUpdateEmployeeBenifitDto input)
         {
+            await CheckUpdatePolicyAsync();
             // Allowance items for this benefit are deleted up front on every update, whatever the
             // input carries.
             await DeleteChildEntriesAsync(id);

@@ -1,11 +1,13 @@
 using AT.HRMS.Employee.DepartmentClearance;
 using AT.HRMS.Employee.FinalSettlement;
+using Microsoft.AspNetCore.Authorization;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
 using Volo.Abp.Domain.Repositories;
 
 namespace AT.HRMS.Employee.DepartmentClearances
 {
+    [Authorize("HRMS.DepartmentClearances")]
     public class DepartmentClearanceAppService :
         CrudAppService<
             Employee.FinalSettlement.DepartmentClearances, // The entity

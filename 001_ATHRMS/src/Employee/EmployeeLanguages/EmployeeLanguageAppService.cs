@@ -10,6 +10,7 @@ using System.Linq.Dynamic.Core;
 using System.Threading.Tasks;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
+using Volo.Abp.Domain.Entities;
 using Volo.Abp.Domain.Repositories;
 
 /// <summary>
@@ -80,6 +81,10 @@ public class EmployeeLanguageAppService : CrudAppService<
 
         // A single id is filtered, so at most one row is expected.
         var dbquery = await AsyncExecuter.FirstOrDefaultAsync(query);
+        if (dbquery == null)
+        {
+            throw new EntityNotFoundException(typeof(EmployeeLanguage), id);
+        }
 
         // Names are set after mapping so the mapper never overwrites them.
         var employeeLanguageDto = ObjectMapper.Map<EmployeeLanguage, EmployeeLanguageDto>(dbquery.e);

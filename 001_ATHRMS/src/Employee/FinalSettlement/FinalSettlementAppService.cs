@@ -21,6 +21,7 @@ using NpgsqlTypes;
 
 namespace AT.HRMS.Employee.FinalSettlement
 {
+    [Authorize("HRMS.FinalSettlement")]
     public class FinalSettlementAppService : CrudAppService<FinalSettlements, FinalSettlementDto, int, PagedAndSortedResultRequestDto, CreateUpdateFinalSettlementDto>, IFinalSettlementService
     {
         private readonly IEmployeeRepository _employeeRepository;

@@ -205,6 +205,7 @@ IEmployeeLedgerService
                   loan => loan.Id,
                   (installment, loan) => new { installment, loan })
             .Where(x => x.loan.EmployeeId == employeeId &&
+                        !x.installment.IsPaid &&
                         x.installment.Date >= startDate &&
                         x.installment.Date <= endDate)
             .SumAsync(x => x.installment.Amount);

@@ -9,7 +9,7 @@ namespace AT.HRMS.Employee.PayGrade
     /// Every action, reads included, first requires this class-level policy; the create, edit and
     /// delete policies below are checked on top of it.
     /// </summary>
-    [Authorize("HRMS.EmployeeSkills")]
+    [Authorize("HRMS.EmployeePayGrades")]
     public class EmployeePayGradeService : CrudAppService<
         PayGrades.EmployeePayGrade,
         EmployeePayGradeDto,

@@ -51,6 +51,7 @@ public class ExpenseTransactionAppService :
 
     public override async Task<ExpenseTransactionDto> CreateAsync(CreateUpdateExpenseTransactionDto input)
     {
+        await CheckCreatePolicyAsync();
         var expenseTransaction = ObjectMapper.Map<CreateUpdateExpenseTransactionDto, ExpenseTransaction>(input);
 
         expenseTransaction.InvoiceNumber = await GenerateUniqueInvoiceNumberAsync();
@@ -121,15 +122,12 @@ public class ExpenseTransactionAppService :
 
         var query =
             from expenseTransaction in queryable
-            join expenseCategory in expenseCategoryQueryable
-                on expenseTransaction.Id equals expenseCategory.ExpenseTransactionId into expenseCategories
-            from expenseCategory in expenseCategories.DefaultIfEmpty()
             join employee in employeeQueryable
                 on expenseTransaction.EmployeeId equals employee.Id
             select new
             {
                 expenseTransaction,
-                expenseCategory,
+                expenseCategories = expenseCategoryQueryable.Where(c => c.ExpenseTransactionId == expenseTransaction.Id).ToList(),
                 employeeName = employee.Name
             };
 
@@ -153,7 +151,8 @@ public class ExpenseTransactionAppService :
                 dto.EmployeeName = first.employeeName;
 
                 dto.ExpenseCategoryDto = group
-                    .Select(i => ObjectMapper.Map<ExpenseCategory, ExpenseCategoryDto>(i.expenseCategory))
+                    .SelectMany(i => i.expenseCategories)
+                    .Select(c => ObjectMapper.Map<ExpenseCategory, ExpenseCategoryDto>(c))
                     .Where(x => x != null)
                     .ToList();
 
@@ -173,6 +172,7 @@ public class ExpenseTransactionAppService :
         return invoiceNumber;
     }
 
+    [Authorize("HRMS.ExpenseTransactions.Edit")]
     public async Task UpdateStatusAsync(int id, int approvalStatus, Guid user)
     {
         var currentTransaction = await _expenseTransactionRepository.GetAsync(id);
@@ -182,6 +182,7 @@ public class ExpenseTransactionAppService :
     }
     public override async Task<ExpenseTransactionDto> UpdateAsync(int id, CreateUpdateExpenseTransactionDto input)
     {
+        await CheckUpdatePolicyAsync();
         await DeleteChildEntriesAsync(id);
 
         var currentTransaction = await _expenseTransactionRepository.GetAsync(id)

@@ -9,6 +9,7 @@ using AT.HRMS.Employee.Employees;
 using AT.HRMS.Organization.Departments;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
+using Volo.Abp.Domain.Entities;
 
 namespace AT.HRMS.FineManagement.FineTimes
 {
@@ -66,10 +67,11 @@ namespace AT.HRMS.FineManagement.FineTimes
 
         private async Task<string> GenerateUniqueInvoiceNumberAsync()
         {
-            // This takes the record with the highest InvoiceNumber as a string comparison, not a
-            // numeric one.
+            // This takes the record with the highest InvoiceNumber: the longest, then the highest
+            // as text, so FTI-100 comes above FTI-99.
             var lastFineTime = await (await Repository.GetQueryableAsync())
-                .OrderByDescending(x => x.InvoiceNumber)
+                .OrderByDescending(x => x.InvoiceNumber.Length)
+                .ThenByDescending(x => x.InvoiceNumber)
                 .FirstOrDefaultAsync();
 
             // With no records yet, the first number issued is FTI-01.
@@ -113,6 +115,10 @@ namespace AT.HRMS.FineManagement.FineTimes
 
             // Only the first matching row is used, because Id selects a single fine.
             var queryResult = await AsyncExecuter.FirstOrDefaultAsync(fineTimeWithNavigationProperties);
+            if (queryResult == null)
+            {
+                throw new EntityNotFoundException(typeof(FineTime), id);
+            }
 
             var fineTimeWithNavigationPropertiesDto = ObjectMapper.Map<FineTime, FineTimeDto>(queryResult.finetime);
             fineTimeWithNavigationPropertiesDto.EmployeeName = queryResult.employeeName;

@@ -66,7 +66,8 @@ public class LeaveApplicationAppService : CrudAppService<LeaveApplication, Leave
     private async Task<string> GenerateUniqueInvoiceNumberAsync()
     {
         var latestInvoice = await (await Repository.GetQueryableAsync())
-            .OrderByDescending(x => x.InvoiceNumber)
+            .OrderByDescending(x => x.InvoiceNumber.Length)
+            .ThenByDescending(x => x.InvoiceNumber)
             .FirstOrDefaultAsync();
 
         int nextId = 1;
@@ -161,6 +162,7 @@ public class LeaveApplicationAppService : CrudAppService<LeaveApplication, Leave
         return await GenerateUniqueInvoiceNumberAsync();
     }
 
+    [Authorize(HRMSPermissions.ApplicationApprovals.Edit)]
     public async Task UpdateStatusAsync(int id, int approvalStatus)
     {
         var application = await _leaveApplicationRepository.GetAsync(id);

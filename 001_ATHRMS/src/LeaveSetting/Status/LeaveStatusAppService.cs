@@ -14,9 +14,9 @@ namespace AT.HRMS.LeaveSetting.Status
         /// </summary>
         public LeaveStatusAppService(ILeaveStatusRepository leaveStatusRepository) : base(leaveStatusRepository)
         {
-            CreatePolicyName = "HRMS.LoanStatuses.Create";
-            UpdatePolicyName = "HRMS.LoanStatuses.Edit";
-            DeletePolicyName = "HRMS.LoanStatuses.Delete";
+            CreatePolicyName = "HRMS.LeaveStatuses.Create";
+            UpdatePolicyName = "HRMS.LeaveStatuses.Edit";
+            DeletePolicyName = "HRMS.LeaveStatuses.Delete";
         }
     }
 }

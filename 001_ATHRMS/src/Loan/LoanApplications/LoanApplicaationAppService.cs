@@ -109,7 +109,7 @@ namespace AT.HRMS.Loan.LoanApplications
                 EmployeeId = loanApplication.EmployeeId,
                 TransactionType = "Loan disbursed",
                 Narration = $"Loan disbursed: {loanApplication.LoanPurpose} (Invoice: {loanApplication.InvoiceNumber})",
-                TransactionDate = loanApplication.DisbursementDate.Value,
+                TransactionDate = loanApplication.DisbursementDate ?? DateTime.Now,
                 Debit = loanApplication.LoanAmount,
                 Credit = 0,
                 Balance = currentBalance + loanApplication.LoanAmount,
@@ -326,13 +326,13 @@ namespace AT.HRMS.Loan.LoanApplications
 
             var ledgerQuery = await _employeeLedgerRepository.GetQueryableAsync();
 
-            // Ledger rows are matched by employee, transaction type and a narration containing the
-            // invoice number; there is no stored link to the loan. For example, "LAI-1" is also
-            // contained in "LAI-10", so that employee's entries for both loans would match.
+            // Ledger rows are matched by employee, transaction type and a narration ending with the
+            // invoice number; there is no stored link to the loan. For example, "(Invoice: LAI-1)"
+            // does not end a narration of "LAI-10".
             var ledgerEntries = await ledgerQuery
                 .Where(x => x.EmployeeId == loanApplication.EmployeeId
                            && x.TransactionType == "Loan disbursed"
-                           && x.Narration.Contains(loanApplication.InvoiceNumber))
+                           && x.Narration.EndsWith($"(Invoice: {loanApplication.InvoiceNumber})"))
                 .ToListAsync();
 
 

@@ -7,9 +7,11 @@ using AT.HRMS.Permissions;
 using Microsoft.AspNetCore.Authorization;
 using System;
 using System.Linq;
+using System.Linq.Dynamic.Core;
 using System.Threading.Tasks;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
+using Volo.Abp.Domain.Entities;
 using Volo.Abp.Domain.Repositories;
 
 namespace AT.HRMS.Loan.LoanApprovals
@@ -80,6 +82,10 @@ namespace AT.HRMS.Loan.LoanApprovals
                     statusName = LoanStatus.Name,
                     employeeName = Employee.Name,
                 });
+            if (queryResult == null)
+            {
+                throw new EntityNotFoundException(typeof(LoanApproval), id);
+            }
 
             var dto = ObjectMapper.Map<LoanApproval, LoanApprovalDto>(queryResult.approval);
             dto.LoanStatusName = queryResult.statusName;
@@ -97,10 +103,9 @@ namespace AT.HRMS.Loan.LoanApprovals
             var loanApplicationQueryable = await _loanApplicationRepository.GetQueryableAsync();
             var employeeQueryable = await _employeeRepository.GetQueryableAsync();
 
-            // The query has no Skip, Take or OrderBy, so every approval row is loaded in database
-            // order.
+            // Only the asked page is loaded, in the asked order.
             var queryResult = await AsyncExecuter.ToListAsync(
-                from approval in queryable
+                (from approval in queryable
 
                     join     LoanStatus in loanStatusQueryable on approval.LoanStatusId equals LoanStatus.Id  into LoanStatusGroup
                     from     LoanStatus in LoanStatusGroup.DefaultIfEmpty()
@@ -120,7 +125,10 @@ namespace AT.HRMS.Loan.LoanApprovals
                     employeeName = Employee.Name,
 
 
-                }
+                })
+                .OrderBy(NormalizeSorting(input.Sorting))
+                .Skip(input.SkipCount)
+                .Take(input.MaxResultCount)
                                    );
 
             // Mapping runs in memory after the query, so ObjectMapper is never translated to SQL.
@@ -154,13 +162,13 @@ namespace AT.HRMS.Loan.LoanApprovals
         }
         private static string NormalizeSorting(string sorting)
         {
-            // An empty or null sort falls back to the Name column. A value like "Amount desc"
-            // becomes "app.Amount desc", so the query must alias approvals as app.
+            // An empty or null sort falls back to the Id column. A value like "Details desc"
+            // becomes "approval.Details desc", the approval in the joined row.
             if (sorting.IsNullOrEmpty())
             {
-                return $"app.{nameof(LoanApprovalDto.Name)}";
+                return $"approval.{nameof(LoanApproval.Id)}";
             }
-            return $"app.{sorting}";
+            return $"approval.{sorting}";
         }
         /// <summary>
         /// This needs the Edit permission on top of the class-level Default permission.

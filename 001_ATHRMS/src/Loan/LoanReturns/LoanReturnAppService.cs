@@ -269,7 +269,7 @@ namespace AT.HRMS.Loan.LoanReturns
                 TransactionDate = loanReturn.ReturnDate,
                 Debit = 0,
                 Credit = loanReturn.TotalReturnAmount,
-                Balance = balance + loanReturn.TotalReturnAmount
+                Balance = balance - loanReturn.TotalReturnAmount
             };
 
             await _employeeLedgerRepository.InsertAsync(ledgerEntry, autoSave: true);
@@ -362,7 +362,7 @@ namespace AT.HRMS.Loan.LoanReturns
             var ledgerList = await ledgerQueryable
                 .Where(x => x.EmployeeId == loanReturnMaster.EmployeeId &&
                             x.TransactionType == "Loan Return" &&
-                            x.Narration.Contains(loanReturnMaster.InvoiceNo))
+                            x.Narration.EndsWith("Against Invoice: " + loanReturnMaster.InvoiceNo))
                 .ToListAsync();
 
             foreach (var ledgerEntry in ledgerList)

@@ -45,13 +45,14 @@ namespace AT.HRMS.Loan.SettlementInstallments
 
 
             // Base CRUD methods check these policies. The overrides below go through the base only
-            // on update.
+            // on update; the create override checks its policy itself.
             CreatePolicyName = "HRMS.SettlementInstallments.Create";
             UpdatePolicyName = "HRMS.SettlementInstallments.Edit";
             DeletePolicyName = "HRMS.SettlementInstallments.Delete";
         }
         public override async Task<SettlementInstallmentDto> CreateAsync(CreateUpdateSettlementInstallmentDto input)
         {
+            await CheckCreatePolicyAsync();
             // Map DTO to Entity
             var entity = ObjectMapper.Map<CreateUpdateSettlementInstallmentDto, SettlementInstallment>(input);
             // The invoice number is always assigned on the server, replacing any value mapped from
@@ -179,10 +180,11 @@ namespace AT.HRMS.Loan.SettlementInstallments
         }
         private async Task<string> GenerateUniqueInvoiceNumberAsync()
         {
-            // The newest number is picked by ordering InvoiceNo as text, not as a number. A null
+            // The newest number is the longest InvoiceNo, then the highest as text. A null
             // or non-matching InvoiceNo on that row makes the sequence restart at 1.
             SettlementInstallment? lastLoan = await (await _settlementInstallmentRepository.GetQueryableAsync())
-                .OrderByDescending(x => x.InvoiceNo)
+                .OrderByDescending(x => x.InvoiceNo.Length)
+                .ThenByDescending(x => x.InvoiceNo)
                 .FirstOrDefaultAsync();
 
             // An empty table yields "ISI-01".

@@ -3,11 +3,13 @@ using global::System;
 using global::System.Linq;
 using global::System.Linq.Dynamic.Core;
 using global::System.Threading.Tasks;
+using global::Microsoft.AspNetCore.Authorization;
 using global::Volo.Abp.Application.Dtos;
 using global::Volo.Abp.Application.Services;
 using global::Volo.Abp.Domain.Repositories;
 namespace AT.HRMS.Organization.ChartOfAccounts
 {
+    [Authorize("HRMS.ChartOfAccount")]
     public class ChartOfAccountAppService : CrudAppService<
            ChartOfAccount, 
            ChartOfAccountDto, 
@@ -27,7 +29,7 @@ namespace AT.HRMS.Organization.ChartOfAccounts
         {
             _chartOfAccountRepository = chartOfAccountRepository;
             // These permission names guard create, edit and delete through the base class; reads
-            // carry no policy set here.
+            // need only the class policy.
             CreatePolicyName = "HRMS.ChartOfAccount.Create";
             UpdatePolicyName = "HRMS.ChartOfAccount.Edit";
             DeletePolicyName = "HRMS.ChartOfAccount.Delete";
@@ -54,12 +56,11 @@ namespace AT.HRMS.Organization.ChartOfAccounts
             {
                 var parentJakaAccounts = await accounts
                                  .Where(a => a.AccountTypeId == 1 && a.ParentAccountId == 0 && a.AccountNature == 0)
-                                .OrderByDescending(a => a.AccountCode)
+                                .OrderByDescending(a => a.AccountCode.Length).ThenByDescending(a => a.AccountCode)
                                 .ToListAsync();
                 var nextCode = 1;
 
-                // Codes are compared as strings, so the descending sort is lexical: "1-09" sorts
-                // above "1-10" only while suffixes keep the same width. The text after the last
+                // Longer codes sort first, so "1-100" stays above "1-99". The text after the last
                 // '-' is parsed, e.g. "1-07" gives 7 and yields "1-08"; a non-numeric suffix
                 // restarts at 1.
                 if (parentJakaAccounts.Any() && int.TryParse(parentJakaAccounts.First().AccountCode.Split('-').Last(), out var lastCode))
@@ -80,7 +81,7 @@ namespace AT.HRMS.Organization.ChartOfAccounts
             {
                 var groupTopParentAccounts = await accounts
                     .Where(a => a.AccountTypeId == accountTypeId && a.ParentAccountId == 0 && a.AccountNature == 1)
-                    .OrderByDescending(a => a.AccountCode)
+                    .OrderByDescending(a => a.AccountCode.Length).ThenByDescending(a => a.AccountCode)
                     .ToListAsync();
 
                 var nextCode = 1;
@@ -99,7 +100,7 @@ namespace AT.HRMS.Organization.ChartOfAccounts
             {
                 var transactionTopParentAccounts = await accounts
                     .Where(a => a.AccountTypeId == accountTypeId && a.ParentAccountId == 0 && a.AccountNature == 0)
-                    .OrderByDescending(a => a.AccountCode)
+                    .OrderByDescending(a => a.AccountCode.Length).ThenByDescending(a => a.AccountCode)
                     .ToListAsync();
                 int nextCode = 1;
 
@@ -108,9 +109,8 @@ namespace AT.HRMS.Organization.ChartOfAccounts
                     nextCode = lastCode + 1;
                 }
 
-                // The top-level transactional prefix is always "1-", whatever the account type, so
-                // codes from different types can coincide.
-                return $"1-{nextCode:D2}";
+                // The top-level transactional prefix is the account type, as "1-" is type 1's.
+                return $"{accountTypeId}-{nextCode:D2}";
             }
 
             var parentAccount = await accounts.FirstOrDefaultAsync(a => a.Id == parentAccountId);
@@ -124,15 +124,14 @@ namespace AT.HRMS.Organization.ChartOfAccounts
             {
                 var childAccounts = await accounts
                     .Where(a => a.ParentAccountId == parentAccountId && a.AccountNature == 1)
-                    .OrderByDescending(a => a.AccountCode)
+                    .OrderByDescending(a => a.AccountCode.Length).ThenByDescending(a => a.AccountCode)
                     .ToListAsync();
 
                 var nextCode = 1;
 
                 // The parent's code is cut off the front of the highest child code and the rest
-                // parsed, e.g. parent "3" with child "32" gives 2 and returns "33". Lexical
-                // ordering puts "39" above "310", so the highest child is found by string order,
-                // not number.
+                // parsed, e.g. parent "3" with child "32" gives 2 and returns "33". Longer codes
+                // sort first, so "310" stays above "39".
                 if (childAccounts.Any() && int.TryParse(childAccounts.First().AccountCode.Substring(parentAccount.AccountCode.Length), out var lastChildCode))
                 {
                     nextCode = lastChildCode + 1;
@@ -152,7 +151,7 @@ namespace AT.HRMS.Organization.ChartOfAccounts
 
                 var transactionalChildAccounts = await accounts
                     .Where(a => a.ParentAccountId == parentAccountId && a.AccountNature == 0)
-                    .OrderByDescending(a => a.AccountCode)
+                    .OrderByDescending(a => a.AccountCode.Length).ThenByDescending(a => a.AccountCode)
                     .ToListAsync();
 
                 var nextCode = 1;

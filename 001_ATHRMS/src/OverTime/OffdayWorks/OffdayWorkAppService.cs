@@ -8,6 +8,7 @@ using AT.HRMS.Permissions;
 using Microsoft.AspNetCore.Authorization;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
+using Volo.Abp.Domain.Entities;
 using Volo.Abp.Domain.Repositories;
 
 namespace AT.HRMS.OverTime.OffdayWorks;
@@ -57,6 +58,10 @@ public class OffdayWorkAppService : CrudAppService<OffdayWork, OffdayWorkDto, in
 
         // The result is null when no row matches the id.
         var queryResult = await AsyncExecuter.FirstOrDefaultAsync(query);
+        if (queryResult == null)
+        {
+            throw new EntityNotFoundException(typeof(OffdayWork), id);
+        }
 
         // AutoMapper fills only the entity's own fields. The two names come from the join and are
         // copied in afterwards.

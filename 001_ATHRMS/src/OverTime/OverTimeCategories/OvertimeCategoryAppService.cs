@@ -6,8 +6,8 @@ using Volo.Abp.Application.Services;
 namespace AT.HRMS.OverTime.OverTimeCategories
 {
     /// <summary>
-    /// Every CRUD operation comes from the base class. No create, edit or delete policy is set
-    /// here, so the Default permission guards them all.
+    /// Every CRUD operation comes from the base class. Create, edit and delete also need the
+    /// policies set in the constructor.
     /// </summary>
     [Authorize(HRMSPermissions.OverTimeCategories.Default)]
     public class OvertimeCategoryAppService :
@@ -16,7 +16,9 @@ namespace AT.HRMS.OverTime.OverTimeCategories
     {
         public OvertimeCategoryAppService(IOvertimeCategoryRepository overtimeCategoryRepository) : base(overtimeCategoryRepository)
         {
-            
+            CreatePolicyName = HRMSPermissions.OverTimeCategories.Create;
+            UpdatePolicyName = HRMSPermissions.OverTimeCategories.Edit;
+            DeletePolicyName = HRMSPermissions.OverTimeCategories.Delete;
         }
     }
 }

@@ -9,6 +9,7 @@ using System.Linq.Dynamic.Core;
 using System.Threading.Tasks;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
+using Volo.Abp.Domain.Entities;
 using Volo.Abp.Domain.Repositories;
 
 namespace AT.HRMS.OverTime.OvertimeRecords
@@ -56,6 +57,10 @@ namespace AT.HRMS.OverTime.OvertimeRecords
                 select new { overtimerecord, employeeName = employee.Name, departmentName = department.Name };
 
             var queryResult = await AsyncExecuter.FirstOrDefaultAsync(query);
+            if (queryResult == null)
+            {
+                throw new EntityNotFoundException(typeof(OvertimeRecord), id);
+            }
             // The names are set after mapping because they come from the joined tables, not from
             // the record.
             var overTimeRecordDto = ObjectMapper.Map<OvertimeRecord, OvertimeRecordDto>(queryResult.overtimerecord);

@@ -14,6 +14,7 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.EntityFrameworkCore;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
+using Volo.Abp.Domain.Entities;
 using Volo.Abp.Domain.Repositories;
 
 
@@ -89,6 +90,10 @@ namespace AT.HRMS.Recruitment.Candidates
         {
             // FindAsync returns null for an unknown id.
             var candidate = await Repository.FindAsync(id);
+            if (candidate == null)
+            {
+                throw new EntityNotFoundException(typeof(Candidate), id);
+            }
 
             var cities = await _cityRepository.GetQueryableAsync();
 
@@ -170,10 +175,10 @@ namespace AT.HRMS.Recruitment.Candidates
 
                     select new { candidate, cityName = city != null ? city.Name : null, jobpositionName = job != null ? job.JobTitle : null, genderName = gender != null ? gender.Name : null, maritalStatusName = marital != null ? marital.Name : null };
 
-            // The Sorting text also acts as a filter on Code, so a non-empty Sorting value narrows
+            // Sorting text that is no sort path acts as a filter on Code, so such a value narrows
             // the rows before sorting.
             var filter = query.WhereIf(
-                    !input.Sorting.IsNullOrWhiteSpace(),
+                    !input.Sorting.IsNullOrWhiteSpace() && !IsSortableBy(query.ElementType, input.Sorting),
                     e => e.candidate.Code.Contains(input.Sorting));
             // The total is counted after filtering and before paging, so it reflects every
             // matching row, not just one page.

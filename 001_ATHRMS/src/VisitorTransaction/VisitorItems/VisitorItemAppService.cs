@@ -28,8 +28,8 @@ namespace AT.HRMS.VisitorTransaction.VisitorItems
             _visitorTransactionRepository = visitorTransactionRepository;
 
             CreatePolicyName = HRMSPermissions.VisitorItems.Create;
-            UpdatePolicyName = HRMSPermissions.VisitorItems.Create;
-            DeletePolicyName = HRMSPermissions.VisitorItems.Create;
+            UpdatePolicyName = HRMSPermissions.VisitorItems.Edit;
+            DeletePolicyName = HRMSPermissions.VisitorItems.Delete;
         }
 
         public override async Task<VisitorItemDto> GetAsync(int id)

@@ -11,6 +11,7 @@ using System.Linq.Dynamic.Core;
 using System.Threading.Tasks;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
+using Volo.Abp.Domain.Entities;
 using Volo.Abp.Domain.Repositories;
 
 namespace AT.HRMS.VisitorTransaction.VisitorTransactions;
@@ -77,8 +78,7 @@ public class VisitorTransactionAppService
                 department = tempDept
             };
 
-        // FirstOrDefaultAsync returns null when the id matches nothing, and the mapping below then
-        // dereferences that null result.
+        // FirstOrDefaultAsync returns null when the id matches nothing, which is answered as not found.
         var toBeBindedVisitorTransaction = await (
             from withDepartment in visitorTransactionWithDepartment
             join emp in await _employeeRepository.GetQueryableAsync() on withDepartment.withType.visitorTran.VisitToEmployeeId equals emp.Id into tempEmployee
@@ -90,6 +90,10 @@ public class VisitorTransactionAppService
                 VisitorTypeName = withDepartment.withType.visitorType.Name,
                 departmentName = (withDepartment.department == null) ? "" : withDepartment.department.Name
             }).FirstOrDefaultAsync();
+        if (toBeBindedVisitorTransaction == null)
+        {
+            throw new EntityNotFoundException(typeof(VisitorTransaction), id);
+        }
 
         var visitTran = ObjectMapper.Map<VisitorTransaction, VisitorTransactionDto>(toBeBindedVisitorTransaction.visitorTran);
         visitTran.VisitToEmployeeName = toBeBindedVisitorTransaction.employeeName;
@@ -107,8 +111,7 @@ public class VisitorTransactionAppService
     }
 
     /// <summary>
-    /// Paging and sorting from input are not applied; every transaction of the current tenant is
-    /// loaded.
+    /// One page of the current tenant's transactions, in the asked order, each with its items.
     /// </summary>
     public override async Task<PagedResultDto<VisitorTransactionDto>> GetListAsync(PagedAndSortedResultRequestDto input)
     {
@@ -124,7 +127,7 @@ public class VisitorTransactionAppService
         {
             visitorTran = entity,
             visitorTypeName = (visitorTypes.Where(x => x.Id == entity.VisitorTypeId).Select(x => x.Name).FirstOrDefault())
-        });
+        }).OrderBy(NormalizeSorting(input.Sorting)).Skip(input.SkipCount).Take(input.MaxResultCount);
 
         var toBeBindedVisitorTransactions = await (
             from visitortran in mappedVisitorTransactions
@@ -142,7 +145,7 @@ public class VisitorTransactionAppService
                 VisitorTypeName = visitortran.visitorTypeName,
                 departmentName = (tempDept == null) ? "" : tempDept.Name,
                 visitoritem = tempVisitorItems
-            }).ToListAsync();
+            }).OrderBy(NormalizeSorting(input.Sorting)).ToListAsync();
         // Grouping is done in memory after ToListAsync, so ObjectMapper can run per group; the
         // first row supplies the shared fields because they repeat in every row.
         var mappedVisitorTran = toBeBindedVisitorTransactions.GroupBy(i => i.visitorTran.Id).Select(group =>

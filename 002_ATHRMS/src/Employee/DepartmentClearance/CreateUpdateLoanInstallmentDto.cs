@@ -3,7 +3,7 @@ using System;
 namespace AT.HRMS.Employee.DepartmentClearance
 {
     /// <summary>
-    /// Input for creating or updating a loan installment.
+    /// Input for creating or updating a department clearance.
     /// </summary>
     public class CreateUpdateLoanInstallmentDto
     {

@@ -3,7 +3,7 @@ using Volo.Abp.Application.Services;
 namespace AT.HRMS.Employee.DepartmentClearance
 {
     /// <summary>
-    /// Loan installments.
+    /// Department clearances.
     /// </summary>
     public interface ILoanInstallmentsService : IApplicationService
     {
