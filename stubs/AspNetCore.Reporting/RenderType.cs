@@ -5,7 +5,6 @@ namespace AspNetCore.Reporting
     {
         Pdf,
         Excel,
-        Excel2007,
         ExcelOpenXml
     }
 }

@@ -113,48 +113,60 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Leave_policy_report_lists_policies_with_type_and_department()
     {
-        var (type, department) = (Tag("Type"), Tag("Dept"));
+        var (type, department, other) = (Tag("Type"), Tag("Dept"), Tag("Other"));
         var typeId = await Create("leave-type", new { name = type, totalApprovals = 1 });
         var departmentId = await R1Department(department);
-        var row = await R1Named("leave-policy", $"leave-policy-report?LeaveTypeId={typeId}&DepartmentId={departmentId}",
+        foreach (var (t, d) in new[] { (await Create("leave-type", new { name = other, totalApprovals = 1 }), departmentId), (typeId, await R1Department(other)) })
+            await Create("leave-policy", new { name = other, leaveTypeId = t, departmentId = d, monthlyAllowedLeave = 2, yearlyAllowedLeave = 20, requiredApprovals = 1 });
+        var route = $"leave-policy-report?LeaveTypeId={typeId}&DepartmentId={departmentId}";
+        var row = await R1Named("leave-policy", route,
             name => new { name, leaveTypeId = typeId, departmentId, monthlyAllowedLeave = 2, yearlyAllowedLeave = 20, requiredApprovals = 1 });
         Assert.Equal(new[] { type, departmentId.ToString(), department }, row[3..6]);
+        Assert.DoesNotContain(other, await Report(route));
     }
 
     [Fact]
     public async Task Leave_application_report_lists_applications_with_employee_and_type()
     {
-        var (employee, type, subject) = (Tag("Emp"), Tag("Type"), Tag("Subject"));
+        var (employee, type, subject, other) = (Tag("Emp"), Tag("Type"), Tag("Subject"), Tag("Other"));
         var employeeId = await R1Employee(employee);
         var typeId = await Create("leave-type", new { name = type, totalApprovals = 1 });
-        await Create("leave-application", new
+        foreach (var (e, t, s) in new[] { (employeeId, typeId, subject), (await R1Employee(other), typeId, other), (employeeId, await Create("leave-type", new { name = other, totalApprovals = 1 }), other) })
         {
-            subject, employeeId, leaveTypeId = typeId, requestDate = "2026-03-01", totalLeave = 3, details = "family",
-            fromDate = "2026-03-10", toDate = "2026-03-12"
-        });
-        var row = R1Row(await Report($"leave-application-report?EmployeeId={employeeId}&LeaveTypeId={typeId}"), subject);
-        Assert.Equal(new[] { employee, typeId.ToString(), type }, row[8..]);
+            await Create("leave-application", new
+            {
+                subject = s, employeeId = e, leaveTypeId = t, requestDate = "2026-03-01", totalLeave = 3, details = "family",
+                fromDate = "2026-03-10", toDate = "2026-03-12"
+            });
+        }
+        var text = await Report($"leave-application-report?EmployeeId={employeeId}&LeaveTypeId={typeId}");
+        Assert.Equal(new[] { employee, typeId.ToString(), type }, R1Row(text, subject)[8..]);
+        Assert.DoesNotContain(other, text);
     }
 
     [Fact]
     public async Task Employee_report_lists_employees_with_their_department()
     {
-        var (employee, department) = (Tag("Emp"), Tag("Dept"));
+        var (employee, department, other) = (Tag("Emp"), Tag("Dept"), Tag("Other"));
         var departmentId = await R1Department(department);
         var employeeId = await R1Employee(employee, departmentId);
-        var row = R1Row(await Report($"employee-report?EmployeeId={employeeId}&DepartmentId={departmentId}"), employee);
-        Assert.Equal(new[] { departmentId.ToString(), department }, row[6..]);
+        await R1Employee(other, departmentId);
+        var text = await Report($"employee-report?EmployeeId={employeeId}&DepartmentId={departmentId}");
+        Assert.Equal(new[] { departmentId.ToString(), department }, R1Row(text, employee)[6..]);
+        Assert.DoesNotContain(other, text);
     }
 
     [Fact]
     public async Task Employee_travel_record_report_lists_records_with_employee_and_way()
     {
-        var (employee, way, purpose) = (Tag("Emp"), Tag("Way"), Tag("Purpose"));
+        var (employee, way, purpose, other) = (Tag("Emp"), Tag("Way"), Tag("Purpose"), Tag("Other"));
         var employeeId = await R1Employee(employee);
         var wayId = await Create("employee-travel-way", new { name = way });
-        await Create("employee-travel-record", new { employeeId, name = "Trip", purpose, travelFrom = "LHE", travelTo = "KHI", travelDate = "2024-03-01", travelWayId = wayId });
-        var row = R1Row(await Report($"employee-travel-record-report?EmployeeId={employeeId}&TravelWayId={wayId}"), purpose);
-        Assert.Equal(new[] { employee, wayId.ToString(), way }, row[3..6]);
+        foreach (var (e, w, p) in new[] { (employeeId, wayId, purpose), (await R1Employee(other), wayId, other), (employeeId, await Create("employee-travel-way", new { name = other }), other) })
+            await Create("employee-travel-record", new { employeeId = e, name = "Trip", purpose = p, travelFrom = "LHE", travelTo = "KHI", travelDate = "2024-03-01", travelWayId = w });
+        var text = await Report($"employee-travel-record-report?EmployeeId={employeeId}&TravelWayId={wayId}");
+        Assert.Equal(new[] { employee, wayId.ToString(), way }, R1Row(text, purpose)[3..6]);
+        Assert.DoesNotContain(other, text);
     }
 
     private static (int Dept, int Emp, string Name)? r2Staff;
@@ -174,21 +186,30 @@ public class ReportsTests : HRMSTestBase
         return r2Staff.Value;
     }
 
-    /// <summary>Posts a record of an employee and department (fields the services do not know are ignored) and downloads the report.</summary>
+    /// <summary>Posts a record of an employee and department (fields the services do not know are ignored), and one of another employee
+    /// and one of another department, downloads the report of the first two and checks the others are not in it.</summary>
     private async Task<(string Text, string Tag)> R2Record(string service, string report)
     {
         var (dept, emp, _) = await R2Staff();
-        var tag = Tag();
-        await Post("/api/app/" + service, new { name = tag, employeeId = emp, departmentId = dept, transactionDate = "2026-03-05", amount = 120, totalhour = 2, ratePerHour = 60, timeIn = "09:00:00", timeOut = "13:00:00", details = tag });
-        return (await Report($"{report}?EmployeeId={emp}&DepartmentId={dept}"), tag);
+        var (tag, other) = (Tag(), Tag());
+        foreach (var (e, d, t) in new[] { (emp, dept, tag), (await R1Employee(other), dept, other), (emp, await R1Department(other), other) })
+            await Post("/api/app/" + service, new { name = t, employeeId = e, departmentId = d, transactionDate = "2026-03-05", amount = 120, totalhour = 2, ratePerHour = 60, timeIn = "09:00:00", timeOut = "13:00:00", details = t });
+        var text = await Report($"{report}?EmployeeId={emp}&DepartmentId={dept}");
+        Assert.DoesNotContain(other, text);
+        return (text, tag);
     }
 
     [Fact]
     public async Task Loan_applications_report_lists_the_loans_with_employee_names()
     {
         var (dept, emp, name) = await R2Staff();
-        var loan = Id(await Post("/api/app/loan-applicaation", new { employeeId = emp, loanAmount = 300, disbursementDate = "2026-01-05", numberOfInstallments = 3, installmentAmount = 100, repaymentStartDate = "2026-01-31", loanPurpose = "Car" }));
-        Assert.Contains($"{loan}\t{name}", await Report($"loan-applications-report?EmployeeId={emp}&DepartmentId={dept}&loanTypeId=0"));
+        var other = Tag();
+        Task<JsonElement> Lend(int employeeId) => Post("/api/app/loan-applicaation", new { employeeId, loanAmount = 300, disbursementDate = "2026-01-05", numberOfInstallments = 3, installmentAmount = 100, repaymentStartDate = "2026-01-31", loanPurpose = "Car" });
+        var loan = Id(await Lend(emp));
+        await Lend(await R1Employee(other));
+        var text = await Report($"loan-applications-report?EmployeeId={emp}&DepartmentId={dept}&loanTypeId=0");
+        Assert.Contains($"{loan}\t{name}", text);
+        Assert.DoesNotContain(other, text);
     }
 
     [Fact]
@@ -245,10 +266,13 @@ public class ReportsTests : HRMSTestBase
     [Fact]
     public async Task Assets_inventory_report_lists_the_items_with_their_type()
     {
-        var tag = Tag();
+        var (tag, other) = (Tag(), Tag());
         var type = Id(await Post("/api/app/assets-type", new { name = tag + " type" }));
         await Post("/api/app/assets-inventory", new { assetsTypeId = type, assetsName = tag, serialNumber = "SN1", quantity = 10 });
-        Assert.Contains($"{tag}\tSN1\t", await Report($"assets-inventory-report?AssetsTypeId={type}"));
+        await Post("/api/app/assets-inventory", new { assetsTypeId = Id(await Post("/api/app/assets-type", new { name = other })), assetsName = other, quantity = 10 });
+        var text = await Report($"assets-inventory-report?AssetsTypeId={type}");
+        Assert.Contains($"{tag}\tSN1\t", text);
+        Assert.DoesNotContain(other, text);
     }
 
     [Fact]
@@ -285,46 +309,58 @@ public class ReportsTests : HRMSTestBase
     {
         // GetJobPositionReportAsync answers the route and hands on to GetJobPositionReport, which builds the rows.
         var (dept, _, _) = await R2Staff();
-        var tag = Tag();
+        var (tag, other) = (Tag(), Tag());
         var type = Id(await Post("/api/app/employment-type", new { name = tag }));
-        await Post("/api/app/job-position", new { name = tag, jobTitle = tag + " title", departmentId = dept, employmentTypeId = type, minSalary = 100, maxSalary = 200, benifitIds = Array.Empty<int>() });
-        Assert.Contains(tag + " title", await Report($"job-position-report?DepartmentId={dept}"));
+        foreach (var (t, d) in new[] { (tag, dept), (other, await R1Department(other)) })
+            await Post("/api/app/job-position", new { name = t, jobTitle = t + " title", departmentId = d, employmentTypeId = type, minSalary = 100, maxSalary = 200, benifitIds = Array.Empty<int>() });
+        var text = await Report($"job-position-report?DepartmentId={dept}");
+        Assert.Contains(tag + " title", text);
+        Assert.DoesNotContain(other, text);
     }
 
     [Fact]
     public async Task Candidate_report_lists_candidates_with_city_position_and_gender()
     {
         var (dept, _, _) = await R2Staff();
-        var tag = Tag();
-        var city = Id(await Post("/api/app/city", new { name = tag + " city" }));
+        var (tag, other) = (Tag(), Tag());
         var type = Id(await Post("/api/app/employment-type", new { name = tag }));
-        var job = Id(await Post("/api/app/job-position", new { name = tag, jobTitle = tag + " title", departmentId = dept, employmentTypeId = type, benifitIds = Array.Empty<int>() }));
-        await Post("/api/app/candidate", new { name = tag, firstName = tag, lastName = "K", appliedDate = "2026-01-05", cityId = city, jobPositionId = job, genderId = 1, maritalStatusId = 1 });
-        Assert.Contains($"\t{tag} city\t{tag} title\tMale", await Report($"candidate-report?CityId={city}&PositionId={job}"));
+        async Task<int> City(string t) => Id(await Post("/api/app/city", new { name = t + " city" }));
+        async Task<int> Job(string t) => Id(await Post("/api/app/job-position", new { name = t, jobTitle = t + " title", departmentId = dept, employmentTypeId = type, benifitIds = Array.Empty<int>() }));
+        var (city, job) = (await City(tag), await Job(tag));
+        foreach (var (c, j, n) in new[] { (city, job, tag), (await City(other), job, other), (city, await Job(other), other) })
+            await Post("/api/app/candidate", new { name = n, firstName = n, lastName = "K", appliedDate = "2026-01-05", cityId = c, jobPositionId = j, genderId = 1, maritalStatusId = 1 });
+        var text = await Report($"candidate-report?CityId={city}&PositionId={job}");
+        Assert.Contains($"\t{tag} city\t{tag} title\tMale", text);
+        Assert.DoesNotContain(other, text);
     }
 
     [Fact]
     public async Task Attendance_report_lists_attendance_with_type_status_and_employee()
     {
         var (_, emp, name) = await R2Staff();
-        var tag = Tag();
-        var status = Id(await Post("/api/app/attendance-status", new { name = tag + " status" }));
-        var type = Id(await Post("/api/app/attendance-type", new { name = tag + " type" }));
-        await Post("/api/app/attendance", new { employeeid = emp, transationDate = "2026-05-04", timeIn = "08:00:00", timeOut = "17:00:00", attendanceTypeId = type, attendanceStatusId = status, machineNo = 1, remarks = tag });
+        var (tag, other) = (Tag(), Tag());
+        async Task<int> Status(string t) => Id(await Post("/api/app/attendance-status", new { name = t + " status" }));
+        async Task<int> Type(string t) => Id(await Post("/api/app/attendance-type", new { name = t + " type" }));
+        var (status, type) = (await Status(tag), await Type(tag));
+        foreach (var (e, s, t, r) in new[] { (emp, status, type, tag), (await R1Employee(other), status, type, other), (emp, await Status(other), type, other), (emp, status, await Type(other), other) })
+            await Post("/api/app/attendance", new { employeeid = e, transationDate = "2026-05-04", timeIn = "08:00:00", timeOut = "17:00:00", attendanceTypeId = t, attendanceStatusId = s, machineNo = 1, remarks = r });
         var text = await Report($"attendance-report?EmployeeId={emp}&AttendanceStatusId={status}&AttendanceTypeId={type}");
         Assert.Contains($"{tag} status\t08:00\t{type}\t{tag} type\t{emp}\t{name}\t1\t{tag}", text);
+        Assert.DoesNotContain(other, text);
     }
 
     [Fact]
     public async Task Visitor_transactions_report_lists_visits_with_type_department_and_employee()
     {
         var (dept, emp, name) = await R2Staff();
-        var tag = Tag();
+        var (tag, other) = (Tag(), Tag());
         var type = Id(await Post("/api/app/visitor-type", new { name = tag + " type" }));
-        await Post("/api/app/visitor-transaction", new { name = tag, purpose = "Repair", visitorTypeId = type, visitToEmployeeId = emp, visitToDepartmentId = dept, arrivalTime = "2026-04-01T09:00:00" });
+        foreach (var (e, t, d, n) in new[] { (emp, type, dept, tag), (await R1Employee(other), type, dept, other), (emp, Id(await Post("/api/app/visitor-type", new { name = other })), dept, other), (emp, type, await R1Department(other), other) })
+            await Post("/api/app/visitor-transaction", new { name = n, purpose = "Repair", visitorTypeId = t, visitToEmployeeId = e, visitToDepartmentId = d, arrivalTime = "2026-04-01T09:00:00" });
         var text = await Report($"visitor-transactions-report?VisitToEmployeeId={emp}&VisitorTypeId={type}&DepartmentId={dept}");
         Assert.Contains($"\t{tag}\tRepair\t", text);
         Assert.Contains($"\t{tag} type\t{name.Replace(" emp", " dept")}\t{name}", text);
+        Assert.DoesNotContain(other, text);
     }
 
     [Fact]
@@ -401,6 +437,12 @@ public class ReportsTests : HRMSTestBase
         Assert.Contains($"L1{tag}\tA{tag}\tI{tag}\tT{tag}\tE{tag}", text);
         Assert.Contains($"L2{tag}", text);
         Assert.DoesNotContain(other, text);
+        // With the item's type gone, then its inventory, the lines stay with those names empty.
+        var inventory = (await Get($"/api/app/assets-allocations/{allocation}")).GetProperty("assetsAllocationsItemDto")[0].GetProperty("assetsInventoryId").GetInt32();
+        await Delete($"/api/app/assets-type/{(await Get($"/api/app/assets-inventory/{inventory}")).GetProperty("assetsTypeId").GetInt32()}");
+        Assert.Contains($"L1{tag}\tA{tag}\tI{tag}\t\tE{tag}", await Report($"assets-allocation-items-report?Id={allocation}"));
+        await Delete($"/api/app/assets-inventory/{inventory}");
+        Assert.Contains($"L1{tag}\tA{tag}\t\t\tE{tag}", await Report($"assets-allocation-items-report?Id={allocation}"));
     }
 
     [Fact]
@@ -533,10 +575,12 @@ public class ReportsTests : HRMSTestBase
     public async Task Employee_data_report_lists_the_branch_employees_who_joined_in_the_dates()
     {
         var (tag, other) = (Tag(), Tag());
-        var (_, branch, _) = await R3Emp(tag);
+        var (_, branch, dept) = await R3Emp(tag);
         await R3Emp(other, "2023-01-15", branch);
+        await Create("employee", new { name = "N" + tag, fatherName = "F", genderId = 1, branchId = branch, departmentId = dept, joiningDate = "2024-01-15" });
         var text = await Report($"employee-data-report?branchId={branch}&departmentId=0&designationId=0&employeeId=0&{R3Year}");
         Assert.Contains($"F\tE{tag}\t", text);
+        Assert.EndsWith("\tMale\tNot Specified\tNot Specified\tNot Specified\tNot Specified", string.Join("\t", R1Row(text, "N" + tag)));
         Assert.Contains($"\t01/15/2024 00:00:00\tG{tag}\tD{tag}\t\t\t\tB{tag}\t30000\t\t\tMale\tSingle\tPakistan\tDhaka\tC{tag}", text);
         Assert.DoesNotContain(other, text);
     }
@@ -562,27 +606,31 @@ public class ReportsTests : HRMSTestBase
         var (tag, other) = (Tag(), Tag());
         var (e, branch, _) = await R3Emp(tag);
         var loan = await R3Loan(e, tag);
+        await R3Loan(e, tag + "U");
         await R3Loan((await R3Emp(other, "2023-01-15", branch)).Emp, other);
-        await Create("loan-return", new { employeeId = e, returnDate = "2024-03-01", totalReturnAmount = 300, loanReturnDetails = new[] { new { loanApplicationId = loan, totalLoanAmount = 6000, outstandingAmount = 6000, returnAmount = 300 } } });
+        foreach (var amount in new[] { 300, 200 })
+            await Create("loan-return", new { employeeId = e, returnDate = "2024-03-01", totalReturnAmount = amount, loanReturnDetails = new[] { new { loanApplicationId = loan, totalLoanAmount = 6000, outstandingAmount = 6000, returnAmount = amount } } });
         var text = await Report($"employee-loan-report?branchId={branch}&departmentId=0&designationId=0&employeeId=0&{R3Year}");
         Assert.Contains($"{e}\t{loan}\tP{tag}\t2000\t3\t6000\t01/10/2024 00:00:00", text);
         Assert.Contains($"\tF\tE{tag}\t", text);
-        Assert.Contains($"\tG{tag}\tD{tag}\tB{tag}\t300", text);
+        Assert.Contains($"\tG{tag}\tD{tag}\tB{tag}\t5500", text);
+        Assert.Equal("5500", R1Row(text, "P" + tag)[^1]);
+        Assert.Equal("6000", R1Row(text, $"P{tag}U")[^1]);
         Assert.DoesNotContain(other, text);
     }
 
     [Fact]
-    public async Task Employee_expense_report_lists_the_expense_lines_of_the_branch_employees_who_joined_in_the_dates()
+    public async Task Employee_expense_report_lists_the_expense_lines_of_the_branch_employees_in_the_dates()
     {
         var (tag, other) = (Tag(), Tag());
-        var (e, branch, _) = await R3Emp(tag);
-        var (o, _, _) = await R3Emp(other, "2023-01-15", branch);
+        var (e, branch, _) = await R3Emp(tag, "2023-01-15");
+        var (o, _, _) = await R3Emp(other, "2024-01-15", branch);
         var method = await Create("payment-method", new { name = "M" + tag });
-        foreach (var (employeeId, t) in new[] { (e, tag), (o, other) })
+        foreach (var (employeeId, t, day) in new[] { (e, tag, "2024-03-01"), (o, other, "2023-03-01") })
         {
             await Create("expense-transaction", new
             {
-                employeeId, paymentMethodId = method, transactionDate = "2024-03-01", amount = 30.5,
+                employeeId, paymentMethodId = method, transactionDate = day, amount = 30.5,
                 expenseCategories = new[] { new { name = "Fuel" + t, amount = 20.5, note = "f" }, new { name = "Toll" + t, amount = 10.0, note = "t" } }
             });
         }
@@ -600,13 +648,35 @@ public class ReportsTests : HRMSTestBase
         var (o, _, _) = await R3Emp(other);
         await Create("advance-payment", new { employeeId = e, departmentId = d, transactionDate = "2024-04-01", amount = 300, details = "Single" + tag });
         await Create("advance-payment", new { employeeId = o, departmentId = d, transactionDate = "2024-04-01", amount = 100, details = "Single" + other });
-        await Create("advance-bulk", new { departmentId = d, transactionDate = "2024-05-01", totalAmount = 200, details = "Bulk" + tag, bulkDetails = new[] { new { employeeId = e, earnings = 1000, attendance = 20, amount = 200 } } });
+        var line = new { employeeId = e, earnings = 1000, attendance = 20, amount = 200 };
+        await Create("advance-bulk", new { departmentId = d, transactionDate = "2024-05-01", totalAmount = 400, details = "Bulk" + tag, bulkDetails = new[] { line, line } });
         var text = await Report($"employee-advance-report?branchId=0&departmentId=0&designationId=0&employeeId={e}&{R3Year}");
         Assert.Contains($"F\tE{tag}\t", text);
         Assert.Contains($"\tG{tag}\tD{tag}\tB{tag}\t", text);
         Assert.Contains($"\t300\t04/01/2024 00:00:00\tSingle{tag}", text);
-        Assert.Contains($"\t200\t05/01/2024 00:00:00\tBulk{tag}", text);
+        Assert.Equal(3, text.Split($"\t200\t05/01/2024 00:00:00\tBulk{tag}").Length);
         Assert.DoesNotContain(other, text);
+    }
+
+    [Fact]
+    public async Task Reports_asked_in_Excel_are_labelled_as_Excel()
+    {
+        var (e, _, _) = await R3Emp(Tag());
+        var settlement = await Create("final-settlement", new { employeeId = e, settlementDate = "2024-06-15" });
+        foreach (var route in new[]
+        {
+            "qualification-skills-report?", "leave-type-report?", "shift-report?", "fine-amount-report?EmployeeId=0&DepartmentId=0&", "fuel-rate-report?",
+            "0/assets-allocation-report?EmployeeId=0&", "expense-transaction-report?Id=0&", "attendance-report?EmployeeId=0&AttendanceStatusId=0&AttendanceTypeId=0&",
+            "advance-bulk-report?Id=0&", "assets-allocation-items-report?Id=0&", "0/assets-clearance-report?EmployeeId=0&", $"{settlement}/final-settlement-report?",
+            "0/loan-return-report?", "chart-of-account-report?", "salary-sheet-report?Id=0&", $"employee-salary-slip?masterId=0&employeeId={e}&", "job-position-report?DepartmentId=0&"
+        })
+        {
+            var response = await Client.GetAsync($"/api/app/reports/{route}Type=Excel");
+            Assert.True(response.Content.Headers.ContentType?.MediaType == "application/vnd.ms-excel", $"{route} {response.Content.Headers.ContentType}");
+        }
+        Assert.Equal("Departments.xls", (await Client.GetAsync("/api/app/reports/deparment-report?Type=Excel")).Content.Headers.ContentDisposition?.FileName);
+        var openXml = (await Client.GetAsync("/api/app/reports/chart-of-account-report?Type=ExcelOpenXml")).Content.Headers;
+        Assert.Equal(("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", "ChartOfAccounts.xlsx"), (openXml.ContentType?.MediaType, openXml.ContentDisposition?.FileName));
     }
 
     [Fact]

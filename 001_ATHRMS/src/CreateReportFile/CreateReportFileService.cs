@@ -27,7 +27,8 @@ namespace AT.HRMS.CreateReportFile
         {
             return new Dictionary<string, string>
             {
-                { ".pdf", "application/pdf" }
+                { ".pdf", "application/pdf" },
+                { ".xls", "application/vnd.ms-excel" }
             };
         }
     }

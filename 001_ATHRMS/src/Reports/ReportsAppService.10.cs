@@ -57,7 +57,7 @@ namespace AT.HRMS.Reports
                     join assetsInventorie in assetsInventories on assetsAllocationItem.AssetsInventoryId
                     equals assetsInventorie.Id into assetsInventoryGroup
                     from assetsInventorie in assetsInventoryGroup.DefaultIfEmpty()
-                    join assetsType in assetsTypes on assetsInventorie.AssetsTypeId equals assetsType.Id into assetsTypeGroup
+                    join assetsType in assetsTypes on assetsInventorie?.AssetsTypeId equals assetsType.Id into assetsTypeGroup
                     from assetsType in assetsTypeGroup.DefaultIfEmpty()
                     join employee in employees on assetsAllocation?.EmployeeId equals employee.Id into employeeGroup
                     from employee in employeeGroup.DefaultIfEmpty()
@@ -79,12 +79,12 @@ namespace AT.HRMS.Reports
                         assetsAllocationItem.AssetsAllocationId,
                         Condition = string.IsNullOrWhiteSpace(assetsInventorie?.Condition) ? "N/A" : assetsInventorie.Condition,
                         SerialNumber = string.IsNullOrWhiteSpace(assetsInventorie?.SerialNumber) ? "N/A" : assetsInventorie.SerialNumber,
-                        ShortDescription = assetsInventorie.ShortDescription,
+                        ShortDescription = assetsInventorie?.ShortDescription,
                         assetsAllocationItem.Quantity,
                         assetsAllocationItem.Remarks,
                         Details = assetsAllocation?.Details ?? "N/A",
                         AssetsName = assetsInventorie?.AssetsName,
-                        AssetsTypeName = assetsType.Name,
+                        AssetsTypeName = assetsType?.Name,
                         EmployeeName = employee?.Name,
                         EmployeeDateOfJoininig = employee?.JoiningDate,
                         EmployeeCode = employee?.Code,
@@ -107,7 +107,7 @@ namespace AT.HRMS.Reports
                 // Type is handed straight to the renderer and selects the output format.
                 var stream = CreateReportFileService.CreateReportFileFunction(reportPath, keyValuePairs, Type);
 
-                RemoteStreamContent result = new (stream: stream, "AssetsAllocationItems", CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"));
+                RemoteStreamContent result = new (stream: stream, "AssetsAllocationItems", CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"));
                 
                 return result;
             }

@@ -100,9 +100,8 @@ namespace AT.HRMS.Reports
 
 
                 };
-                // The MIME type is always taken for ".pdf", even when Type asks for another render
-                // format.
-                var mimeType = CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf");
+                // The MIME type is taken for ".xls" when Type is Excel and for ".pdf" otherwise.
+                var mimeType = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == AspNetCore.Reporting.RenderType.Excel ? ".xls" : ".pdf");
 
                 return new RemoteStreamContent(
                 CreateReportFileService.CreateReportFileFunction(reportPath, datacollection, Type),

@@ -227,10 +227,10 @@ public partial class ReportsAppService : ApplicationService, IReportsService
                 { "AccoutClearance",new List<AccountClearaceDto> { AccountClearace } },
             };
 
-            // The MIME type is always looked up for ".pdf", whatever render type was requested, so
-            // a non-PDF render is still labelled as PDF.
+            // The MIME type is looked up for ".xls" when an Excel render was requested and for
+            // ".pdf" otherwise.
             return new RemoteStreamContent(CreateReportFileService.CreateReportFileFunction(reportPath, parameter, type),
-            "FinalSettlement", CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"));
+            "FinalSettlement", CreateReportFileService.GetMimeTypes().GetOrDefault(type == RenderType.Excel ? ".xls" : ".pdf"));
 
         }
         catch (Exception ex)

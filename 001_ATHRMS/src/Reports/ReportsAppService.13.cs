@@ -26,8 +26,8 @@ namespace AT.HRMS.Reports
     {
         /// <summary>
         /// Builds one repayment document for the return record with the given id, rendered through
-        /// the loan-return template in the requested format. The file name and content type are
-        /// always the PDF ones, whatever the render type.
+        /// the loan-return template in the requested format. The file name has no extension; the
+        /// content type is the Excel one for an Excel render and the PDF one otherwise.
         /// </summary>
         public async Task<IRemoteStreamContent> GetLoanReturnReportAsync(int id, RenderType Type = RenderType.Pdf)
         {
@@ -86,7 +86,7 @@ namespace AT.HRMS.Reports
                 var reportStream = CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type);
 
                 // Return stream content
-                return new RemoteStreamContent(reportStream, "LoanReturn", CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"));
+                return new RemoteStreamContent(reportStream, "LoanReturn", CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"));
             }
             catch (Exception ex)
             {
@@ -152,7 +152,7 @@ namespace AT.HRMS.Reports
                 var reportStream = CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type);
 
                 // Return stream content
-                return new RemoteStreamContent(reportStream, "LoanReturn", CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"));
+                return new RemoteStreamContent(reportStream, "LoanReturn", CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"));
             }
             catch (Exception ex)
             {
@@ -163,7 +163,7 @@ namespace AT.HRMS.Reports
 
         /// <summary>
         /// Lists every account with its parent name and type name. Unlike the loan documents, the
-        /// file name and content type follow the render type.
+        /// file name as well as the content type follows the render type.
         /// </summary>
         public async Task<IRemoteStreamContent> GetChartOfAccountReportAsync(RenderType Type = RenderType.Pdf)
         {
@@ -208,13 +208,17 @@ namespace AT.HRMS.Reports
                 string fileExt;
                 string mimeType;
 
-                // Only ExcelOpenXml gets the spreadsheet name and content type. Every other render
+                // Excel and ExcelOpenXml get their spreadsheet names and types. Every other render
                 // type is labelled as PDF, even if the template was rendered in another format.
                 switch (Type)
                 {
-                    case RenderType.ExcelOpenXml:
+                    case RenderType.Excel:
                         fileExt = ".xls";
                         mimeType = "application/vnd.ms-excel";
+                        break;
+                    case RenderType.ExcelOpenXml:
+                        fileExt = ".xlsx";
+                        mimeType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
                         break;
                     case RenderType.Pdf:
                     default:

@@ -175,10 +175,9 @@ namespace AT.HRMS.Reports
                     { "SalarySheets", salarySheetsses },
                     { "Companies", companies.ToList() }
                 };
-                // The MIME type is looked up for .pdf regardless of Type, and the file name
-                // carries no extension, so the download label does not follow the requested
-                // format.
-                var extension = ".pdf";
+                // The MIME type is looked up for .xls when Type is Excel and for .pdf otherwise;
+                // the file name carries no extension.
+                var extension = Type == RenderType.Excel ? ".xls" : ".pdf";
 
                 var stream = CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type);
                 return new RemoteStreamContent(stream, "SalarySheets", CreateReportFileService.GetMimeTypes().GetOrDefault(extension));

@@ -146,7 +146,7 @@ namespace AT.HRMS.Reports
                 };
                 string fileExtension, contentType;
 
-                if (Type == RenderType.Excel2007)
+                if (Type == RenderType.Excel)
                 {
                     fileExtension = ".xls";
                     contentType = "application/vnd.ms-excel";

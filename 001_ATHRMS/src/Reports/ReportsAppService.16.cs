@@ -70,10 +70,14 @@ namespace AT.HRMS.Reports
                     .SelectMany(a => a.deptJoin.DefaultIfEmpty(), (a, department) => new { a, department })
                     .GroupJoin(branches, a => a.a.a.a.employee.BranchId, brnch => (int?)brnch.Id, (a, branchJoin) => new { a, branchJoin })
                     .SelectMany(a => a.branchJoin.DefaultIfEmpty(), (a, EmpBranch) => new { a, EmpBranch })
-                    .Join(maritalStatuses, a => a.a.a.a.a.a.employee.MaritalStatusId, MaritalStatus => MaritalStatus.Id, (a, MaritalStatus) => new { a, MaritalStatus })
-                    .Join(countries, a => a.a.a.a.a.a.a.employee.CountryId, country => country.Id, (a, country) => new { a, country })
-                    .Join(states, a => a.a.a.a.a.a.a.a.employee.StateId, state => (int?)state.Id, (a, state) => new { a, state })
-                    .Join(c, a => a.a.a.a.a.a.a.a.a.employee.CityId, city => city.Id, (a, city) => new { a, city })
+                    .GroupJoin(maritalStatuses, a => a.a.a.a.a.a.employee.MaritalStatusId, MaritalStatus => MaritalStatus.Id, (a, maritalJoin) => new { a, maritalJoin })
+                    .SelectMany(a => a.maritalJoin.DefaultIfEmpty(), (a, MaritalStatus) => new { a.a, MaritalStatus })
+                    .GroupJoin(countries, a => a.a.a.a.a.a.a.employee.CountryId, country => country.Id, (a, countryJoin) => new { a, countryJoin })
+                    .SelectMany(a => a.countryJoin.DefaultIfEmpty(), (a, country) => new { a.a, country })
+                    .GroupJoin(states, a => a.a.a.a.a.a.a.a.employee.StateId, state => (int?)state.Id, (a, stateJoin) => new { a, stateJoin })
+                    .SelectMany(a => a.stateJoin.DefaultIfEmpty(), (a, state) => new { a.a, state })
+                    .GroupJoin(c, a => a.a.a.a.a.a.a.a.a.employee.CityId, city => city.Id, (a, cityJoin) => new { a, cityJoin })
+                    .SelectMany(a => a.cityJoin.DefaultIfEmpty(), (a, city) => new { a.a, city })
                     .Where(a =>
                         (employeeId <= 0 || a.a.a.a.a.a.a.a.a.a.employee.Id == employeeId) &&
                         (departmentId <= 0 || a.a.a.a.a.a.a.a.a.a.employee.DepartmentId == departmentId) &&
@@ -98,10 +102,10 @@ namespace AT.HRMS.Reports
                         a.a.a.a.a.a.a.a.a.a.employee.Birthday,
                         a.a.a.a.a.a.a.a.a.a.employee.CNIC,
                         Gender = a.a.a.a.a.a.a.a.a.a.employee.GenderId == 1 ? "Male" : a.a.a.a.a.a.a.a.a.a.employee.GenderId == 2 ? "Female" : "Other",
-                        MaritalStatus = string.IsNullOrEmpty(a.a.a.a.MaritalStatus.Name) ? "Not Specified" : a.a.a.a.MaritalStatus.Name,
-                        country = string.IsNullOrEmpty(a.a.a.country.Name) ? "Not Specified" : a.a.a.country.Name,
-                        state = string.IsNullOrEmpty(a.a.state.Name) ? "Not Specified" : a.a.state.Name,
-                        city = string.IsNullOrEmpty(a.city.Name) ? "Not Specified" : a.city.Name,                      
+                        MaritalStatus = string.IsNullOrEmpty(a.a.a.a.MaritalStatus?.Name) ? "Not Specified" : a.a.a.a.MaritalStatus.Name,
+                        country = string.IsNullOrEmpty(a.a.a.country?.Name) ? "Not Specified" : a.a.a.country.Name,
+                        state = string.IsNullOrEmpty(a.a.state?.Name) ? "Not Specified" : a.a.state.Name,
+                        city = string.IsNullOrEmpty(a.city?.Name) ? "Not Specified" : a.city.Name,                      
                     })
                     .ToList();
 

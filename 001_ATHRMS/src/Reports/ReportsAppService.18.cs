@@ -62,7 +62,6 @@ namespace AT.HRMS.Reports
                                            join branch in branches on employee.BranchId equals branch.Id
                                            join laon in loans on employee.Id equals laon.EmployeeId
                                            join loanRDetail in loanReturnDetails on laon.Id equals loanRDetail.LoanApplicationId into detailGroup
-                                           from loanRDetail in detailGroup.DefaultIfEmpty()
                                            where (employeeId <= 0 || employee.Id == employeeId) &&
                                                  (departmentId <= 0 || employee.DepartmentId == departmentId) &&
                                                  (designationId <= 0 || employee.DesignationId == designationId) &&
@@ -70,9 +69,9 @@ namespace AT.HRMS.Reports
                                                  (employee.JoiningDate >= startDate && employee.JoiningDate <= endDate)
                                            select new
                                            {
-                                               // Loans with several return details give one row per
-                                               // detail. Loans with none still give one row, with
-                                               // RemainingBalance set to 0.
+                                               // Each loan gives one row. RemainingBalance is
+                                               // the loan amount less all its returns, so a loan
+                                               // with none shows its whole amount.
                                                laon.EmployeeId,
                                                laon.Id,
                                                laon.LoanPurpose,
@@ -89,7 +88,7 @@ namespace AT.HRMS.Reports
                                                DesignationName = designation?.Name ?? "",
                                                DepartmentName = department?.Name ?? "",
                                                BranchName = branch?.Name ?? "",
-                                               RemainingBalance = loanRDetail?.ReturnAmount ?? 0
+                                               RemainingBalance = laon.LoanAmount - detailGroup.Sum(d => d.ReturnAmount)
                                            }).ToList();
 
                 // The keys must match the dataset names declared in RptEmployeeLoanReport.rdlc, or

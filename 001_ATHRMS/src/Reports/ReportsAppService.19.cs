@@ -26,8 +26,8 @@ namespace AT.HRMS.Reports
     {
         /// <summary>
         /// An id of zero or less disables that filter, so 0 means "all". The date range filters on
-        /// the employee's joining date, not the transaction date, and both ends are inclusive. An
-        /// endDate at midnight therefore excludes employees who joined later that same day.
+        /// the expense's transaction date, and both ends are inclusive. An endDate at midnight
+        /// therefore excludes expenses later that same day.
         /// </summary>
         public async Task<IRemoteStreamContent> GetEmployeeExpenseReportAsync(int branchId, int departmentId, int designationId, int employeeId, DateTime startDate, DateTime endDate, RenderType Type = RenderType.Pdf)
         {
@@ -83,7 +83,7 @@ namespace AT.HRMS.Reports
                              && (departmentId > 0 ? a.department.Id == departmentId : true)
                              && (designationId > 0 ? a.designation.Id == designationId : true)
                              && (branchId > 0 ? a.branch.Id == branchId : true)
-                             && a.employee.JoiningDate >= startDate && a.employee.JoiningDate <= endDate)
+                             && a.expenseTransaction.TransactionDate >= startDate && a.expenseTransaction.TransactionDate <= endDate)
                     .Select(a => new
                     {
                         InvoiceNumber = a.expenseTransaction.InvoiceNumber,

@@ -27,8 +27,8 @@ namespace AT.HRMS.Reports
     {
         /// <summary>
         /// Renders every stored education record with company header data into one file. The file
-        /// format comes from Type; the content type passed with it is always the one looked up for
-        /// ".pdf".
+        /// format comes from Type; the content type passed with it is the one looked up for ".xls"
+        /// when Type is Excel and for ".pdf" otherwise.
         /// </summary>
         public async Task<IRemoteStreamContent> GetQualificationEducationReportAsync(RenderType Type = RenderType.Pdf)
         {
@@ -57,7 +57,7 @@ namespace AT.HRMS.Reports
                     { "Companies", companies}              // Dataset 2 (Logo/Header)
                 };
 
-                var mimetype = CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf");
+                var mimetype = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
 
                 var stream = CreateReportFileService.CreateReportFileFunction(
                     reportPath,
@@ -121,7 +121,7 @@ namespace AT.HRMS.Reports
                     { "Companies", companies}              // Dataset 2 (Logo/Header)
                 };
 
-                var mimetype = CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf");
+                var mimetype = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
 
                 var stream = CreateReportFileService.CreateReportFileFunction(
                     reportPath,
@@ -156,7 +156,7 @@ namespace AT.HRMS.Reports
                      // Dataset 2 (Logo/Header)
                 };
 
-                var mimetype = CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf");
+                var mimetype = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
 
                 var stream = CreateReportFileService.CreateReportFileFunction(
                     reportPath,
@@ -189,7 +189,7 @@ namespace AT.HRMS.Reports
                      // Dataset 2 (Logo/Header)
                 };
 
-                var mimetype = CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf");
+                var mimetype = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
 
                 var stream = CreateReportFileService.CreateReportFileFunction(
                     reportPath,
@@ -238,7 +238,7 @@ namespace AT.HRMS.Reports
                      // Dataset 2 (Logo/Header)
                 };
 
-                var mimetype = CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf");
+                var mimetype = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
 
                 var stream = CreateReportFileService.CreateReportFileFunction(
                     reportPath,
@@ -254,8 +254,8 @@ namespace AT.HRMS.Reports
             }
         }
         /// <summary>
-        /// Lists leave policies with their leave type and department names. The query itself reads
-        /// only the loaded lists; LeaveTypeId and DepartmentId do not appear in it.
+        /// Lists leave policies with their leave type and department names. A LeaveTypeId or
+        /// DepartmentId of zero or less turns that filter off.
         /// </summary>
         public async Task<IRemoteStreamContent> GetLeavePolicyReportAsync(int LeaveTypeId, int DepartmentId, RenderType Type = RenderType.Pdf)
         {
@@ -278,6 +278,7 @@ namespace AT.HRMS.Reports
                                                              select new { policy, type})
                                                   join depart in department
                                                   on a.policy.DepartmentId equals depart.Id
+                                                  where (LeaveTypeId > 0 ? a.policy.LeaveTypeId == LeaveTypeId : true) && (DepartmentId > 0 ? a.policy.DepartmentId == DepartmentId : true)
                                                   select new
                                                   {
                                                       // Ids are kept next to the resolved names so the
@@ -301,7 +302,7 @@ namespace AT.HRMS.Reports
                      // Dataset 2 (Logo/Header)
                 };
 
-                var mimetype = CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf");
+                var mimetype = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
 
                 var stream = CreateReportFileService.CreateReportFileFunction(
                     reportPath,

@@ -45,9 +45,9 @@ namespace AT.HRMS.Reports
                 var advancebulks = await _advanceBulkRepository.GetListAsync();
                 var bulkDetails = await _bulkDetailRepository.GetListAsync();
 
-                // Union removes exact duplicates: two single advances with the same employee,
-                // date, amount, invoice and details appear once. Only single payments are filtered
-                // on IsDeleted; bulk details and their headers pass through as loaded.
+                // Concat keeps every advance, even two with the same employee, date, amount,
+                // invoice and details. Only single payments are filtered on IsDeleted; bulk
+                // details and their headers pass through as loaded.
                 var adv_payment_bulkdetails = advancepayments
                 .Where(ap => !ap.IsDeleted)
                 .Select(ap => new
@@ -58,7 +58,7 @@ namespace AT.HRMS.Reports
                     Invoice = ap.InvoiceNumber,
                     ap.Details
                 })
-                .Union(
+                .Concat(
                 bulkDetails.Join(advancebulks,
                 bd => bd.AdvanceBulkId,
                 ab => ab.Id,

@@ -12,10 +12,10 @@ namespace AT.HRMS.Reports
     public partial class ReportsAppService : Volo.Abp.Application.Services.ApplicationService, IReportsService
     {
         /// <summary>
-        /// Builds the open-positions report in the requested render type and returns it as a
-        /// downloadable stream named "JobPositions".
+        /// Builds the open-positions report of the department asked (0 for all) in the requested
+        /// render type and returns it as a downloadable stream named "JobPositions".
         /// </summary>
-        private async Task<IRemoteStreamContent> GetJobPositionReport(RenderType Type)
+        private async Task<IRemoteStreamContent> GetJobPositionReport(int DepartmentId, RenderType Type)
         {
             try
             {
@@ -35,6 +35,7 @@ namespace AT.HRMS.Reports
                 var query = from jobPosition in jobPositions
                             join department in await _departmentRepository.GetQueryableAsync()
                                 on jobPosition.DepartmentId equals department.Id
+                            where DepartmentId > 0 ? jobPosition.DepartmentId == DepartmentId : true
                             select new
                             {
                                 jobPosition.Id,
@@ -54,7 +55,7 @@ namespace AT.HRMS.Reports
                     { "Companies", companies }
                 };
 
-                return new RemoteStreamContent(CreateReportFileService.CreateReportFileFunction(reportPath, dataSources, Type), "JobPositions", CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"));
+                return new RemoteStreamContent(CreateReportFileService.CreateReportFileFunction(reportPath, dataSources, Type), "JobPositions", CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"));
             }
             catch (Exception ex)
             {

@@ -40,6 +40,7 @@ namespace AT.HRMS.Reports
                                  join emp in employee
                                  on application.EmployeeId equals emp.Id into employees
                                  from emp in employees.DefaultIfEmpty()
+                                 where (EmployeeId > 0 ? application.EmployeeId == EmployeeId : true) && (LeaveTypeId > 0 ? application.LeaveTypeId == LeaveTypeId : true)
                                  select new
                                  {
                                      Id = application.Id,
@@ -58,7 +59,7 @@ namespace AT.HRMS.Reports
                 var stream = CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type);
 
                 var fileName = "LeaveApplication";
-                var extension = CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf");
+                var extension = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
                 return new RemoteStreamContent(stream, fileName, extension);
 
             }
@@ -80,6 +81,7 @@ namespace AT.HRMS.Reports
                 var EmployeeResult = (from emp in employee
                                       join depart in department
                                       on emp.DepartmentId equals depart.Id
+                                      where (EmployeeId > 0 ? emp.Id == EmployeeId : true) && (DepartmentId > 0 ? emp.DepartmentId == DepartmentId : true)
                                       select new
                                       {
                                           Id = emp.Id,
@@ -95,7 +97,7 @@ namespace AT.HRMS.Reports
                 var stream = CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type);
 
                 var fileName = "Employees";
-                var extension = CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf");
+                var extension = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
                 return new RemoteStreamContent(stream, fileName, extension);
 
             }
@@ -121,6 +123,7 @@ namespace AT.HRMS.Reports
                                              join emp in employee
                                              on empTravelRecord.EmployeeId equals emp.Id into employeetravelRecords
                                              from emp in employeetravelRecords.DefaultIfEmpty()
+                                             where (EmployeeId > 0 ? empTravelRecord.EmployeeId == EmployeeId : true) && (TravelWayId > 0 ? empTravelRecord.TravelWayId == TravelWayId : true)
                                              select new
                                              {
                                                  Id = empTravelRecord.Id,
@@ -140,7 +143,7 @@ namespace AT.HRMS.Reports
                 var stream = CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type);
 
                 var fileName = "EmployeeTravelRecords";
-                var extension = CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf");
+                var extension = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
                 return new RemoteStreamContent(stream, fileName, extension);
             }
             catch (Exception ex)
@@ -161,7 +164,7 @@ namespace AT.HRMS.Reports
                 var stream = CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type);
 
                 var fileName = "shifts";
-                var extension = CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf");
+                var extension = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
                 return new RemoteStreamContent(stream, fileName, extension);
             }
             catch (Exception ex)
@@ -183,7 +186,7 @@ namespace AT.HRMS.Reports
                 var stream = CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type);
 
                 var fileName = "LoanTypes";
-                var extension = CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf");
+                var extension = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
                 return new RemoteStreamContent(stream, fileName, extension);
             }
             catch (Exception ex)

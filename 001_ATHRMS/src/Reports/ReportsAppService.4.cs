@@ -24,8 +24,9 @@ namespace AT.HRMS.Reports
     public partial class ReportsAppService : ApplicationService, IReportsService
     {
         /// <summary>
-        /// Builds the loan application report from every stored application, named by employee.
-        /// Type chooses the render format and defaults to PDF.
+        /// Builds the loan application report from the stored applications of the employee and
+        /// department asked (0 for all), named by employee. Type chooses the render format and
+        /// defaults to PDF.
         /// </summary>
         public async Task<IRemoteStreamContent> GetLoanApplicationsReportAsync(
             int EmployeeId,
@@ -54,7 +55,8 @@ namespace AT.HRMS.Reports
                 // employee is left out of the report rather than shown with a blank name. Only the
                 // application Id and employee Name reach the report.
                 var combinedData = loanApplications
-                    .Join(employees,
+                    .Where(loanApplication => EmployeeId > 0 ? loanApplication.EmployeeId == EmployeeId : true)
+                    .Join(employees.Where(employee => DepartmentId > 0 ? employee.DepartmentId == DepartmentId : true),
                           loanApplication => loanApplication.EmployeeId,
                           employee => employee.Id,
                           (loanApplication, employee) => new
@@ -79,9 +81,10 @@ namespace AT.HRMS.Reports
                 var stream = CreateReportFileService.CreateReportFileFunction(
                     reportPath, parameter, Type);
 
-                // The file name has no extension, and the MIME type comes from the ".pdf" entry of
-                // the service's map. GetOrDefault yields null if that entry is absent.
-                return new RemoteStreamContent(stream, "LoanApplications", CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"));
+                // The file name has no extension, and the MIME type comes from the ".xls" entry of
+                // the service's map for Excel and the ".pdf" entry otherwise. GetOrDefault yields
+                // null if that entry is absent.
+                return new RemoteStreamContent(stream, "LoanApplications", CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"));
 
             }
             catch (Exception ex)
@@ -116,6 +119,7 @@ namespace AT.HRMS.Reports
                 // DepartmentId has no match. Duplicate Ids in employees or departments would
                 // repeat the payment once per match.
                 var combinedData = advancePayments
+                    .Where(advancePayment => (EmployeeId > 0 ? advancePayment.EmployeeId == EmployeeId : true) && (DepartmentId > 0 ? advancePayment.DepartmentId == DepartmentId : true))
                     .Join(employees,
                           advancePayment => advancePayment.EmployeeId,
                           employee => employee.Id,
@@ -145,7 +149,7 @@ namespace AT.HRMS.Reports
         };
 
                 var stream = CreateReportFileService.CreateReportFileFunction(reportPath, parameter, Type);
-                return new RemoteStreamContent(stream, "AdvancePayments", CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"));
+                return new RemoteStreamContent(stream, "AdvancePayments", CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"));
             }
             catch (Exception ex)
             {
@@ -177,6 +181,7 @@ namespace AT.HRMS.Reports
                 // department are found. The projected field names are what the report binds to, so
                 // renaming them changes its data.
                 var combinedData = fineAmounts
+                    .Where(fineAmount => (EmployeeId > 0 ? fineAmount.EmployeeId == EmployeeId : true) && (DepartmentId > 0 ? fineAmount.DepartmentId == DepartmentId : true))
                     .Join(employees,
                           fineAmount => fineAmount.EmployeeId,
                           employee => employee.Id,
@@ -206,7 +211,7 @@ namespace AT.HRMS.Reports
         };
 
                 var stream = CreateReportFileService.CreateReportFileFunction(reportPath, parameter, Type);
-                return new RemoteStreamContent(stream, "FineAmounts", CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"));
+                return new RemoteStreamContent(stream, "FineAmounts", CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"));
             }
             catch (Exception ex)
             {
@@ -235,6 +240,7 @@ namespace AT.HRMS.Reports
                 // This shape adds Totalhour and RatePerHour to the fine-by-amount shape. Rows
                 // without a matching employee and department are dropped by the inner joins.
                 var combinedData = fineTimes
+                    .Where(fineTime => (EmployeeId > 0 ? fineTime.EmployeeId == EmployeeId : true) && (DepartmentId > 0 ? fineTime.DepartmentId == DepartmentId : true))
                     .Join(employees,
                           fineTime => fineTime.EmployeeId,
                           employee => employee.Id,
@@ -265,7 +271,7 @@ namespace AT.HRMS.Reports
         };
 
                 var stream = CreateReportFileService.CreateReportFileFunction(reportPath, parameter, Type);
-                return new RemoteStreamContent(stream, "FineTimes", CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"));
+                return new RemoteStreamContent(stream, "FineTimes", CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"));
             }
             catch (Exception ex)
             {
@@ -295,6 +301,7 @@ namespace AT.HRMS.Reports
                 // The inner joins drop overtime rows whose employee or department is missing.
                 // Field names here must stay in step with what the report reads.
                 var combinedData = overTimeRecords
+                    .Where(overTimeRecord => (EmployeeId > 0 ? overTimeRecord.EmployeeId == EmployeeId : true) && (DepartmentId > 0 ? overTimeRecord.DepartmentId == DepartmentId : true))
                     .Join(employees,
                           overTimeRecord => overTimeRecord.EmployeeId,
                           employee => employee.Id,
@@ -326,7 +333,7 @@ namespace AT.HRMS.Reports
                 };
 
                 var stream = CreateReportFileService.CreateReportFileFunction(reportPath, parameter, Type);
-                return new RemoteStreamContent(stream, "OverTimeRecords", CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"));
+                return new RemoteStreamContent(stream, "OverTimeRecords", CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"));
             }
             catch (Exception ex)
             {

@@ -22,7 +22,7 @@ namespace AT.HRMS.Reports
     public partial class ReportsAppService : ApplicationService, IReportsService
     {
         /// <summary>
-        /// EmployeeId and DepartmentId are accepted but never used here. The report always covers
+        /// An EmployeeId or DepartmentId of zero or less turns that filter off, so 0 and 0 cover
         /// every off-day work record.
         /// </summary>
         public async Task<IRemoteStreamContent> GetOffDayWorkReportAsync
@@ -50,6 +50,7 @@ namespace AT.HRMS.Reports
                     from offDayWork in offDayWorks
                     join employee in employees on offDayWork.EmployeeId equals employee.Id
                     join department in departments on offDayWork.DepartmentId equals department.Id
+                    where (EmployeeId > 0 ? offDayWork.EmployeeId == EmployeeId : true) && (DepartmentId > 0 ? offDayWork.DepartmentId == DepartmentId : true)
                     select new
                     {
                         offDayWork.Id,
@@ -72,12 +73,12 @@ namespace AT.HRMS.Reports
                     { "Companies", companies }
                 };
 
-                // The MIME type is always taken for ".pdf", whatever Type asks for, so a non-PDF
-                // render is still labelled as PDF. The file name carries no extension.
+                // The MIME type is taken for ".xls" when Type is Excel and for ".pdf" otherwise.
+                // The file name carries no extension.
                 return new RemoteStreamContent(
                     CreateReportFileService.CreateReportFileFunction(reportPath, localReport, Type),
                     "OffDayWorks",
-                    CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf")
+                    CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf")
                 );
             }
             catch (Exception ex)
@@ -89,7 +90,7 @@ namespace AT.HRMS.Reports
             }
         }
         /// <summary>
-        /// EmployeeId and DepartmentId are accepted but never used here. The report lists all
+        /// An EmployeeId or DepartmentId of zero or less turns that filter off, so 0 and 0 list all
         /// allowance records.
         /// </summary>
         public async Task<IRemoteStreamContent> GetAllowanceReportAsync
@@ -111,6 +112,7 @@ namespace AT.HRMS.Reports
                     from allowanceRecord in allowanceRecords
                     join employee in employees on allowanceRecord.EmployeeId equals employee.Id
                     join department in departments on allowanceRecord.DepartmentId equals department.Id
+                    where (EmployeeId > 0 ? allowanceRecord.EmployeeId == EmployeeId : true) && (DepartmentId > 0 ? allowanceRecord.DepartmentId == DepartmentId : true)
                     select new
                     {
                         allowanceRecord.Id,
@@ -130,7 +132,7 @@ namespace AT.HRMS.Reports
                 return new RemoteStreamContent(
                     CreateReportFileService.CreateReportFileFunction(reportPath, localReport, Type),
                     "AllowancesRecords",
-                    CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf")
+                    CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf")
                 );
             }
             catch (Exception ex)
@@ -162,7 +164,7 @@ namespace AT.HRMS.Reports
                 return new RemoteStreamContent(
                     CreateReportFileService.CreateReportFileFunction(reportPath, localReport, Type),
                     "fuelRates",
-                    CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf")
+                    CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf")
                 );
             }
             catch (Exception ex)
@@ -172,7 +174,7 @@ namespace AT.HRMS.Reports
         }
 
         /// <summary>
-        /// AssetsTypeId is accepted but never used here. Every inventory item is reported.
+        /// An AssetsTypeId of zero or less turns the filter off and reports every inventory item.
         /// </summary>
         public async Task<IRemoteStreamContent> GetAssetsInventoryReportAsync
             (int AssetsTypeId, RenderType Type = RenderType.Pdf)
@@ -191,6 +193,7 @@ namespace AT.HRMS.Reports
                 var query =
                     from assetsInventory in assetsInventories
                     join assetsType in assetsTypes on assetsInventory.AssetsTypeId equals assetsType.Id
+                    where AssetsTypeId > 0 ? assetsInventory.AssetsTypeId == AssetsTypeId : true
                     select new
                     {
                         assetsInventory.Id,
@@ -211,7 +214,7 @@ namespace AT.HRMS.Reports
                 return new RemoteStreamContent(
                     CreateReportFileService.CreateReportFileFunction(reportPath, localReport, Type),
                     "AssetsInventories",
-                    CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf")
+                    CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf")
                 );
             }
             catch (Exception ex)

@@ -73,9 +73,9 @@ namespace AT.HRMS.Reports
                 // The dictionary keys must match the dataset names declared in
                 // RptAssetsAllocations.rdlc; a renamed key leaves that dataset without rows.
                 var result = CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type);
-                // The MIME type is always looked up for ".pdf", even when Type asks for another
-                // format, so a non-PDF render is served with the PDF content type.
-                return new RemoteStreamContent(result, "assetsAllocations", CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"));
+                // The MIME type is looked up for ".xls" when Type is Excel and for ".pdf"
+                // otherwise.
+                return new RemoteStreamContent(result, "assetsAllocations", CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"));
             }
             catch (Exception ex)
             {

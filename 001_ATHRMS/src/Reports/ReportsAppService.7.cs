@@ -81,7 +81,7 @@ namespace AT.HRMS.Reports
             { "Companies",companies }
         };
                 return new RemoteStreamContent(
-                     CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type), "expenseTransactions", CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"), null
+                     CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type), "expenseTransactions", CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"), null
                     );
             }
             catch (Exception ex)
@@ -97,7 +97,7 @@ namespace AT.HRMS.Reports
         {
             try
             {
-                return await GetJobPositionReport(Type);
+                return await GetJobPositionReport(DepartmentId, Type);
             }
             catch (Exception ex)
             {
@@ -106,8 +106,8 @@ namespace AT.HRMS.Reports
         }
 
         /// <summary>
-        /// Renders every candidate with their city, position and gender names, plus the company
-        /// list for the letterhead.
+        /// Renders the candidates of the city and position asked (0 for all) with their city,
+        /// position and gender names, plus the company list for the letterhead.
         /// </summary>
         public async Task<IRemoteStreamContent> GetCandidateReportAsync(int CityId, int PositionId, RenderType Type = RenderType.Pdf)
         {
@@ -124,6 +124,7 @@ namespace AT.HRMS.Reports
                 // enumerated in full. A candidate without a matching city, position or gender is
                 // dropped. A duplicate Id on a joined side repeats that candidate once per match.
                 var candidatesdata = candidates
+                               .Where(candidate => (CityId > 0 ? candidate.CityId == CityId : true) && (PositionId > 0 ? candidate.JobPositionId == PositionId : true))
                                .Join(cities, candidate => candidate.CityId, city => city.Id, (candidate, city) => new { candidate, city })
                                .Join(jobpositions, a => a.candidate.JobPositionId, jobposition => jobposition.Id, (a, jobposition) => new { a, jobposition })
                                .Join(gender, a => a.a.candidate.GenderId, gender => gender.Id, (a, gender) => new { a, gender })
@@ -149,7 +150,7 @@ namespace AT.HRMS.Reports
             { "Companies",companies }
         };
                 return new RemoteStreamContent(
-                     CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type), "Candidates", CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"), null
+                     CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type), "Candidates", CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"), null
                     );
             }
             catch (Exception ex)

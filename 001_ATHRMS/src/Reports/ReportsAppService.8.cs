@@ -21,8 +21,9 @@ namespace AT.HRMS.Reports
     public partial class ReportsAppService : ApplicationService, IReportsService
     {
         /// <summary>
-        /// Builds the attendance report from all attendance rows joined to their type, status and
-        /// employee names, with the company list alongside.
+        /// Builds the attendance report from the attendance rows of the employee, status and type
+        /// asked (0 for all), joined to their type, status and employee names, with the company
+        /// list alongside.
         /// </summary>
         public async Task<IRemoteStreamContent> GetAttendanceReportAsync(int EmployeeId,int AttendanceStatusId ,int AttendanceTypeId, RenderType Type = RenderType.Pdf)
         {
@@ -46,6 +47,7 @@ namespace AT.HRMS.Reports
                 // match in the loaded lists is left out of the report rather than shown with
                 // blanks.
                 var ans = attendances
+                    .Where(attendance => (EmployeeId > 0 ? attendance.Employeeid == EmployeeId : true) && (AttendanceStatusId > 0 ? attendance.AttendanceStatusId == AttendanceStatusId : true) && (AttendanceTypeId > 0 ? attendance.AttendanceTypeId == AttendanceTypeId : true))
                     .Join(attendaneTypes
                     , attendance => attendance.AttendanceTypeId
                     , attendanceType => attendanceType.Id
@@ -96,8 +98,8 @@ namespace AT.HRMS.Reports
                 var result = CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type);
  
                 // The stream is named after the report and takes the MIME type registered for
-                // ".pdf".
-                return new RemoteStreamContent(result, "Attendances", CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"));
+                // ".xls" when Type is Excel and for ".pdf" otherwise.
+                return new RemoteStreamContent(result, "Attendances", CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"));
             }
             catch (Exception ex)
             {
@@ -108,8 +110,9 @@ namespace AT.HRMS.Reports
         }
 
         /// <summary>
-        /// Builds the visitor report from all visitor transactions joined to their visitor type,
-        /// department and visited employee, with the company list alongside.
+        /// Builds the visitor report from the visitor transactions of the visited employee, visitor
+        /// type and department asked (0 for all), joined to their visitor type, department and
+        /// visited employee, with the company list alongside.
         /// </summary>
         public async Task<IRemoteStreamContent> GetVisitorTransactionsReportAsync( int VisitToEmployeeId,int VisitorTypeId,int DepartmentId, RenderType Type = RenderType.Pdf)
         {
@@ -129,6 +132,7 @@ namespace AT.HRMS.Reports
                 // Inner joins: a visit whose visitor type, department or visited employee is
                 // missing from the loaded lists is dropped from the report.
                 var ans =   visitorTransaction
+                    .Where(vT => (VisitToEmployeeId > 0 ? vT.VisitToEmployeeId == VisitToEmployeeId : true) && (VisitorTypeId > 0 ? vT.VisitorTypeId == VisitorTypeId : true) && (DepartmentId > 0 ? vT.VisitToDepartmentId == DepartmentId : true))
                     .Join(visitorType
                     , vT => vT.VisitorTypeId
                     , vType => vType.Id
@@ -173,7 +177,7 @@ namespace AT.HRMS.Reports
 
                 var result = CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type);
 
-                return new RemoteStreamContent(result, "VisitorTransactions", CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"));
+                return new RemoteStreamContent(result, "VisitorTransactions", CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"));
             }
             catch (Exception ex)
             {

@@ -75,7 +75,7 @@ namespace AT.HRMS.Reports
                     { "AdvanceBulk", personalDataExample }, { "Companies",companies}
                 };
                 Dictionary<string, string> mimeTypes = CreateReportFileService.GetMimeTypes();
-                return new RemoteStreamContent(CreateReportFileService.CreateReportFileFunction(reportPath, data, Type), "AdvanceBulk", mimeTypes.GetOrDefault(".pdf"));
+                return new RemoteStreamContent(CreateReportFileService.CreateReportFileFunction(reportPath, data, Type), "AdvanceBulk", mimeTypes.GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"));
             }
             catch (Exception ex)
             {

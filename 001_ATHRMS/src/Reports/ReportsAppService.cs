@@ -266,12 +266,12 @@ namespace AT.HRMS.Reports
                     { "Companies", comDb }
                 };
 
-                // The MIME type is looked up for ".pdf" whatever Type is. The stream's name is
-                // fixed at "QualificationSkill".
+                // The MIME type is looked up for ".xls" when Type is Excel and ".pdf" otherwise.
+                // The stream's name is fixed at "QualificationSkill".
                 return new RemoteStreamContent(
                     CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type),
                     "QualificationSkill",
-                    CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"));
+                    CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"));
             }
             catch (Exception ex)
             {
@@ -301,11 +301,11 @@ namespace AT.HRMS.Reports
                     { "Companies", comDb }
                 };
 
-                // The MIME type comes from the ".pdf" entry regardless of Type.
+                // The MIME type comes from the ".xls" entry for Excel and the ".pdf" entry otherwise.
                 return new RemoteStreamContent(
                     CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type),
                     "QualificationCertifications",
-                    CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"));
+                    CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"));
             }
             catch (Exception ex)
             {
@@ -336,12 +336,12 @@ namespace AT.HRMS.Reports
                     { "Companies", comDb }
                 };
 
-                // Uses the ".pdf" MIME entry whatever Type is. The stream name is
-                // "QualificationLanguages".
+                // Uses the ".xls" MIME entry for Excel and the ".pdf" one otherwise. The stream name
+                // is "QualificationLanguages".
                 return new RemoteStreamContent(
                     CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type),
                     "QualificationLanguages",
-                    CreateReportFileService.GetMimeTypes().GetOrDefault(".pdf"));
+                    CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"));
             }
             catch (Exception ex)
             {
@@ -415,7 +415,7 @@ namespace AT.HRMS.Reports
                 switch (Type)
                 {
                     case RenderType.Excel:
-                        ext = ".xlsx";
+                        ext = ".xls";
                         mimeType = "application/vnd.ms-excel";
                         break;
                     case RenderType.Pdf:
