@@ -32,8 +32,8 @@ namespace AT.HRMS.Reports
         Task<IRemoteStreamContent> GetEmployeeTravelRecordReportAsync(int EmployeeId , int TravelWayId , RenderType Type = RenderType.ExcelOpenXml);
         Task<IRemoteStreamContent> GetLoanTypetReportAsync(RenderType Type = RenderType.ExcelOpenXml);
         /// <summary>
-        /// Three filters are applied together: employee, department and loan type. The render type
-        /// stays last so its default can still be omitted.
+        /// Employee and department are applied together; a loan application stores no loan type, so
+        /// loanTypeId filters nothing. The render type stays last so its default can still be omitted.
         /// </summary>
         Task<IRemoteStreamContent> GetLoanApplicationsReportAsync(int EmployeeId , int DepartmentId , int loanTypeId, RenderType Type = RenderType.ExcelOpenXml);
         Task<IRemoteStreamContent> GetAdvancePaymentReportAsync(int EmployeeId , int DepartmentId , RenderType Type = RenderType.ExcelOpenXml);
