@@ -140,27 +140,22 @@ public class ExpenseTransactionAppService :
 
         var items = await AsyncExecuter.ToListAsync(query);
 
-        var grouped = items
-            .GroupBy(x => x.expenseTransaction.Id)
-            .Select(group =>
+        var dtos = items
+            .Select(item =>
             {
-                var first = group.First();
+                var dto = ObjectMapper.Map<ExpenseTransaction, ExpenseTransactionDto>(item.expenseTransaction);
 
-                var dto = ObjectMapper.Map<ExpenseTransaction, ExpenseTransactionDto>(first.expenseTransaction);
+                dto.EmployeeName = item.employeeName;
 
-                dto.EmployeeName = first.employeeName;
-
-                dto.ExpenseCategoryDto = group
-                    .SelectMany(i => i.expenseCategories)
+                dto.ExpenseCategoryDto = item.expenseCategories
                     .Select(c => ObjectMapper.Map<ExpenseCategory, ExpenseCategoryDto>(c))
-                    .Where(x => x != null)
                     .ToList();
 
                 return dto;
             })
             .ToList();
 
-        return new PagedResultDto<ExpenseTransactionDto>(totalCount, grouped);
+        return new PagedResultDto<ExpenseTransactionDto>(totalCount, dtos);
     }
 
     private static string NormalizeSorting(string sorting) =>
