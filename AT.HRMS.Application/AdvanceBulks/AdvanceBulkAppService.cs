@@ -46,19 +46,19 @@ namespace AT.HRMS.AdvanceBulks
             var queryable = await _departmentRepository.GetQueryableAsync();
             // Inner join: advances whose DepartmentId matches no department are left out of the
             // page.
-            var query1 = (from advancebalk in query
-                          join department in queryable on advancebalk.DepartmentId equals department.Id
-                          select new { advancebalk, departmentName = department.Name });
+            var joinedQuery = (from advanceBulk in query
+                          join department in queryable on advanceBulk.DepartmentId equals department.Id
+                          select new { advanceBulk, departmentName = department.Name });
 
-            var orderedQuery = query1.OrderBy(NormalizeSorting(input.Sorting))
+            var orderedQuery = joinedQuery.OrderBy(NormalizeSorting(input.Sorting))
                             .Skip(input.SkipCount)
                             .Take(input.MaxResultCount);
 
-            var advanceBulk = await AsyncExecuter.ToListAsync(orderedQuery);
-            var advanceBulkListDto = advanceBulk
+            var rows = await AsyncExecuter.ToListAsync(orderedQuery);
+            var advanceBulkListDto = rows
     .Select(x =>
     {
-        var advanceBulkDto = ObjectMapper.Map<AdvanceBulk, AdvanceBulkDto>(x.advancebalk);
+        var advanceBulkDto = ObjectMapper.Map<AdvanceBulk, AdvanceBulkDto>(x.advanceBulk);
         advanceBulkDto.DepartmentName = x.departmentName;
         return advanceBulkDto;
     })
@@ -74,16 +74,16 @@ namespace AT.HRMS.AdvanceBulks
 
         /// <summary>
         /// An empty or null sort falls back to Id (a batch has no Name). Any other value is
-        /// prefixed with "advancebalk." as given.
+        /// prefixed with "advanceBulk." as given.
         /// </summary>
         private static string NormalizeSorting(string sorting)
         {
             if (sorting.IsNullOrEmpty())
             {
-                return "advancebalk.Id";
+                return "advanceBulk.Id";
             }
 
-            return $"advancebalk.{sorting}";
+            return $"advanceBulk.{sorting}";
         }
 
         public override async Task<AdvanceBulkDto> CreateAsync(CreateUpdateAdvanceBulkDto input)
@@ -94,8 +94,7 @@ namespace AT.HRMS.AdvanceBulks
             var advanceMaster = ObjectMapper.Map<CreateUpdateAdvanceBulkDto, AdvanceBulk>(input);
             advanceMaster.InvoiceNo = newInvoiceNo;
             await Repository.InsertAsync(advanceMaster, autoSave: true);
-            var result = ObjectMapper.Map<AdvanceBulk, AdvanceBulkDto>(advanceMaster);
-            return result;
+            return ObjectMapper.Map<AdvanceBulk, AdvanceBulkDto>(advanceMaster);
         }
 
         /// <summary>
@@ -114,7 +113,7 @@ namespace AT.HRMS.AdvanceBulks
                 // D4 pads to four digits, so 7 becomes "0007". From 10000 on the number simply
                 // grows to five digits.
                 string number = nextNumber.ToString("D4");
-                string newCode = $"BADV-" + number;
+                string newCode = "BADV-" + number;
 
                 if (!invoiceNos.Contains(newCode))
                 {
@@ -146,8 +145,8 @@ namespace AT.HRMS.AdvanceBulks
             var advanceBulkDto = ObjectMapper.Map<AdvanceBulk, AdvanceBulkDto>(advanceBulk);
 
             // Detail lines are loaded in a separate query and attached to the result.
-            var lgLoanReturnDetailList = await _bulkdetailRepo.GetListAsync(x => x.AdvanceBulkId == id);
-            advanceBulkDto.BulkDetails = ObjectMapper.Map<List<BulkDetail>, List<BulkDetailDto>>(lgLoanReturnDetailList);
+            var bulkDetails = await _bulkdetailRepo.GetListAsync(x => x.AdvanceBulkId == id);
+            advanceBulkDto.BulkDetails = ObjectMapper.Map<List<BulkDetail>, List<BulkDetailDto>>(bulkDetails);
 
             return advanceBulkDto;
         }
@@ -174,9 +173,9 @@ namespace AT.HRMS.AdvanceBulks
         /// </summary>
         public override async Task DeleteAsync(int id)
         {
-            var loanReturnMaster = await Repository.GetAsync(id);
+            var advanceBulk = await Repository.GetAsync(id);
             var data = await _bulkdetailRepo.GetQueryableAsync();
-            var rec = await data.Where(x => x.AdvanceBulkId == loanReturnMaster.Id).ToListAsync();
+            var rec = await data.Where(x => x.AdvanceBulkId == advanceBulk.Id).ToListAsync();
 
             // Detail lines go first so no line is left pointing at a removed advance.
             foreach (var item in rec)

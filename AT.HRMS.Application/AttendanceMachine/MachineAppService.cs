@@ -22,15 +22,15 @@ namespace AT.HRMS.AttendanceMachine
         /// connection test.
         /// </summary>
         private readonly zkemkeeper.CZKEM _zkemkeeper;
-        private readonly IRepository<Attendance, int> _attendanceService;
-        public MachineAppService(IMachineRepository machineRepository, IRepository<Attendance, int> attendanceService) : base(machineRepository)
+        private readonly IRepository<Attendance, int> _attendanceRepository;
+        public MachineAppService(IMachineRepository machineRepository, IRepository<Attendance, int> attendanceRepository) : base(machineRepository)
         {
             CreatePolicyName = "HRMS.Machines.Create";
             UpdatePolicyName = "HRMS.Machines.Edit";
             DeletePolicyName = "HRMS.Machines.Delete";
 
             _machineRepository = machineRepository;
-            _attendanceService = attendanceService;
+            _attendanceRepository = attendanceRepository;
             _zkemkeeper = new zkemkeeper.CZKEM();
         }
 
@@ -46,8 +46,8 @@ namespace AT.HRMS.AttendanceMachine
                 throw new UserFriendlyException("The provided machine is not connected or not reachable.");
 
             }
-            bool checkIp = await CheckIpPortExists(input.IpAddress, input.Port);
-            if (checkIp)
+            bool ipPortExists = await CheckIpPortExists(input.IpAddress, input.Port);
+            if (ipPortExists)
             {
                 // Only create checks for a duplicate address and port; updates go through the base
                 // class without this check.

@@ -107,8 +107,8 @@ public class AttendanceAppService : CrudAppService<Attendance,AttendanceDto, int
 
     public async Task GetAttendanceFromMachine(string ipAddress, int port, string machineName)
     {
-        var machines = await _machineRepository.GetAsync(m => m.IpAddress == ipAddress && m.Port == port && m.MachineName == machineName);
-        if (machines == null)
+        var machine = await _machineRepository.GetAsync(m => m.IpAddress == ipAddress && m.Port == port && m.MachineName == machineName);
+        if (machine == null)
         {
             throw new Exception("Machine with the specified IP, Port, and Name not found. Please enter the correct details.");
         }
@@ -146,13 +146,13 @@ public class AttendanceAppService : CrudAppService<Attendance,AttendanceDto, int
 
             // Employees without current info or a shift are skipped, since overtime needs the
             // shift times.
-            var EmployeeCurrentInfo = await _employeeCurrentInfoRepository.FirstOrDefaultAsync(e => e.EmployeeId == employeeId);
-            if (EmployeeCurrentInfo == null)
+            var employeeCurrentInfo = await _employeeCurrentInfoRepository.FirstOrDefaultAsync(e => e.EmployeeId == employeeId);
+            if (employeeCurrentInfo == null)
             {
                 continue;
             }
 
-            var shift = await _shiftRepository.FindAsync(EmployeeCurrentInfo.ShiftId);
+            var shift = await _shiftRepository.FindAsync(employeeCurrentInfo.ShiftId);
             if (shift == null)
             {
                 continue;
@@ -213,7 +213,7 @@ public class AttendanceAppService : CrudAppService<Attendance,AttendanceDto, int
                 TimeOut = timeOut,
                 AttendanceTypeId = attendanceTypeId,
                 AttendanceStatusId = attendanceStatusId,
-                MachineNo = machines.MachineNo,
+                MachineNo = machine.MachineNo,
                 OverTimeMinutes = overtimeMinutes,
                 Remarks = $"Auto-fetched from biometric machine: {machineName}"
             };
@@ -366,7 +366,7 @@ public class AttendanceAppService : CrudAppService<Attendance,AttendanceDto, int
 
         employeequeryable = employeequeryable.Where(e => employeeIds.Contains(e.Id)).Include(e => e.Branch);
         var employees = await AsyncExecuter.ToListAsync(
-            employeequeryable.Where(e => employeeIds.Contains(e.Id))
+            employeequeryable
         );
 
         var attendanceTypes = await _attendanceTypeRepository.GetListAsync();
@@ -411,12 +411,11 @@ public class AttendanceAppService : CrudAppService<Attendance,AttendanceDto, int
             .GroupBy(x => x.EmployeeId)
             .ToDictionary(g => g.Key, g => g.Sum(x => x.Amount));
 
-        var employeeBenefitIds = benefits.Select(b => b.Id).ToList();
 
         // Every allowance item under any of an employee's benefit records is summed into the fuel
         // amount, with no filter by allowance type.
         var fuelItems = allowanceItems
-            .Where(a => employeeBenefitIds.Contains(a.EmployeeBenifitId))
+            .Where(a => benefitIds.Contains(a.EmployeeBenifitId))
             .GroupBy(a => benefits.First(b => b.Id == a.EmployeeBenifitId).EmployeeId)
             .ToDictionary(g => g.Key, g => g.Sum(a => a.Amount));
 
@@ -453,24 +452,24 @@ public class AttendanceAppService : CrudAppService<Attendance,AttendanceDto, int
             dto.InstallmentAmount = installmentLookup.ContainsKey(emp.Id) ? installmentLookup[emp.Id] : 0;
             dto.SocialSecurity = socialSecurityLookup.GetValueOrDefault(emp.Id);
             dto.ProvidentFund = providentFundLookup.GetValueOrDefault(emp.Id);
-            var totalMonthlyHours = 0.0;
+            var shiftHours = 0.0;
             // Two lookups per row. Shift length is rounded to 2 decimals, so 09:00 to 17:30 gives
             // 8.5.
-            var EmployeeCurrentInfo = await _employeeCurrentInfoRepository.FirstOrDefaultAsync(e => e.EmployeeId == emp.Id);
-            if (EmployeeCurrentInfo != null)
+            var employeeCurrentInfo = await _employeeCurrentInfoRepository.FirstOrDefaultAsync(e => e.EmployeeId == emp.Id);
+            if (employeeCurrentInfo != null)
             {
-                var shift = await _shiftRepository.FindAsync(EmployeeCurrentInfo.ShiftId);
+                var shift = await _shiftRepository.FindAsync(employeeCurrentInfo.ShiftId);
 
                 if (shift != null)
                 {
                     var shiftDuration = (shift.CheckOutTime - shift.CheckInTime);
-                    totalMonthlyHours = Math.Round(shiftDuration.TotalHours, 2);
+                    shiftHours = Math.Round(shiftDuration.TotalHours, 2);
                 }
 
             }
             // A day counts as worked when either punch time is set. It is credited the full shift
             // length rather than the time between punches.
-            dto.TotalWorkingHours = (attendance.TimeIn != default || attendance.TimeOut != default) ? totalMonthlyHours : 0;
+            dto.TotalWorkingHours = (attendance.TimeIn != default || attendance.TimeOut != default) ? shiftHours : 0;
 
 
             attendanceDtos.Add(dto);
@@ -581,14 +580,14 @@ public class AttendanceAppService : CrudAppService<Attendance,AttendanceDto, int
     /// </summary>
     public async Task<decimal> GetEmployeeDynamicPerHourRateAsync(int employeeId, DateTime? month = null)
     {
-        // 1. Get employee
+        // Get employee
         var employee = await _employeeRepository.GetAsync(employeeId);
         if (employee == null)
         {
             throw new Exception($"Employee with ID {employeeId} not found.");
         }
 
-        // 2. Get employee's current shift
+        // Get employee's current shift
         var currentInfo = await _employeeCurrentInfoRepository.FirstOrDefaultAsync(e => e.EmployeeId == employeeId);
 
         if (currentInfo == null)
@@ -596,7 +595,7 @@ public class AttendanceAppService : CrudAppService<Attendance,AttendanceDto, int
             throw new Exception($"Current info for employee {employeeId} not found.");
         }
 
-        // 3. Get shift details
+        // Get shift details
 
         var shift = await _shiftRepository.GetAsync(currentInfo.ShiftId);
         if (shift == null)
@@ -604,7 +603,7 @@ public class AttendanceAppService : CrudAppService<Attendance,AttendanceDto, int
             throw new Exception($"Shift with ID {currentInfo.ShiftId} not found.");
         }
 
-        // 4. Parse shift times
+        // Parse shift times
         var basicSalary = employee.BasicSalary;
 
         TimeOnly shiftStart = TimeOnly.FromTimeSpan(shift.CheckInTime);
@@ -618,7 +617,7 @@ public class AttendanceAppService : CrudAppService<Attendance,AttendanceDto, int
             throw new Exception("Invalid shift time range.");
         }
 
-        // 5. Calculate working days
+        // Calculate working days
         var targetMonth = month?? DateTime.Today;
         var year = targetMonth.Year;
         var monthNumber = targetMonth.Month;
@@ -634,7 +633,7 @@ public class AttendanceAppService : CrudAppService<Attendance,AttendanceDto, int
             throw new Exception("No working days in the target month.");
         }
 
-        // 6. Final calculation
+        // Final calculation
         return basicSalary / (decimal)(workingDays * shiftHours);
     }
 

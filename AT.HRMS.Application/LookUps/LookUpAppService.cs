@@ -80,7 +80,7 @@ namespace AT.HRMS.LookUps
     {
         #region Snippet Code..[ Constructor ]
 
-        private readonly IRepository<CompanyType, int> _companyTyperepository;
+        private readonly IRepository<CompanyType, int> _companyTypeRepository;
         private readonly IRepository<DesignationType, int> _designationTypeRepository;
         private readonly IShiftRepository _shiftRepository;
         private readonly IDesgnationRepository _desgnationRepository;
@@ -109,11 +109,11 @@ namespace AT.HRMS.LookUps
         private readonly IRepository<State, int> _stateRepository;
         private readonly IRepository<SalaryPaymentType, int> _salaryPaymentTypeRepository;
         private readonly IRepository<VehicleType, int> _vehicleTypeRepository;
-        private readonly IRepository<OwnerShipType, int> _ownerShipTypeTypeRepository;
+        private readonly IRepository<OwnerShipType, int> _ownerShipTypeRepository;
         private readonly IRepository<AssetNonConsumable, int> _assetNonConsumableRepository;
         private readonly IRepository<PackSize, int> _packSizeRepository;
         private readonly IRepository<Grade, int> _gradeRepository;
-        private readonly IAllowanceTypeRepository _allowanceTypRepository;
+        private readonly IAllowanceTypeRepository _allowanceTypeRepository;
         private readonly IVisitorTypeRepository _visitorTypeRepository;
         private readonly ISalaryTypeRepository _salaryTypeRepository;
         private readonly ILoanTypeRepository _loanTypeRepository;
@@ -146,7 +146,7 @@ namespace AT.HRMS.LookUps
         /// with the field of the same name assigned below. Adding a lookup means adding a field, a
         /// parameter, an assignment and a method.
         /// </summary>
-        public LookUpAppService(IRepository<CompanyType, int> _companyTyperepository,
+        public LookUpAppService(IRepository<CompanyType, int> _companyTypeRepository,
             IRepository<DesignationType, int> _designationTypeRepository,
             IShiftRepository _shiftRepository,
             IDesgnationRepository _desgnationRepository,
@@ -175,11 +175,11 @@ namespace AT.HRMS.LookUps
             IRepository<State, int> _stateRepository,
             IRepository<SalaryPaymentType, int> _salaryPaymentTypeRepository,
             IRepository<VehicleType, int> _vehicleTypeRepository,
-            IRepository<OwnerShipType, int> _ownerShipTypeTypeRepository,
+            IRepository<OwnerShipType, int> _ownerShipTypeRepository,
             IRepository<AssetNonConsumable, int> _assetNonConsumableRepository,
             IRepository<PackSize, int> _packSizeRepository,
             IRepository<Grade, int> _gradeRepository,
-            IAllowanceTypeRepository _allowanceTypRepository,
+            IAllowanceTypeRepository _allowanceTypeRepository,
             IVisitorTypeRepository _visitorTypeRepository,
             ISalaryTypeRepository _salaryTypeRepository,
             ILoanTypeRepository _loanTypeRepository,
@@ -207,7 +207,7 @@ namespace AT.HRMS.LookUps
             IAccountTypeRepository _accountTypeRepository,
             IChartOfAccountRepository _chartOfAccountRepository)
         {
-            this._companyTyperepository = _companyTyperepository;
+            this._companyTypeRepository = _companyTypeRepository;
             this._designationTypeRepository = _designationTypeRepository;
             this._shiftRepository = _shiftRepository;
             this._desgnationRepository = _desgnationRepository;
@@ -236,11 +236,11 @@ namespace AT.HRMS.LookUps
             this._stateRepository = _stateRepository;
             this._salaryPaymentTypeRepository = _salaryPaymentTypeRepository;
             this._vehicleTypeRepository = _vehicleTypeRepository;
-            this._ownerShipTypeTypeRepository = _ownerShipTypeTypeRepository;
+            this._ownerShipTypeRepository = _ownerShipTypeRepository;
             this._assetNonConsumableRepository = _assetNonConsumableRepository;
             this._packSizeRepository = _packSizeRepository;
             this._gradeRepository = _gradeRepository;
-            this._allowanceTypRepository = _allowanceTypRepository;
+            this._allowanceTypeRepository = _allowanceTypeRepository;
             this._visitorTypeRepository = _visitorTypeRepository;
             this._salaryTypeRepository = _salaryTypeRepository;
             this._loanTypeRepository = _loanTypeRepository;
@@ -278,7 +278,7 @@ namespace AT.HRMS.LookUps
             // Each GetListAsync call below reads every row of its table on every request.
             // ListResultDto carries no total count, so callers cannot tell whether the list is
             // partial.
-            var list = await _allowanceTypRepository.GetListAsync();
+            var list = await _allowanceTypeRepository.GetListAsync();
             // ObjectMapper uses the AutoMapper profiles. Every entity-to-DTO pair mapped in this
             // class needs a configured map. Without it the call fails at run time, not at compile
             // time.
@@ -289,7 +289,7 @@ namespace AT.HRMS.LookUps
 
         public async Task<ListResultDto<CompanyTypeLookupDto>> GetCompanyTypeLookupAsync()
         {
-            var list = await _companyTyperepository.GetListAsync();
+            var list = await _companyTypeRepository.GetListAsync();
 
             return new ListResultDto<CompanyTypeLookupDto>(
                 ObjectMapper.Map<List<CompanyType>, List<CompanyTypeLookupDto>>(list)
@@ -531,12 +531,11 @@ namespace AT.HRMS.LookUps
             // separate time fields. For example, "Morning - 09:00 - 17:00".
             var dtolist = list.Select(item =>
             {
-                var shift = new ShiftTypeLookupDto
+                return new ShiftTypeLookupDto
                 {
                     Id = item.Id,
                     Name = $"{item.Name} - {item.CheckInTime:hh\\:mm} - {item.CheckOutTime:hh\\:mm}"
                 };
-                return shift;
             }).ToList();
 
 
@@ -621,12 +620,11 @@ namespace AT.HRMS.LookUps
             // "Clerk" gives "JP01 Clerk". A null code leaves a leading space.
             var dtolist = list.Select(b =>
             {
-                var jobPosition = new JobPositionLookUpDto
+                return new JobPositionLookUpDto
                 {
                     Id = b.Id,
                     JobTitle = b.JobCode + " " + b.JobTitle
                 };
-                return jobPosition;
 
             }).ToList();
 
@@ -777,7 +775,7 @@ namespace AT.HRMS.LookUps
 
         public async Task<ListResultDto<OwnerShipTypeLookupDto>> GetOwnerShipTypeLookupAsync()
         {
-            var list = await _ownerShipTypeTypeRepository.GetListAsync();
+            var list = await _ownerShipTypeRepository.GetListAsync();
 
             return new ListResultDto<OwnerShipTypeLookupDto>(
                 ObjectMapper.Map<List<OwnerShipType>, List<OwnerShipTypeLookupDto>>(list)

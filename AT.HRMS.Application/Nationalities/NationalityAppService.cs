@@ -25,9 +25,9 @@ namespace AT.HRMS.Nationalities
         : base(nationalityRepository)
     {
       // ✅ Resource-based policies for each method
-      CreatePolicyName = $"HRMS.Nationalities.Create";
-      UpdatePolicyName = $"HRMS.Nationalities.Edit";
-      DeletePolicyName = $"HRMS.Nationalities.Delete";
+      CreatePolicyName = "HRMS.Nationalities.Create";
+      UpdatePolicyName = "HRMS.Nationalities.Edit";
+      DeletePolicyName = "HRMS.Nationalities.Delete";
     }
   }
 }

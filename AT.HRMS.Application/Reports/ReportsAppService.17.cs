@@ -33,7 +33,7 @@ namespace AT.HRMS.Reports
                 // The template is found relative to the process working directory rather than the
                 // content root, so the app must be started from the folder that holds wwwroot.
                 string rootPath = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
-                string reportPath = Path.Combine(rootPath, "RdlcReports", $"RptEmployeeAssetsReport.rdlc");
+                string reportPath = Path.Combine(rootPath, "RdlcReports", "RptEmployeeAssetsReport.rdlc");
 
                 #region Reading Master Table Data
                 // Each list is loaded with no filter or paging, so memory use and run time grow

@@ -102,7 +102,7 @@ namespace AT.HRMS.Reports
                 // The extension and MIME type must agree with the render format, or the download
                 // opens in the wrong application.
                 var mimeType = Type == RenderType.Excel ? "application/vnd.ms-excel" : "application/pdf";
-                var fileName = $"EmployeeLoanReport" + extension;
+                var fileName = "EmployeeLoanReport" + extension;
 
                 //Calling the report service function to get the download view of the report
                 Stream fileStreamReport = CreateReportFileService.CreateReportFileFunction(reportPath, directoryDataSet, Type);

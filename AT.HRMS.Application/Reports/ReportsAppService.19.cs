@@ -36,7 +36,7 @@ namespace AT.HRMS.Reports
                 // The template is resolved against the process working directory, so the service
                 // must start with the folder holding wwwroot as its current directory.
                 var reportDir = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
-                var reportPath = Path.Combine(reportDir, "RdlcReports", $"RptEmployeeExpenseReport.rdlc");
+                var reportPath = Path.Combine(reportDir, "RdlcReports", "RptEmployeeExpenseReport.rdlc");
 
                 // Each table is loaded in full and the joins and filters run in memory. Memory and
                 // time grow with the whole dataset, not with the filtered result.

@@ -133,7 +133,7 @@ namespace AT.HRMS.Advance_Amounts.Advance_Payment
 
       // Inner joins mean an advance whose employee or department row is missing is reported as not
       // found.
-      var advancedepartment =
+      var row =
           await (from advancepayment in advancepayments
                  join employee in employees on advancepayment.EmployeeId equals
                  employee.Id
@@ -144,16 +144,16 @@ namespace AT.HRMS.Advance_Amounts.Advance_Payment
                          .FirstOrDefaultAsync();
 
       // Thrown when no joined row matches the id.
-      if (advancedepartment == null)
+      if (row == null)
       {
         throw new EntityNotFoundException(typeof(AdvancePayment), id);
       }
 
-      var dto = ObjectMapper.Map<AdvancePayment, AdvancePaymentDto>(advancedepartment.advancepayment);
+      var dto = ObjectMapper.Map<AdvancePayment, AdvancePaymentDto>(row.advancepayment);
 
 
-      dto.EmployeeName = advancedepartment.employeeName;
-      dto.DepartmentName = advancedepartment.departmentName;
+      dto.EmployeeName = row.employeeName;
+      dto.DepartmentName = row.departmentName;
       return dto;
     }
 
@@ -198,7 +198,7 @@ namespace AT.HRMS.Advance_Amounts.Advance_Payment
     private static string NormalizeSorting(string sorting)
     {
       if (sorting.IsNullOrEmpty())
-        return $"advancePayment.Id";
+        return "advancePayment.Id";
 
       return $"advancePayment.{sorting}";
     }

@@ -11,8 +11,8 @@ namespace AT.HRMS.Allownce.AllowanceTypes
 	[Authorize("HRMS.AllowanceTypes")]
 	public class AllowanceTypeAppService : CrudAppService<AllowanceType, AllowanceTypeDto, int, Volo.Abp.Application.Dtos.PagedAndSortedResultRequestDto, CreateUpdateAllowanceTypeDto>, IAllowanceTypeService
 	{
-		public AllowanceTypeAppService(IAllowanceTypeRepository allowanceTypRepository)
-			: base(allowanceTypRepository)
+		public AllowanceTypeAppService(IAllowanceTypeRepository allowanceTypeRepository)
+			: base(allowanceTypeRepository)
 		{
 			// These names must match the registered allowance-type permissions, or create, edit
 			// and delete are refused.

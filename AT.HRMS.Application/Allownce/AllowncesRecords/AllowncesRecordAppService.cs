@@ -117,7 +117,7 @@ namespace AT.HRMS.Allownce.AllowncesRecords
         {
             if (sorting.IsNullOrEmpty())
             {
-                return $"allowncesRecord.Id";
+                return "allowncesRecord.Id";
             }
 
             return $"allowncesRecord.{sorting}";

@@ -60,7 +60,7 @@ namespace AT.HRMS.AssetsManagement.AssetsAllocationsItems
             //Execute the query
             var queryResult = await AsyncExecuter.ToListAsync(query);
             //Convert the query result to a list of AssetsAllocationsItemDto objects
-            var policyDtos = queryResult.Select(x =>
+            var dtos = queryResult.Select(x =>
             {
                 var dto = ObjectMapper.Map<AssetsAllocationsItem, AssetsAllocationsItemDto>(x.assetsAllocationItem);
                 dto.AssetsInventoryName = x.AssetsInventoryName;
@@ -70,14 +70,14 @@ namespace AT.HRMS.AssetsManagement.AssetsAllocationsItems
             var totalCount = await Repository.CountAsync();
             return new PagedResultDto<AssetsAllocationsItemDto>(
             totalCount,
-            policyDtos
+            dtos
             );
         }
         private static string NormalizeSorting(string sorting)
         {
             if (sorting.IsNullOrEmpty())
             {
-                return $"assetsAllocationItem.Id";
+                return "assetsAllocationItem.Id";
             }
             return $"assetsAllocationItem.{sorting}";
         }

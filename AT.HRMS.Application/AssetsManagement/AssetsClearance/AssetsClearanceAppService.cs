@@ -58,15 +58,15 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
 
         private async Task<string> GenerateUniqueInvoiceNumberAsync()
         {
-            var lastIC = await (await Repository.GetQueryableAsync())
+            var lastClearance = await (await Repository.GetQueryableAsync())
              .OrderByDescending(x => x.InvoiceNumber.Length)
                 .ThenByDescending(x => x.InvoiceNumber)
                 .FirstOrDefaultAsync();
 
             int nextNumber = 1;
-            if (lastIC != null)
+            if (lastClearance != null)
             {
-                int.TryParse(lastIC.InvoiceNumber?.Replace("ACI-", ""), out int currentNumber);
+                int.TryParse(lastClearance.InvoiceNumber?.Replace("ACI-", ""), out int currentNumber);
                 nextNumber = currentNumber + 1;
             }
 
@@ -162,8 +162,7 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
                 }
             }
             // Map the entity back to DTO
-            var assetsClearanceDto = ObjectMapper.Map<AssetsClearance, AssetsClaranceDto>(assetsClearance);
-            return assetsClearanceDto;
+            return ObjectMapper.Map<AssetsClearance, AssetsClaranceDto>(assetsClearance);
 
         }
 
@@ -213,7 +212,7 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
                 .FirstOrDefaultAsync(x => x.Id == id);
             if (clearance == null)
                 throw new EntityNotFoundException(typeof(AssetsClearance), id);
-            if (clearance.AssetsAllocationsItems != null && clearance.AssetsAllocationsItems != null)
+            if (clearance.AssetsAllocationsItems != null)
             {
                 // Clear the allocation items' clearance data and their reference to this clearance
                 foreach (var item in clearance.AssetsAllocationsItems)
@@ -223,7 +222,6 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
                     item.AssetsDetail = null;
                     item.ClearanceDate = null;
                     item.AssetsClearanceId = null;
-                    item.ReturnDate = null;
                     item.ReturnDate = null;
                     await _assetsAllocationsItemRepository.UpdateAsync(item, false);
                 }
@@ -264,11 +262,11 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
         public override async Task<AssetsClaranceDto> GetAsync(int id)
         {
             // Fetch the AssetsClearance
-            var contractsModel = await Repository.GetAsync(x => x.Id == id, true);
-            var dto = ObjectMapper.Map<AssetsClearance, AssetsClaranceDto>(contractsModel);
+            var clearance = await Repository.GetAsync(x => x.Id == id, true);
+            var dto = ObjectMapper.Map<AssetsClearance, AssetsClaranceDto>(clearance);
 
             // Fetch and map the associated EmployeeName
-            var employee = await _employeeRepository.GetAsync(contractsModel.EmployeeId, true);
+            var employee = await _employeeRepository.GetAsync(clearance.EmployeeId, true);
             dto.EmployeeName = employee.Name ?? "N/A";
 
             // Fetch all allocation items for this AssetsClearance
@@ -283,7 +281,7 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
             // Map allocation items to DTOs
             dto.AssetsAllocationsItemDto = items.Select(item =>
             {
-                var itemDto = new AssetsAllocationsItemDto
+                return new AssetsAllocationsItemDto
                 {
                     Id = item.Id,
                     AssetsAllocationItemId = item.Id,
@@ -296,7 +294,6 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
                     IsAssetClear = item.IsAssetClear,
                     ReturnDate = item.ReturnDate
                 };
-                return itemDto;
             }).ToList();
 
             return dto;
@@ -306,7 +303,7 @@ namespace AT.HRMS.AssetsManagement.AssetsClearance
         {
             if (sorting.IsNullOrEmpty())
             {
-                return $"assetsAllocation.Name";
+                return "assetsAllocation.Name";
             }
 
             return $"assetsAllocation.{sorting}";

@@ -90,14 +90,14 @@ namespace AT.HRMS.AssetsManagement.AssetsInventories
             var queryable = await Repository.GetQueryableAsync();
 
             // Perform the join and filter by ID
-            var query1 = from assetsInventory in queryable
+            var query = from assetsInventory in queryable
                          join assetsType in await _assetsTypeRepository.GetQueryableAsync()
                          on assetsInventory.AssetsTypeId equals assetsType.Id
                          where assetsInventory.Id == id
                          select new { assetsInventory, assetsTypeName = assetsType.Name };
 
             // Use AsyncExecuter to execute the query
-            var queryResult = await AsyncExecuter.FirstOrDefaultAsync(query1);
+            var queryResult = await AsyncExecuter.FirstOrDefaultAsync(query);
 
             // The inner join also drops inventory rows whose asset type is missing, so such an id
             // is reported as not found.
@@ -140,10 +140,10 @@ namespace AT.HRMS.AssetsManagement.AssetsInventories
             var dtos = queryResult.Select(i =>
             {
                 // Names from the joined row overwrite whatever the mapper set.
-                var bookDto = ObjectMapper.Map<AssetsInventory, AssetsInventoryDto>(i.assetsInventory);
-                bookDto.AssetsName = i.AssetsName;
-                bookDto.AssetsTypeName = i.assetsTypeName;
-                return bookDto;
+                var dto = ObjectMapper.Map<AssetsInventory, AssetsInventoryDto>(i.assetsInventory);
+                dto.AssetsName = i.AssetsName;
+                dto.AssetsTypeName = i.assetsTypeName;
+                return dto;
             }).ToList();
 
             // Get the total count
@@ -165,7 +165,7 @@ namespace AT.HRMS.AssetsManagement.AssetsInventories
             if (!sorting.IsNullOrEmpty())
                 return $"assetsInventory.{sorting}";
             else
-                return $"assetsInventory.Id";
+                return "assetsInventory.Id";
         }
 
         /// <summary>

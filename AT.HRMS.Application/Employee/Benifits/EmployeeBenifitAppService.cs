@@ -26,7 +26,7 @@ namespace AT.HRMS.Employee.Benifits
     public class EmployeeBenifitAppService : CrudAppService<EmployeeBenifit, EmployeeBenifitDto, int, EmployeeIdPagedAndSortedResultRequestDto, CreateUpdateEmployeeBenifitDto>, IEmployeeBenifitService
     {
         private readonly IEmployeeBenifitRepository _employeeBenifitRepository;
-        private readonly IAllowanceTypeRepository _allowanceTypRepository;
+        private readonly IAllowanceTypeRepository _allowanceTypeRepository;
         private readonly ISalaryTypeRepository _salaryTypeRepository;
         private readonly IBankDetailRepository _bankDetailRepository;
         private readonly Allownce.AllowanceItems.IAllowanceItemRepository _allowanceItemRepository;
@@ -34,13 +34,13 @@ namespace AT.HRMS.Employee.Benifits
 
 
         public EmployeeBenifitAppService(IEmployeeBenifitRepository employeeBenifitRepository,
-                                         IAllowanceTypeRepository allowanceTypRepository,
+                                         IAllowanceTypeRepository allowanceTypeRepository,
                                         ISalaryTypeRepository salaryTypeRepository,
                                         IBankDetailRepository bankDetailRepository,
                                         Allownce.AllowanceItems.IAllowanceItemRepository allowanceItemRepository) : base(employeeBenifitRepository)
         {
 
-            _allowanceTypRepository = allowanceTypRepository;
+            _allowanceTypeRepository = allowanceTypeRepository;
             _salaryTypeRepository = salaryTypeRepository;
             _bankDetailRepository = bankDetailRepository;
             _allowanceItemRepository = allowanceItemRepository;
@@ -60,7 +60,7 @@ namespace AT.HRMS.Employee.Benifits
             var employeeBenifit = await Repository.GetAsync(id);
             var dto = ObjectMapper.Map<EmployeeBenifit, EmployeeBenifitDto>(employeeBenifit);
             var allowanceItems = await _allowanceItemRepository.GetQueryableAsync();
-            var allowanceTypes = await _allowanceTypRepository.GetQueryableAsync();
+            var allowanceTypes = await _allowanceTypeRepository.GetQueryableAsync();
             // This is an inner join, so an item whose AllowanceTypeId matches no allowance type is
             // left out of the result.
             var allowanceItemDtos = await AsyncExecuter.ToListAsync(
@@ -94,7 +94,7 @@ namespace AT.HRMS.Employee.Benifits
 
             // Every allowance type and item is loaded into memory once, then joined per benefit
             // below. This avoids one query per benefit.
-            var allAllowanceTypes = await AsyncExecuter.ToListAsync(await _allowanceTypRepository.GetQueryableAsync());
+            var allAllowanceTypes = await AsyncExecuter.ToListAsync(await _allowanceTypeRepository.GetQueryableAsync());
             var allAllowanceItems = await AsyncExecuter.ToListAsync(await _allowanceItemRepository.GetQueryableAsync());
 
             var employeeBenifitsDtos = (from i in await AsyncExecuter.ToListAsync(employeeBenifits.Skip(input.SkipCount).Take(input.MaxResultCount))
@@ -165,13 +165,11 @@ namespace AT.HRMS.Employee.Benifits
             {
                 // A BankDetailId given without bank fields must refer to an existing record;
                 // otherwise creation stops with a user-facing error.
-                var bankDetailRepo = await _bankDetailRepository.FindAsync((int)input.BankDetailId);
-                if (bankDetailRepo == null)
+                var bankDetail = await _bankDetailRepository.FindAsync((int)input.BankDetailId);
+                if (bankDetail == null)
                 {
                     throw new UserFriendlyException($"Bank detail with ID {input.BankDetailId} not found.");
                 }
-                input.BankDetailId = input.BankDetailId;
-
             }
             else
             {
@@ -187,13 +185,13 @@ namespace AT.HRMS.Employee.Benifits
             // Allowance items for this benefit are deleted up front on every update, whatever the
             // input carries.
             await DeleteChildEntriesAsync(id);
-            var employeeBenifits = await _employeeBenifitRepository.GetAsync(id);
-            if (employeeBenifits == null) { throw new EntityNotFoundException(typeof(EmployeeBenifit), id); }
+            var employeeBenifit = await _employeeBenifitRepository.GetAsync(id);
+            if (employeeBenifit == null) { throw new EntityNotFoundException(typeof(EmployeeBenifit), id); }
             // The benefit's current bank detail is always removed. A new one exists afterwards
             // only if the input carries bank fields.
-            if (employeeBenifits.BankDetailId > 0)
+            if (employeeBenifit.BankDetailId > 0)
             {
-                var bankDetail = await _bankDetailRepository.FindAsync((int)employeeBenifits.BankDetailId);
+                var bankDetail = await _bankDetailRepository.FindAsync(employeeBenifit.BankDetailId);
                 if (bankDetail != null)
                 {
                     await _bankDetailRepository.DeleteAsync(bankDetail);
@@ -217,10 +215,10 @@ namespace AT.HRMS.Employee.Benifits
             }
             // On update, "no bank detail" is stored as null, whereas CreateAsync stores 0.
             input.BankDetailId = bankDetailId > 0 ? bankDetailId : null;
-            ObjectMapper.Map(input, employeeBenifits);
+            ObjectMapper.Map(input, employeeBenifit);
             // The benefit is re-read so the returned DTO reflects what the repository now holds.
-            employeeBenifits = await _employeeBenifitRepository.GetAsync(id);
-            return ObjectMapper.Map<EmployeeBenifit, EmployeeBenifitDto>(employeeBenifits);
+            employeeBenifit = await _employeeBenifitRepository.GetAsync(id);
+            return ObjectMapper.Map<EmployeeBenifit, EmployeeBenifitDto>(employeeBenifit);
         }
 
         private async Task DeleteChildEntriesAsync(int employeeBenifitId)

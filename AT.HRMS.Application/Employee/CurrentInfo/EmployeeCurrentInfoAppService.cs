@@ -40,9 +40,9 @@ namespace AT.HRMS.Employee.CurrentInfo
         /// queryable can be joined in the read methods.
         /// </summary>
         private readonly IEmployeeCurrentInfoRepository _employeeCurrentInfoRepository;
-        private readonly IRepository<EmploymentType> _employmentTypeRepository; // নতুন
-        private readonly IRepository<EmployeePayGrade> _employeePayGradeRepository; // নতুন
-        private readonly IRepository<EmployeeStatus> _employeeStatusRepository; // নতুন
+        private readonly IRepository<EmploymentType> _employmentTypeRepository;
+        private readonly IRepository<EmployeePayGrade> _employeePayGradeRepository;
+        private readonly IRepository<EmployeeStatus> _employeeStatusRepository;
         private readonly IEmployeeRepository _employeeRepository;
         private readonly IShiftRepository _shiftRepository;
         private readonly ILeaveWorkingDayRepository _leaveWorkingDayRepository;
@@ -51,9 +51,9 @@ namespace AT.HRMS.Employee.CurrentInfo
 
         public EmployeeCurrentInfoAppService(
             IEmployeeCurrentInfoRepository employeeCurrentInfoRepository,
-            IRepository<EmploymentType> employmentTypeRepository, // নতুন ইঞ্জেকশন
-            IRepository<EmployeePayGrade> employeePayGradeRepository, // নতুন ইঞ্জেকশন
-            IRepository<EmployeeStatus> employeeStatusRepository, // নতুন ইঞ্জেকশন
+            IRepository<EmploymentType> employmentTypeRepository,
+            IRepository<EmployeePayGrade> employeePayGradeRepository,
+            IRepository<EmployeeStatus> employeeStatusRepository,
             IEmployeeRepository employeeRepository,
             IShiftRepository shiftRepository,
             ILeaveWorkingDayRepository leaveWorkingDayRepository                  
@@ -76,7 +76,7 @@ namespace AT.HRMS.Employee.CurrentInfo
 
         }
 
-        // ১. বিবরণ প্রদর্শন করার জন্য (Join সহ)
+        // বিবরণ প্রদর্শন করার জন্য (Join সহ)
         public override async Task<EmployeeCurrentInfoDto> GetAsync(int id)
         {
             // কুয়েরিবল সোর্স থেকে ডাটা আনা (Execute হয়নি এখনো)
@@ -112,7 +112,7 @@ namespace AT.HRMS.Employee.CurrentInfo
                             statusName = status.Name,
                             shiftName = shift.Name,
                             supervisorName = supervisor.Name,
-                            ISupervisorName = iSupervisor.Name,
+                            indirectSupervisorName = iSupervisor.Name,
                             approval1Name = approval1.Name,
                             approval2Name = approval2.Name,
                             approval3Name = approval3.Name
@@ -132,14 +132,14 @@ namespace AT.HRMS.Employee.CurrentInfo
             dto.StatusName = result.statusName;
             dto.ShiftName = result.shiftName;
             dto.SupervisorName = result.supervisorName;
-            dto.IndirectSupervisorName = result.ISupervisorName;
+            dto.IndirectSupervisorName = result.indirectSupervisorName;
             dto.ApprovalId1Name = result.approval1Name;
             dto.ApprovalId2Name = result.approval2Name;
             dto.ApprovalId3Name = result.approval3Name;
             return dto;
         }
 
-        // ২. লিস্ট এবং রেজাল্ট গ্রিডের জন্য
+        // লিস্ট এবং রেজাল্ট গ্রিডের জন্য
         public override async Task<PagedResultDto<EmployeeCurrentInfoDto>> GetListAsync(EmployeeIdPagedAndSortedResultRequestDto input)
         {
             var currentInfoQuery = await _employeeCurrentInfoRepository.GetQueryableAsync();
@@ -170,24 +170,24 @@ namespace AT.HRMS.Employee.CurrentInfo
                             statusName = status.Name,
                             shiftName = shift.Name,
                             supervisorName = supervisor.Name,
-                            ISupervisorName = iSupervisor.Name,
+                            indirectSupervisorName = iSupervisor.Name,
                             approval1Name = approval1.Name,
                             approval2Name = approval2.Name,
                             approval3Name = approval3.Name
                         };
 
-            // ২. সার্চ এবং ফিল্টার লজিক
+            // সার্চ এবং ফিল্টার লজিক
             var searchData = query
                 .WhereIf(input.EmployeeId > 0, x => x.current.EmployeeId == input.EmployeeId);
 
-            // ৪. ডাটা পেজিনেট এবং লিস্টে কনভার্ট করা
+            // ডাটা পেজিনেট এবং লিস্টে কনভার্ট করা
             var records = await AsyncExecuter.ToListAsync(
                 searchData
                     .OrderBy(NormalizeSorting(input.Sorting)) // "current." উপসর্গ সহ সর্টিং
                     .PageBy(input.SkipCount, input.MaxResultCount)
             );
 
-            // ৫. Entity থেকে DTO এবং অন্যান্য নাম ম্যাপ করা
+            // Entity থেকে DTO এবং অন্যান্য নাম ম্যাপ করা
             var dtos = records.Select(i =>
             {
                 // The mapping runs in memory after ToListAsync, so ObjectMapper is never
@@ -198,7 +198,7 @@ namespace AT.HRMS.Employee.CurrentInfo
                 dto.StatusName = i.statusName;
                 dto.ShiftName = i.shiftName;
                 dto.SupervisorName = i.supervisorName;
-                dto.IndirectSupervisorName = i.ISupervisorName;
+                dto.IndirectSupervisorName = i.indirectSupervisorName;
                 dto.ApprovalId1Name = i.approval1Name;
                 dto.ApprovalId2Name = i.approval2Name;
                 dto.ApprovalId3Name = i.approval3Name;
@@ -206,7 +206,7 @@ namespace AT.HRMS.Employee.CurrentInfo
                 return dto;
             }).ToList();
 
-            // ৩. মোট কাউন্ট
+            // মোট কাউন্ট
             var totalCount = await AsyncExecuter.CountAsync(searchData);
 
             // The count runs on the filtered query before paging, so it is the total number of
@@ -214,7 +214,7 @@ namespace AT.HRMS.Employee.CurrentInfo
             return new PagedResultDto<EmployeeCurrentInfoDto>(totalCount, dtos);
         }
 
-        // ৩. সর্টিং নর্মালাইজেশন হেল্পার
+        // সর্টিং নর্মালাইজেশন হেল্পার
         private static string NormalizeSorting(string sorting)
         {
             // With no sort given, the default is "current.Name".

@@ -54,10 +54,10 @@ namespace AT.HRMS.Employee.Depandents
 
             // An inner join, so a dependent whose DependentRelationId matches no relation row is
             // not found and leads to EntityNotFoundException.
-            var query = from employee in queryable
-                        join depandentRelation in depandentRelationQueryable on employee.DependentRelationId equals depandentRelation.Id
-                        where employee.Id == id
-                        select new { employee = employee, DependentRelationIdName = depandentRelation.Name };
+            var query = from dependent in queryable
+                        join depandentRelation in depandentRelationQueryable on dependent.DependentRelationId equals depandentRelation.Id
+                        where dependent.Id == id
+                        select new { dependent = dependent, DependentRelationIdName = depandentRelation.Name };
 
 
             var queryResult = await AsyncExecuter.FirstOrDefaultAsync(query);
@@ -68,9 +68,9 @@ namespace AT.HRMS.Employee.Depandents
 
             // The mapper fills only entity fields; the relation name from the join is copied on
             // afterwards.
-            var resourceDto = ObjectMapper.Map<EmployeeDepandent, EmployeeDepandentDto>(queryResult.employee);
-            resourceDto.DependentRelationIdName = queryResult.DependentRelationIdName;
-            return resourceDto;
+            var dto = ObjectMapper.Map<EmployeeDepandent, EmployeeDepandentDto>(queryResult.dependent);
+            dto.DependentRelationIdName = queryResult.DependentRelationIdName;
+            return dto;
         }
 
         /// <summary>
@@ -84,9 +84,9 @@ namespace AT.HRMS.Employee.Depandents
 
             var depandentRelationQueryable = await _depandentRelationRepository.GetQueryableAsync();
 
-            var query = from employee in queryable
-                        join depandentRelation in depandentRelationQueryable on employee.DependentRelationId equals depandentRelation.Id
-                        select new { employee, DependentRelationIdName = depandentRelation.Name };
+            var query = from dependent in queryable
+                        join depandentRelation in depandentRelationQueryable on dependent.DependentRelationId equals depandentRelation.Id
+                        select new { dependent, DependentRelationIdName = depandentRelation.Name };
 
             //Filtering
             if (input.EmployeeId > 0)
@@ -94,7 +94,7 @@ namespace AT.HRMS.Employee.Depandents
                 // Applied only when EmployeeId is positive; zero or a negative value lists
                 // dependents of all employees.
                 query = query
-                 .Where(e=>e.employee.EmployeeId == input.EmployeeId);
+                 .Where(e=>e.dependent.EmployeeId == input.EmployeeId);
             }
 
             //Get the total count with another query
@@ -110,33 +110,33 @@ namespace AT.HRMS.Employee.Depandents
             var list = await AsyncExecuter.ToListAsync(query);
 
             //Convert the entities to DTOs
-            var employeeDtos = list.Select(i =>
+            var dependentDtos = list.Select(i =>
             {
                 // The relation name is set after mapping, as in GetAsync, because the entity does
                 // not carry it.
-                var dto = ObjectMapper.Map<EmployeeDepandent, EmployeeDepandentDto>(i.employee);
+                var dto = ObjectMapper.Map<EmployeeDepandent, EmployeeDepandentDto>(i.dependent);
                 dto.DependentRelationIdName = i.DependentRelationIdName;
                 return dto;
             }).ToList();
 
             return new PagedResultDto<EmployeeDepandentDto>(
                 totalCount,
-                employeeDtos
+                dependentDtos
             );
         }
 
         /// <summary>
-        /// Prefixes the requested sort with "employee."; a null or empty value becomes
-        /// "employee.Name".
+        /// Prefixes the requested sort with "dependent."; a null or empty value becomes
+        /// "dependent.Name".
         /// </summary>
         private static string NormalizeSorting(string sorting)
         {
             if (sorting.IsNullOrEmpty())
             {
-                return $"employee.{nameof(EmployeeDepandent.Name)}";
+                return $"dependent.{nameof(EmployeeDepandent.Name)}";
             }
 
-            return $"employee.{sorting}";
+            return $"dependent.{sorting}";
         }
 
 

@@ -65,11 +65,11 @@ namespace AT.HRMS.Employee.Educations
             }
             // Paging runs in the query, so only one page is loaded. For example, SkipCount 20 and
             // MaxResultCount 10 give rows 21 to 30.
-            var qwery = query.OrderBy(NormalizeSorting(input.Sorting))
+            var pagedQuery = query.OrderBy(NormalizeSorting(input.Sorting))
             .Skip(input.SkipCount)
             .Take(input.MaxResultCount);
 
-            var entities = await AsyncExecuter.ToListAsync(qwery);
+            var entities = await AsyncExecuter.ToListAsync(pagedQuery);
 
             var dtos = entities.Select(i =>
             {

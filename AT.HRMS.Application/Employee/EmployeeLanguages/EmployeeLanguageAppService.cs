@@ -57,9 +57,9 @@ public class EmployeeLanguageAppService : CrudAppService<
         // returned with an empty name instead of being dropped.
         var query = from eLanguage in employeeLanguageQueryable
                     join language in languageQueryable on eLanguage.LanguageId equals language.Id into languages
-                    from lanugeLanguage in languages.DefaultIfEmpty()
+                    from language in languages.DefaultIfEmpty()
                     join readingSkill in languageSkillQueryable on eLanguage.ReadingSkillId equals readingSkill.Id into readingSkills
-                    from readin in readingSkills.DefaultIfEmpty()
+                    from reading in readingSkills.DefaultIfEmpty()
                     join writingSkill in languageSkillQueryable on eLanguage.WritingSkillId equals writingSkill.Id into writingSkills
                     from writing in writingSkills.DefaultIfEmpty()
                     join understandingSkill in languageSkillQueryable on eLanguage.UnderstandingSkillId equals understandingSkill.Id into understandingSkills
@@ -72,27 +72,27 @@ public class EmployeeLanguageAppService : CrudAppService<
                         // The entity is kept whole so AutoMapper fills the regular fields, and the
                         // looked-up names are copied on afterwards.
                         e = eLanguage,
-                        lName = lanugeLanguage == null ? "" : lanugeLanguage.Name,
-                        readindName = readin == null ? "" : readin.Name,
-                        writtingName = writing == null ? "" : writing.Name,
+                        lName = language == null ? "" : language.Name,
+                        readingName = reading == null ? "" : reading.Name,
+                        writingName = writing == null ? "" : writing.Name,
                         understandingName = understanding == null ? "" : understanding.Name,
                         speakingName = speaking == null ? "" : speaking.Name
                     };
 
         // A single id is filtered, so at most one row is expected.
-        var dbquery = await AsyncExecuter.FirstOrDefaultAsync(query);
-        if (dbquery == null)
+        var row = await AsyncExecuter.FirstOrDefaultAsync(query);
+        if (row == null)
         {
             throw new EntityNotFoundException(typeof(EmployeeLanguage), id);
         }
 
         // Names are set after mapping so the mapper never overwrites them.
-        var employeeLanguageDto = ObjectMapper.Map<EmployeeLanguage, EmployeeLanguageDto>(dbquery.e);
-        employeeLanguageDto.LanguageName = dbquery.lName;
-        employeeLanguageDto.ReadingSkillName = dbquery.readindName;
-        employeeLanguageDto.WritingSkillName = dbquery.writtingName;
-        employeeLanguageDto.UnderstandingSkillName = dbquery.understandingName;
-        employeeLanguageDto.SpeakingSkillName = dbquery.speakingName;
+        var employeeLanguageDto = ObjectMapper.Map<EmployeeLanguage, EmployeeLanguageDto>(row.e);
+        employeeLanguageDto.LanguageName = row.lName;
+        employeeLanguageDto.ReadingSkillName = row.readingName;
+        employeeLanguageDto.WritingSkillName = row.writingName;
+        employeeLanguageDto.UnderstandingSkillName = row.understandingName;
+        employeeLanguageDto.SpeakingSkillName = row.speakingName;
 
         return employeeLanguageDto;
     }
@@ -111,9 +111,9 @@ public class EmployeeLanguageAppService : CrudAppService<
 
         var query = from eLanguage in employeeLanguageQueryable
                     join language in languageQueryable on eLanguage.LanguageId equals language.Id into languages
-                    from lanugeLanguage in languages.DefaultIfEmpty()
+                    from language in languages.DefaultIfEmpty()
                     join readingSkill in languageSkillQueryable on eLanguage.ReadingSkillId equals readingSkill.Id into readingSkills
-                    from readin in readingSkills.DefaultIfEmpty()
+                    from reading in readingSkills.DefaultIfEmpty()
                     join writingSkill in languageSkillQueryable on eLanguage.WritingSkillId equals writingSkill.Id into writingSkills
                     from writing in writingSkills.DefaultIfEmpty()
                     join understandingSkill in languageSkillQueryable on eLanguage.UnderstandingSkillId equals understandingSkill.Id into understandingSkills
@@ -124,9 +124,9 @@ public class EmployeeLanguageAppService : CrudAppService<
                     select new
                     {
                         e = eLanguage,
-                        lName = lanugeLanguage == null ? "" : lanugeLanguage.Name,
-                        readindName = readin == null ? "" : readin.Name,
-                        writtingName = writing == null ? "" : writing.Name,
+                        lName = language == null ? "" : language.Name,
+                        readingName = reading == null ? "" : reading.Name,
+                        writingName = writing == null ? "" : writing.Name,
                         understandingName = understanding == null ? "" : understanding.Name,
                         speakingName = speaking == null ? "" : speaking.Name
                     };
@@ -138,15 +138,15 @@ public class EmployeeLanguageAppService : CrudAppService<
             .Take(input.MaxResultCount);
 
         // The query runs once here; the mapping below works on rows already in memory.
-        var dbq = await AsyncExecuter.ToListAsync(query);
+        var rows = await AsyncExecuter.ToListAsync(query);
 
         // Lazy projection; ToList below materialises it once when the result is built.
-        var res = dbq.Select(i =>
+        var res = rows.Select(i =>
         {
             var dto = ObjectMapper.Map<EmployeeLanguage, EmployeeLanguageDto>(i.e);
             dto.LanguageName = i.lName;
-            dto.ReadingSkillName = i.readindName;
-            dto.WritingSkillName = i.writtingName;
+            dto.ReadingSkillName = i.readingName;
+            dto.WritingSkillName = i.writingName;
             dto.UnderstandingSkillName = i.understandingName;
             dto.SpeakingSkillName = i.speakingName;
             return dto;

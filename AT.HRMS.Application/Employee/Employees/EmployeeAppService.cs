@@ -60,7 +60,7 @@ namespace AT.HRMS.Employee.Employees
 
        
 
-        // 🔹 Override GetListAsync method
+        // Override GetListAsync method
         public override async Task<PagedResultDto<EmployeeDto>> GetListAsync(PagedAndSortedResultRequestDto input)
         {
             // Get query for Employee
@@ -87,7 +87,7 @@ namespace AT.HRMS.Employee.Employees
                         select new
                         {
                             employee,
-                            desgnationName = designation != null ? designation.Name : string.Empty,
+                            designationName = designation != null ? designation.Name : string.Empty,
                             departmentName = department != null ? department.Name : string.Empty,
                             genderName = gender != null ? gender.Name : string.Empty,
                             maritalName = maritalStatus != null ? maritalStatus.Name : string.Empty,
@@ -112,7 +112,7 @@ namespace AT.HRMS.Employee.Employees
                 dto.GenderName = i.genderName;
                 dto.MaritalStatusName = i.maritalName;
                 dto.DepartmentName = i.departmentName;
-                dto.DesignationName = i.desgnationName;
+                dto.DesignationName = i.designationName;
                 dto.BloodGroupName = i.bloodGroupName;
                 dto.BranchName = i.branchName;             
 
@@ -136,7 +136,7 @@ namespace AT.HRMS.Employee.Employees
             }
 
             // Generate the short code using BranchId and DepartmentId
-            input.Code = await GetCustomerCode(input.BranchId.Value, input.DepartmentId.Value);
+            input.Code = await GetEmployeeCode(input.BranchId.Value, input.DepartmentId.Value);
 
             // Create employee with generated code
 
@@ -237,7 +237,7 @@ namespace AT.HRMS.Employee.Employees
                         select new
                         {
                             employee,
-                            desgnationName = designation != null ? designation.Name : string.Empty,
+                            designationName = designation != null ? designation.Name : string.Empty,
                             departmentName = department != null ? department.Name : string.Empty,
                             genderName = gender != null ? gender.Name : string.Empty,
                             maritalName = maritalStatus != null ? maritalStatus.Name : string.Empty,
@@ -258,7 +258,7 @@ namespace AT.HRMS.Employee.Employees
             dto.GenderName = result.genderName;
             dto.MaritalStatusName = result.maritalName;
             dto.DepartmentName = result.departmentName;
-            dto.DesignationName = result.desgnationName;
+            dto.DesignationName = result.designationName;
             dto.BloodGroupName = result.bloodGroupName;
             dto.BranchName = result.branchName;
 
@@ -271,7 +271,7 @@ namespace AT.HRMS.Employee.Employees
         /// serial". Example: branch "HQ0012", department "IT" and last code "0012-IT-0041" give
         /// "0012-IT-0042".
         /// </summary>
-        private async  Task<string> GetCustomerCode(int branchId, int departmentId)
+        private async  Task<string> GetEmployeeCode(int branchId, int departmentId)
         {
             // Fetch Branch and Department asynchronously
             var branch = await _branchRepository.FindAsync(b => b.Id == branchId);

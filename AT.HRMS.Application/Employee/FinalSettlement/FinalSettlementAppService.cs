@@ -118,7 +118,7 @@ namespace AT.HRMS.Employee.FinalSettlement
             if (await Repository.FirstOrDefaultAsync(fs => fs.EmployeeId == input.EmployeeId) != null)
             {
                 throw new UserFriendlyException(
-                    message: $"A Final Settlement already exists for this Employee.",
+                    message: "A Final Settlement already exists for this Employee.",
                     code: "FinalSettlement:DuplicateRecord",
                     details: null,
                     innerException: null,
@@ -135,10 +135,10 @@ namespace AT.HRMS.Employee.FinalSettlement
         {
             // Fetch existing department clearances
             var existingDepartmentClearances = await _departmentClearanceRepository.GetQueryableAsync();
-            var employeeFinalSettlements = existingDepartmentClearances.Where(dc => dc.EmployeeId == input.EmployeeId).ToList();
+            var employeeDepartmentClearances = existingDepartmentClearances.Where(dc => dc.EmployeeId == input.EmployeeId).ToList();
 
             // Delete existing department clearances for the employee
-            foreach (var item in employeeFinalSettlements)
+            foreach (var item in employeeDepartmentClearances)
             {
                 await _departmentClearanceRepository.DeleteAsync(item.Id);
             }
@@ -163,7 +163,7 @@ namespace AT.HRMS.Employee.FinalSettlement
                 .Skip(input.SkipCount)
                 .Take(input.MaxResultCount));
 
-            var settlementsWithPrincipals = items.Select(i =>
+            var settlementDtos = items.Select(i =>
             {
                 var settlementDto = ObjectMapper.Map<FinalSettlements, FinalSettlementDto>(i.Settlement);
                 settlementDto.EmployeeName = i.EmployeeName;
@@ -172,7 +172,7 @@ namespace AT.HRMS.Employee.FinalSettlement
 
             var totalCount = await Repository.CountAsync();
 
-            return new PagedResultDto<FinalSettlementDto>(totalCount, settlementsWithPrincipals);
+            return new PagedResultDto<FinalSettlementDto>(totalCount, settlementDtos);
         }
 
         private static string NormalizeSorting(string sorting)

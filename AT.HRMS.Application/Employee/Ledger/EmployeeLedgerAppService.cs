@@ -89,8 +89,8 @@ IEmployeeLedgerService
 
         var employeeId = input.EmployeeId > 0 ? input.EmployeeId : 0;
 
-        DateTime? startDate = input.StartDate.HasValue ? input.StartDate.Value : (DateTime?)null;
-        DateTime? endDate = input.EndDate.HasValue ? input.EndDate.Value : (DateTime?)null;
+        DateTime? startDate = input.StartDate;
+        DateTime? endDate = input.EndDate;
 
         try
         {
@@ -164,31 +164,29 @@ IEmployeeLedgerService
         var start = DateOnly.FromDateTime(startDate);
         var end = DateOnly.FromDateTime(endDate);
 
-        var day = await _attendanceRepository.GetQueryableAsync();
-        int attendance = await day
+        var attendances = await _attendanceRepository.GetQueryableAsync();
+        int overtimeMinutes = await attendances
             .Where(x => x.Employeeid == employeeId && x.transationDate >= start && x.transationDate <= end)
             .SumAsync(x => x.OverTimeMinutes);
 
         decimal workingDays = 30;
         decimal workingHoursPerDay = 8;
-        decimal perMinuteOverTimeRate = 0;
+        decimal perHourOverTimeRate = 0;
 
         if (basicSalary > 0 && workingDays > 0 && workingHoursPerDay > 0)
         {
-            perMinuteOverTimeRate = Math.Round(basicSalary / workingDays / workingHoursPerDay, 2);
+            perHourOverTimeRate = Math.Round(basicSalary / workingDays / workingHoursPerDay, 2);
         }
 
-        decimal overtimeHours = Math.Round((decimal)attendance / 60, 2);
-        var OverTimeAmount = Math.Round(overtimeHours * perMinuteOverTimeRate, 2);
+        decimal overtimeHours = Math.Round((decimal)overtimeMinutes / 60, 2);
+        var OverTimeAmount = Math.Round(overtimeHours * perHourOverTimeRate, 2);
 
         var fineAmounts = await _fineAmountRepository.GetQueryableAsync();
-        var fineAmount = await fineAmounts
+        decimal totalFineAmount = await fineAmounts
     .Where(x => x.EmployeeId == employeeId &&
                 x.TransactionDate >= startDate &&
                 x.TransactionDate <= endDate)
     .SumAsync(x => x.Amount);
-
-        decimal totalFineAmount = fineAmount;
 
         var advancePayments = await _advancePaymentRepository.GetQueryableAsync();
         var totalAdvancePayment = await advancePayments
@@ -210,8 +208,8 @@ IEmployeeLedgerService
                         x.installment.Date <= endDate)
             .SumAsync(x => x.installment.Amount);
 
-        var empbenifitsIds = await _employeeBenifitRepository.GetListAsync(x => x.EmployeeId == employeeId);
-        var benefitIds = empbenifitsIds.Select(b => b.Id).ToList();
+        var employeeBenifits = await _employeeBenifitRepository.GetListAsync(x => x.EmployeeId == employeeId);
+        var benefitIds = employeeBenifits.Select(b => b.Id).ToList();
         // Fuel Allowance (check if in benefits)
         var allowanceItems = await _allowanceItemRepository.GetListAsync(x => benefitIds.Contains(x.EmployeeBenifitId));
         decimal totalFuelAmount = allowanceItems.Sum(a => a.Amount);

@@ -33,9 +33,9 @@ namespace AT.HRMS.Employee.TravelRecord
             _employeeTravelRecordRepository = employeeTravelRecordRepository;
             _employeeTravelWayRepository=employeeTravelWayRepository;
 
-            CreatePolicyName = $"HRMS.EmployeeTravelRecords.Create";
-            UpdatePolicyName = $"HRMS.EmployeeTravelRecords.Edit";
-            DeletePolicyName = $"HRMS.EmployeeTravelRecords.Delete";
+            CreatePolicyName = "HRMS.EmployeeTravelRecords.Create";
+            UpdatePolicyName = "HRMS.EmployeeTravelRecords.Edit";
+            DeletePolicyName = "HRMS.EmployeeTravelRecords.Delete";
         }
 
 
@@ -53,17 +53,17 @@ namespace AT.HRMS.Employee.TravelRecord
                             eTravelRecord,
                             Name=travelWay.Name
                         };
-            var query1=await AsyncExecuter.FirstOrDefaultAsync(query);
-            if (query1 == null)
+            var row=await AsyncExecuter.FirstOrDefaultAsync(query);
+            if (row == null)
             {
                 // Throws ABP's not-found exception for a missing id instead of returning null.
                 throw new EntityNotFoundException(typeof(EmployeeTravelRecord), id);
             }
-            var r = ObjectMapper.Map<EmployeeTravelRecord, EmployeeTravelRecordDto>(query1.eTravelRecord);
+            var dto = ObjectMapper.Map<EmployeeTravelRecord, EmployeeTravelRecordDto>(row.eTravelRecord);
             // The mapper only sees the entity, so the travel way name from the join is copied in
             // afterwards.
-            r.TravelWayName = query1.Name;
-            return r;
+            dto.TravelWayName = row.Name;
+            return dto;
 
         }
 
@@ -85,8 +85,8 @@ namespace AT.HRMS.Employee.TravelRecord
                 query = query.Where(e => e.eTravelRecord.EmployeeId == input.EmployeeId);
             }
 
-            var applications = await AsyncExecuter.ToListAsync(query.OrderBy(NormalizeSorting(input.Sorting)).Skip(input.SkipCount).Take(input.MaxResultCount));
-            var applicationDtos = applications.Select(x =>
+            var records = await AsyncExecuter.ToListAsync(query.OrderBy(NormalizeSorting(input.Sorting)).Skip(input.SkipCount).Take(input.MaxResultCount));
+            var recordDtos = records.Select(x =>
             {
                 var eTravel= ObjectMapper.Map<EmployeeTravelRecord, EmployeeTravelRecordDto>(x.eTravelRecord);
 
@@ -100,7 +100,7 @@ namespace AT.HRMS.Employee.TravelRecord
 
             return new PagedResultDto<EmployeeTravelRecordDto>(
                 totalCount,
-                applicationDtos
+                recordDtos
             );
         }
 

@@ -163,8 +163,7 @@ public class ExpenseTransactionAppService :
 
     public async Task<string> GetNextInvoiceNumber()
     {
-        var invoiceNumber = await GenerateUniqueInvoiceNumberAsync();
-        return invoiceNumber;
+        return await GenerateUniqueInvoiceNumberAsync();
     }
 
     [Authorize("HRMS.ExpenseTransactions.Edit")]

@@ -59,14 +59,14 @@ namespace AT.HRMS.FineManagement.FineAmounts
 
         public override async Task<Fine_Management.FineAmounts.FineAmountDto> UpdateAsync(int id, Fine_Management.FineAmounts.CreateUpdateFineAmountDto input)
         {
-            var existingLeaveApplication = await Repository.GetAsync(id);
-            var origionalInvoiceNo = existingLeaveApplication.InvoiceNumber;
-            ObjectMapper.Map(input,existingLeaveApplication);
+            var existingFineAmount = await Repository.GetAsync(id);
+            var originalInvoiceNo = existingFineAmount.InvoiceNumber;
+            ObjectMapper.Map(input,existingFineAmount);
             // The mapper copies every field from the input, including any invoice number it
             // carries. Restoring the saved value keeps the number fixed after creation.
-            existingLeaveApplication.InvoiceNumber = origionalInvoiceNo;
-            await Repository.UpdateAsync(existingLeaveApplication);
-            return ObjectMapper.Map<FineAmount,Fine_Management.FineAmounts.FineAmountDto>(existingLeaveApplication);
+            existingFineAmount.InvoiceNumber = originalInvoiceNo;
+            await Repository.UpdateAsync(existingFineAmount);
+            return ObjectMapper.Map<FineAmount,Fine_Management.FineAmounts.FineAmountDto>(existingFineAmount);
         }
 
 

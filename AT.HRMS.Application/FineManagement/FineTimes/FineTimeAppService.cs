@@ -145,12 +145,12 @@ namespace AT.HRMS.FineManagement.FineTimes
                     departmentName = department.Name
                 });
 
-            var query2 = query.OrderBy(NormalizeSorting(input.Sorting))
+            var pagedQuery = query.OrderBy(NormalizeSorting(input.Sorting))
                               .Skip(input.SkipCount)
                               .Take(input.MaxResultCount);
 
-            var queryResult = await AsyncExecuter.ToListAsync(query2);
-            var fineafineAmountDtos = queryResult.Select(j =>
+            var queryResult = await AsyncExecuter.ToListAsync(pagedQuery);
+            var fineTimeDtos = queryResult.Select(j =>
             {
                 var dto = ObjectMapper.Map<FineTime, FineTimeDto>(j.finetime);
                 dto.EmployeeName = j.employeeName;
@@ -160,7 +160,7 @@ namespace AT.HRMS.FineManagement.FineTimes
 
             // The total is counted on the fine repository alone, not on the joined query.
             var totalCount = await _fineTimeRepository.CountAsync();
-            return new PagedResultDto<FineTimeDto>(totalCount, fineafineAmountDtos);
+            return new PagedResultDto<FineTimeDto>(totalCount, fineTimeDtos);
         }
 
         private static string NormalizeSorting(string sorting)

@@ -39,13 +39,13 @@ public class LeaveApplicationAppService : CrudAppService<LeaveApplication, Leave
 
     public override async Task<LeaveApplicationDto> CreateAsync(CreateUpdateLeaveApplicationDto input)
     {
-        var task = ObjectMapper.Map<CreateUpdateLeaveApplicationDto, LeaveApplication>(input);
+        var leaveApplication = ObjectMapper.Map<CreateUpdateLeaveApplicationDto, LeaveApplication>(input);
 
-        task.InvoiceNumber = await GenerateUniqueInvoiceNumberAsync();
+        leaveApplication.InvoiceNumber = await GenerateUniqueInvoiceNumberAsync();
 
-        await Repository.InsertAsync(task, autoSave: true);
+        await Repository.InsertAsync(leaveApplication, autoSave: true);
 
-        return ObjectMapper.Map<LeaveApplication, LeaveApplicationDto>(task);
+        return ObjectMapper.Map<LeaveApplication, LeaveApplicationDto>(leaveApplication);
     }
 
     public override async Task<LeaveApplicationDto> UpdateAsync(int id, CreateUpdateLeaveApplicationDto input)
@@ -167,27 +167,27 @@ public class LeaveApplicationAppService : CrudAppService<LeaveApplication, Leave
     {
         var application = await _leaveApplicationRepository.GetAsync(id);
 
-        var levelApplicationId = application.Id;
+        var leaveApplicationId = application.Id;
 
-        var applicationApProval =
+        var applicationApproval =
             await _applicationApprovalRepository.FirstOrDefaultAsync(a => a.LeaveApplicationId == id);
 
-        if (applicationApProval == null)
+        if (applicationApproval == null)
         {
-            var newApplication = new ApplicationApproval()
+            var newApproval = new ApplicationApproval()
             {
-                LeaveApplicationId = levelApplicationId,
+                LeaveApplicationId = leaveApplicationId,
                 LeaveStatusId = approvalStatus,
                 ApprovedDate = DateTime.Now
             };
 
-            await _applicationApprovalRepository.InsertAsync(newApplication);
+            await _applicationApprovalRepository.InsertAsync(newApproval);
         }
         else
         {
-            applicationApProval.LeaveStatusId = approvalStatus;
-            applicationApProval.ApprovedDate = DateTime.Now;
-            await _applicationApprovalRepository.UpdateAsync(applicationApProval);
+            applicationApproval.LeaveStatusId = approvalStatus;
+            applicationApproval.ApprovedDate = DateTime.Now;
+            await _applicationApprovalRepository.UpdateAsync(applicationApproval);
         }
     }
 }

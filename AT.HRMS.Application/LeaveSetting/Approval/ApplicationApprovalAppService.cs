@@ -49,16 +49,16 @@ namespace AT.HRMS.LeaveSetting.Approval
                         where approval.Id == id
                         select new { approval, statusName = status.Name };
 
-            var approvalsWithStatus = await AsyncExecuter.FirstOrDefaultAsync(query);
+            var approvalWithStatus = await AsyncExecuter.FirstOrDefaultAsync(query);
 
             // A missing id raises EntityNotFoundException instead of returning null.
-            if (approvalsWithStatus == null)
+            if (approvalWithStatus == null)
                 throw new EntityNotFoundException(typeof(ApplicationApproval), id);
 
-            var dto = ObjectMapper.Map<ApplicationApproval, ApplicationApprovalDto>(approvalsWithStatus.approval);
+            var dto = ObjectMapper.Map<ApplicationApproval, ApplicationApprovalDto>(approvalWithStatus.approval);
             // The status name is set after mapping because it comes from the joined status row,
             // not from the approval entity.
-            dto.LeaveStatusName = approvalsWithStatus.statusName;
+            dto.LeaveStatusName = approvalWithStatus.statusName;
 
             return dto;
         }
@@ -113,7 +113,7 @@ namespace AT.HRMS.LeaveSetting.Approval
         {
             if (sorting.IsNullOrEmpty())
             {
-                return $"approval.Id";
+                return "approval.Id";
             }
 
             return $"approval.{sorting}";

@@ -45,66 +45,66 @@ namespace AT.HRMS.LeaveSetting.WorkingDay
         public override async Task<LeaveWorkingDayDto> GetAsync(int id)
         {
             var queryable = await _leaveWorkingDayRepository.GetQueryableAsync();
-            var dayStatus = await _leaveDayStatusRepository.GetQueryableAsync();
+            var dayStatusQueryable = await _leaveDayStatusRepository.GetQueryableAsync();
 
             // Inner join: a working day whose LeaveDayStatusId matches no day status yields no
             // row, so it is reported as not found below even if the record itself exists.
-            var queryable1 = from wDay in queryable
-                             join dayStatus1 in dayStatus on wDay.LeaveDayStatusId equals dayStatus1.Id
+            var workingDaysWithStatus = from wDay in queryable
+                             join dayStatus in dayStatusQueryable on wDay.LeaveDayStatusId equals dayStatus.Id
                              select new
                              {
                                  wDay,
-                                 dayStatusName = dayStatus1.Name,
+                                 dayStatusName = dayStatus.Name,
                              };
 
 
-            var query = queryable1.Where(q => q.wDay.Id == id);
+            var query = workingDaysWithStatus.Where(q => q.wDay.Id == id);
 
             // Execute the query and return the result
-            var queryResult1 = await AsyncExecuter.FirstOrDefaultAsync(query);
+            var queryResult = await AsyncExecuter.FirstOrDefaultAsync(query);
 
             // Raised as EntityNotFoundException so callers get the same not-found outcome as the
             // base CrudAppService lookup.
-            if (queryResult1 == null)
+            if (queryResult == null)
             {
                 throw new EntityNotFoundException(typeof(LeaveWorkingDay), id);
             }
 
-            var leavePolicy = ObjectMapper.Map<LeaveWorkingDay, LeaveWorkingDayDto>(queryResult1.wDay);
+            var leaveWorkingDayDto = ObjectMapper.Map<LeaveWorkingDay, LeaveWorkingDayDto>(queryResult.wDay);
             // The mapper fills only the entity's own fields; the status name comes from the joined
             // row.
-            leavePolicy.LeaveDayStatusName = queryResult1.dayStatusName;
-            return leavePolicy;
+            leaveWorkingDayDto.LeaveDayStatusName = queryResult.dayStatusName;
+            return leaveWorkingDayDto;
 
         }
 
         public override async Task<PagedResultDto<LeaveWorkingDayDto>> GetListAsync(PagedAndSortedResultRequestDto input)
         {
             var queryable = await _leaveWorkingDayRepository.GetQueryableAsync();
-            var dayStatus = await _leaveDayStatusRepository.GetQueryableAsync();
+            var dayStatusQueryable = await _leaveDayStatusRepository.GetQueryableAsync();
 
             // Inner join: working days without a matching day status are left out of the page.
-            var queryable1 = from wDay in queryable
-                             join dayStatus1 in dayStatus on wDay.LeaveDayStatusId equals dayStatus1.Id
+            var workingDaysWithStatus = from wDay in queryable
+                             join dayStatus in dayStatusQueryable on wDay.LeaveDayStatusId equals dayStatus.Id
                              select new
                              {
                                  wDay,
-                                 dayStatusName = dayStatus1.Name,
+                                 dayStatusName = dayStatus.Name,
                              };
 
             // Apply sorting and paging
-            var query = queryable1.OrderBy(NormalizeSorting(input.Sorting))
+            var query = workingDaysWithStatus.OrderBy(NormalizeSorting(input.Sorting))
                                   .Skip(input.SkipCount)
                                   .Take(input.MaxResultCount);
 
             // Execute the query and return the result
-            var queryResult1 = await AsyncExecuter.ToListAsync(query);
+            var queryResult = await AsyncExecuter.ToListAsync(query);
 
-            var list = queryResult1.Select(i =>
+            var list = queryResult.Select(i =>
             {
-                var leavePolicyDto = ObjectMapper.Map<LeaveWorkingDay, LeaveWorkingDayDto>(i.wDay);
-                leavePolicyDto.LeaveDayStatusName = i.dayStatusName;
-                return leavePolicyDto;
+                var leaveWorkingDayDto = ObjectMapper.Map<LeaveWorkingDay, LeaveWorkingDayDto>(i.wDay);
+                leaveWorkingDayDto.LeaveDayStatusName = i.dayStatusName;
+                return leaveWorkingDayDto;
             }).ToList();
 
             // The count is taken from the working-day repository alone, apart from the join and

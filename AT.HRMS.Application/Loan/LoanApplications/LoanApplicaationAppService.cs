@@ -80,7 +80,7 @@ namespace AT.HRMS.Loan.LoanApplications
                         LoanApplicationId = loanApplication.Id,
                         Amount = loanApplication.InstallmentAmount,
                         IsPaid = false,
-                        Date = baseDate.AddMonths(i), // 👈 next month installment
+                        Date = baseDate.AddMonths(i),
                         TenantId = loanApplication.TenantId
                     });
                 }

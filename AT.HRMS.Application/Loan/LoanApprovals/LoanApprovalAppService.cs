@@ -63,14 +63,14 @@ namespace AT.HRMS.Loan.LoanApprovals
             var queryResult = await AsyncExecuter.FirstOrDefaultAsync(
                 from approval in queryable
 
-                    join     LoanStatus in loanStatusQueryable on approval.LoanStatusId equals LoanStatus.Id  into LoanStatusGroup
-                    from     LoanStatus in LoanStatusGroup.DefaultIfEmpty()
+                    join     loanStatus in loanStatusQueryable on approval.LoanStatusId equals loanStatus.Id  into loanStatusGroup
+                    from     loanStatus in loanStatusGroup.DefaultIfEmpty()
 
-                    join     LoanApplication in loanApplicationQueryable on approval.LoanApplicationId equals LoanApplication.Id into applicationGroup
-                    from     LoanApplication in applicationGroup.DefaultIfEmpty()
+                    join     loanApplication in loanApplicationQueryable on approval.LoanApplicationId equals loanApplication.Id into applicationGroup
+                    from     loanApplication in applicationGroup.DefaultIfEmpty()
 
-                    join     Employee in employeeQueryable on approval.EmployeeId equals Employee.Id into employeeGroup
-                    from     Employee in employeeGroup.DefaultIfEmpty()
+                    join     employee in employeeQueryable on approval.EmployeeId equals employee.Id into employeeGroup
+                    from     employee in employeeGroup.DefaultIfEmpty()
 
                 where approval.Id == id
                 select new
@@ -79,8 +79,8 @@ namespace AT.HRMS.Loan.LoanApprovals
                     // names are then copied over afterwards, because the entity does not carry
                     // them.
                     approval,
-                    statusName = LoanStatus.Name,
-                    employeeName = Employee.Name,
+                    statusName = loanStatus.Name,
+                    employeeName = employee.Name,
                 });
             if (queryResult == null)
             {
@@ -107,22 +107,22 @@ namespace AT.HRMS.Loan.LoanApprovals
             var queryResult = await AsyncExecuter.ToListAsync(
                 (from approval in queryable
 
-                    join     LoanStatus in loanStatusQueryable on approval.LoanStatusId equals LoanStatus.Id  into LoanStatusGroup
-                    from     LoanStatus in LoanStatusGroup.DefaultIfEmpty()
+                    join     loanStatus in loanStatusQueryable on approval.LoanStatusId equals loanStatus.Id  into loanStatusGroup
+                    from     loanStatus in loanStatusGroup.DefaultIfEmpty()
                     
-                    join     LoanApplication in loanApplicationQueryable on approval.LoanApplicationId equals LoanApplication.Id into applicationGroup
-                    from     LoanApplication in applicationGroup.DefaultIfEmpty()
+                    join     loanApplication in loanApplicationQueryable on approval.LoanApplicationId equals loanApplication.Id into applicationGroup
+                    from     loanApplication in applicationGroup.DefaultIfEmpty()
 
 
-                    join     Employee in employeeQueryable on approval.EmployeeId equals Employee.Id into employeeGroup
-                    from     Employee in employeeGroup.DefaultIfEmpty() 
+                    join     employee in employeeQueryable on approval.EmployeeId equals employee.Id into employeeGroup
+                    from     employee in employeeGroup.DefaultIfEmpty() 
 
 
                 select new
                 {
                     approval,
-                    statusName = LoanStatus.Name,
-                    employeeName = Employee.Name,
+                    statusName = loanStatus.Name,
+                    employeeName = employee.Name,
 
 
                 })
@@ -179,14 +179,14 @@ namespace AT.HRMS.Loan.LoanApprovals
             // The id here is a loan application id, not a loan approval id. The status and
             // disbursement date are written to the application row, and GetAsync throws if no
             // application has that id.
-            var loanApprovals = await _loanApplicationRepository.GetAsync(id);
+            var loanApplication = await _loanApplicationRepository.GetAsync(id);
 
             // The disbursement date uses local server time and is overwritten on every status
             // change, whatever status is passed in.
-            loanApprovals.DisbursementDate = DateTime.Now;
+            loanApplication.DisbursementDate = DateTime.Now;
 
-            loanApprovals.ApprovalStatus = approvalStatus;
-            await _loanApplicationRepository.UpdateAsync(loanApprovals);
+            loanApplication.ApprovalStatus = approvalStatus;
+            await _loanApplicationRepository.UpdateAsync(loanApplication);
         }
     }
 }

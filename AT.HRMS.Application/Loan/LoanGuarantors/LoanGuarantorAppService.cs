@@ -46,13 +46,13 @@ public class LoanGuarantorAppService :
         // not found, the same as an unknown id.
         var queryable =
                  from loanGuarantor in await Repository.GetQueryableAsync()
-                 join employees in await _employeeRepository.GetQueryableAsync()
-                   on loanGuarantor.GuarantorEmployeeId equals employees.Id
+                 join employee in await _employeeRepository.GetQueryableAsync()
+                   on loanGuarantor.GuarantorEmployeeId equals employee.Id
                  where loanGuarantor.Id == id
                  select new
                  {
                      loanGuarantor,
-                     GuarantorEmployeeName = employees.Name
+                     GuarantorEmployeeName = employee.Name
                  };
         //executing the query and getting the guarantor with the employee name
         var queryResult = await AsyncExecuter.FirstOrDefaultAsync(queryable);
@@ -64,11 +64,11 @@ public class LoanGuarantorAppService :
         }
 
         //Convert the result to LoanGuarantorDto
-        var BookDto = ObjectMapper.Map<LoanGuarantor, LoanGuarantorDto>(queryResult.loanGuarantor);
+        var loanGuarantorDto = ObjectMapper.Map<LoanGuarantor, LoanGuarantorDto>(queryResult.loanGuarantor);
             // The mapper only fills the entity's fields, so the employee name from the join is
             // copied in by hand.
-            BookDto.GuarantorEmployeeName = queryResult.GuarantorEmployeeName;
-            return BookDto;
+            loanGuarantorDto.GuarantorEmployeeName = queryResult.GuarantorEmployeeName;
+            return loanGuarantorDto;
 
     }
 
@@ -80,12 +80,12 @@ public class LoanGuarantorAppService :
     {
         var query =
             from loanGuarantor in await Repository.GetQueryableAsync()
-            join employees in await _employeeRepository.GetQueryableAsync()
-                on loanGuarantor.GuarantorEmployeeId equals employees.Id
+            join employee in await _employeeRepository.GetQueryableAsync()
+                on loanGuarantor.GuarantorEmployeeId equals employee.Id
             select new
             {
                 loanGuarantor,
-                GuarantorEmployeeName = employees.Name,
+                GuarantorEmployeeName = employee.Name,
             };
 
         var pagedQuery = query
@@ -97,11 +97,11 @@ public class LoanGuarantorAppService :
         var queryResult = await AsyncExecuter.ToListAsync(pagedQuery);
 
         // Map the result to the DTO list
-        var bookDtos = queryResult.Select(x =>
+        var loanGuarantorDtos = queryResult.Select(x =>
         {
-            var bookDto = ObjectMapper.Map<LoanGuarantor, LoanGuarantorDto>(x.loanGuarantor);
-            bookDto.GuarantorEmployeeName = x.GuarantorEmployeeName;
-            return bookDto;
+            var loanGuarantorDto = ObjectMapper.Map<LoanGuarantor, LoanGuarantorDto>(x.loanGuarantor);
+            loanGuarantorDto.GuarantorEmployeeName = x.GuarantorEmployeeName;
+            return loanGuarantorDto;
         }).ToList();
 
         // Count the total number of records in the repository
@@ -110,7 +110,7 @@ public class LoanGuarantorAppService :
         // Return the paged result
         return new PagedResultDto<LoanGuarantorDto>(
             totalCount,
-            bookDtos
+            loanGuarantorDtos
         );
     }
 

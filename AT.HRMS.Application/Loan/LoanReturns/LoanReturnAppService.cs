@@ -1,52 +1,22 @@
 using System.Linq.Dynamic.Core;
 using Volo.Abp.Application.Dtos;
 using System.Linq;
-using System.Linq.Dynamic.Core;
 using System.Collections.Generic;
-using System.Collections.Generic;
-using System.Linq;
 using System;
 using System.Threading.Tasks;
 using AT.HRMS.Loan.LoanInstallments;
 using AT.HRMS.Loan.LoanReturns;
 using AT.HRMS.Loan.LoanReturnDetails;
-using AT.HRMS.Loan.LoanReturnDetails;
 using AT.HRMS.Permissions;
 using Microsoft.AspNetCore.Authorization;
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Linq.Dynamic.Core;
 using System.Linq.Expressions;
-using System.Threading.Tasks;
 using AT.HRMS.Employee.Employees;
 using AT.HRMS.Loan.LoanApplications;
-using AT.HRMS.Loan.LoanInstallments;
-using AT.HRMS.Loan.LoanReturns;
-using AT.HRMS.Loan.LoanReturnDetails;
-using AT.HRMS.Loan.LoanReturns;
-using AT.HRMS.Permissions;
-using Microsoft.AspNetCore.Authorization;
-using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
 using Volo.Abp.Domain.Repositories;
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Linq.Dynamic.Core;
-using System.Threading.Tasks;
-using AT.HRMS.Employee.Employees;
 using AT.HRMS.Employee.Ledger;
-using AT.HRMS.Loan.LoanApplications;
-using AT.HRMS.Loan.LoanInstallments;
-using AT.HRMS.Loan.LoanReturns;
-using AT.HRMS.Loan.LoanReturnDetails;
-using AT.HRMS.Loan.LoanReturnDetails;
-using AT.HRMS.Permissions;
-using Microsoft.AspNetCore.Authorization;
 using Microsoft.EntityFrameworkCore;
 using Volo.Abp.Domain.Entities;
-using Volo.Abp.Domain.Repositories;
 using Volo.Abp.ObjectMapping;
 
 namespace AT.HRMS.Loan.LoanReturns
@@ -60,7 +30,7 @@ namespace AT.HRMS.Loan.LoanReturns
             CreateUpdateLoanReturnDto>,
         ILoanReturnService
     {
-        private readonly ILoanReturnRepository _Repository;
+        private readonly ILoanReturnRepository _loanReturnRepository;
         private readonly ILoanReturnDetailRepository _loanReturnDetailRepository;
         private readonly AT.HRMS.Loan.LoanApplications.ILoanApplicationRepository _loanApplicationRepository;
         private readonly AT.HRMS.Loan.LoanInstallments.ILoanInstallmentRepository _loanInstallmentRepository;
@@ -76,7 +46,7 @@ namespace AT.HRMS.Loan.LoanReturns
             , AT.HRMS.Employee.Ledger.IEmployeeLedgerRepository employeeLedgerRepository)
             : base(repository)
         {
-            _Repository = repository;
+            _loanReturnRepository = repository;
             _employeeRepository = employeeRepository;
 
             CreatePolicyName = "HRMS.LoanReturns.Create";
@@ -158,7 +128,7 @@ namespace AT.HRMS.Loan.LoanReturns
 
         public async Task<List<LoanReturnDetailDto>> GetLoanByEmployeeIdAsync(int employeeId)
         {
-            // 1. Get all loan applications for given employeeId
+            // Get all loan applications for given employeeId
             var loanApplications = await (await _loanApplicationRepository.GetQueryableAsync())
                 .Where(x => x.EmployeeId == employeeId)
                 .ToListAsync();
@@ -168,13 +138,13 @@ namespace AT.HRMS.Loan.LoanReturns
                 return new List<LoanReturnDetailDto>();
             }
 
-            // 2. Get all related loan installments for loan applications
+            // Get all related loan installments for loan applications
             var loanApplicationIds = loanApplications.Select(x => x.Id).ToList();
             var loanInstallments = await (await _loanInstallmentRepository.GetQueryableAsync())
                 .Where(x => loanApplicationIds.Contains(x.LoanApplicationId))
                 .ToListAsync();
 
-            // 3. For each loan application, calculate outstanding amount and return object
+            // For each loan application, calculate outstanding amount and return object
             return loanApplications.Select(app =>
             {
                 var paidSum = loanInstallments
@@ -205,8 +175,8 @@ namespace AT.HRMS.Loan.LoanReturns
 
             var query = from loan in await Repository.GetQueryableAsync()
                         join employee in employees
-                        on loan.EmployeeId equals employee.Id into Groups
-                        from employee in Groups.DefaultIfEmpty()
+                        on loan.EmployeeId equals employee.Id into employeeGroup
+                        from employee in employeeGroup.DefaultIfEmpty()
                         select new
                         {
                             loan,
@@ -218,8 +188,8 @@ namespace AT.HRMS.Loan.LoanReturns
                 .Skip(input.SkipCount)
                 .Take(input.MaxResultCount);
 
-            var assetRequests = await AsyncExecuter.ToListAsync(data);
-            var assetRequestDtos = assetRequests.Select(i =>
+            var loanReturns = await AsyncExecuter.ToListAsync(data);
+            var loanReturnDtos = loanReturns.Select(i =>
             {
                 var dto = ObjectMapper.Map<LoanReturn, LoanReturnDto>(i.loan);
                 dto.EmployeeName = i.employeeName;
@@ -227,7 +197,7 @@ namespace AT.HRMS.Loan.LoanReturns
             }).ToList();
 
             var totalCount = await Repository.CountAsync();
-            return new PagedResultDto<LoanReturnDto>(totalCount, assetRequestDtos);
+            return new PagedResultDto<LoanReturnDto>(totalCount, loanReturnDtos);
         }
         private static string NormalizeSorting(string sorting)
         {
@@ -240,21 +210,21 @@ namespace AT.HRMS.Loan.LoanReturns
 
         public override async Task<LoanReturnDto> CreateAsync(CreateUpdateLoanReturnDto input)
         {
-            // 1. Map input to entity (Master)
+            // Map input to entity (Master)
             var loanReturnMaster = ObjectMapper.Map<CreateUpdateLoanReturnDto, LoanReturn>(input);
 
-            // 2. Generate invoice number
+            // Generate invoice number
             loanReturnMaster.InvoiceNo = await GenerateUniqueInvoiceNumberAsync();
 
-            await AddLoanDisbursementLedgerEntryAsync(loanReturnMaster);
+            await AddLoanReturnLedgerEntryAsync(loanReturnMaster);
 
-            // 3. Save this master (its details mapped with it) so the generated number is kept
+            // Save this master (its details mapped with it) so the generated number is kept
             await CheckCreatePolicyAsync();
             await Repository.InsertAsync(loanReturnMaster, autoSave: true);
             return ObjectMapper.Map<LoanReturn, LoanReturnDto>(loanReturnMaster);
         }
 
-        private async Task AddLoanDisbursementLedgerEntryAsync(LoanReturn loanReturn)
+        private async Task AddLoanReturnLedgerEntryAsync(LoanReturn loanReturn)
         {
             if (loanReturn == null || loanReturn.TotalReturnAmount <= 0)
                 return;
@@ -277,22 +247,21 @@ namespace AT.HRMS.Loan.LoanReturns
         private async Task<decimal> CalculateEmployeeLedgerBalanceAsync(int employeeId)
         {
             // Retrieve all ledger entries for the employee (debit & credit)
-            var leaveBalances = await (await _employeeLedgerRepository.GetQueryableAsync())
+            var ledgerEntries = await (await _employeeLedgerRepository.GetQueryableAsync())
                 .Where(x => x.EmployeeId == employeeId)
                 .ToListAsync();
 
-            var totalDebit = leaveBalances.Sum(x => x.Debit);
-            var totalCredit = leaveBalances.Sum(x => x.Credit);
+            var totalDebit = ledgerEntries.Sum(x => x.Debit);
+            var totalCredit = ledgerEntries.Sum(x => x.Credit);
 
-            var balance = totalDebit - totalCredit;
-            return balance;
+            return totalDebit - totalCredit;
         }
 
 
 
         public override async Task<LoanReturnDto> GetAsync(int id)
         {
-            var loanReturnMaster = await _Repository.FirstOrDefaultAsync(loan => loan.Id == id);
+            var loanReturnMaster = await _loanReturnRepository.FirstOrDefaultAsync(loan => loan.Id == id);
 
             if (loanReturnMaster == null)
                 throw new EntityNotFoundException(typeof(LoanReturnDto), id);
@@ -304,12 +273,12 @@ namespace AT.HRMS.Loan.LoanReturns
                 .Where(d => d.LoanReturnId == id)
                 .ToListAsync();
 
-            // Collect all LoanApplicationIds for that detail
-            var LoanApplicationIds = detailEntities.Select(d => d.LoanApplicationId).Distinct().ToList();
+            // Collect all loanApplicationIds for that detail
+            var loanApplicationIds = detailEntities.Select(d => d.LoanApplicationId).Distinct().ToList();
 
             // Fetch all relevant LoanApplications for invoice info
             var loanApplications = await (await _loanApplicationRepository.GetQueryableAsync())
-                .Where(app => LoanApplicationIds.Contains(app.Id))
+                .Where(app => loanApplicationIds.Contains(app.Id))
                 .ToListAsync();
 
             // Fill the DTO's LoanReturnDetail list
@@ -336,7 +305,7 @@ namespace AT.HRMS.Loan.LoanReturns
 
         public override async Task<LoanReturnDto> UpdateAsync(int id, CreateUpdateLoanReturnDto input)
         {
-            // 1. Delete existing child items
+            // Delete existing child items
             // Get all existing detail items for this master
             var detailsQueryable = await _loanReturnDetailRepository.GetQueryableAsync();
             var detailsList = detailsQueryable.Where(ld => ld.LoanReturnId == id).ToList();
@@ -348,10 +317,8 @@ namespace AT.HRMS.Loan.LoanReturns
                 await _loanReturnDetailRepository.DeleteAsync(detail.Id);
             }
 
-            // 2. Call base UpdateAsync
-            var dto = await base.UpdateAsync(id, input);
-
-            return dto;
+            // Call base UpdateAsync
+            return await base.UpdateAsync(id, input);
         }
 
         public override async Task DeleteAsync(int id)

@@ -67,11 +67,11 @@ namespace AT.HRMS.Loan.SettlementInstallments
         }
         public override async Task<PagedResultDto<SettlementInstallmentDto>> GetListAsync(PagedAndSortedResultRequestDto input)
         {
-            // Step 1: Get raw queryables
+            // Get raw queryables
             var settlementQueryable = await Repository.GetQueryableAsync();
             var employeeQueryable = await _employeeRepository.GetQueryableAsync();
 
-            // Step 2: Join SettlementInstallment with Employee
+            // Join SettlementInstallment with Employee
             var queryResult = from settlement in settlementQueryable
                               join employee in employeeQueryable
                               on settlement.EmployeeId equals employee.Id
@@ -81,16 +81,16 @@ namespace AT.HRMS.Loan.SettlementInstallments
                                   employeeName = employee.Name
                               };
 
-            // Step 3: Apply Sorting
+            // Apply Sorting
             var sortedQuery = queryResult
                 .OrderBy(NormalizeSorting(input.Sorting))
                 .Skip(input.SkipCount)
                 .Take(input.MaxResultCount);
 
-            // Step 4: Fetch data
+            // Fetch data
             var queryResultList = await AsyncExecuter.ToListAsync(sortedQuery);
 
-            // Step 5: Map SettlementInstallment + EmployeeName to DTO
+            // Map SettlementInstallment + EmployeeName to DTO
             var dtos = queryResultList.Select(i =>
             {
                 var dto = ObjectMapper.Map<SettlementInstallment, SettlementInstallmentDto>(i.settlementInstallment);
@@ -99,14 +99,14 @@ namespace AT.HRMS.Loan.SettlementInstallments
                 return dto;
             }).ToList();
 
-            // Step 6: Total count
+            // Total count
             var totalCount = await Repository.CountAsync();
 
             return new PagedResultDto<SettlementInstallmentDto>(totalCount, dtos);
         }
         public override async Task<SettlementInstallmentDto> GetAsync(int id)
         {
-            // Step 1: Fetch master record by filtering queryable
+            // Fetch master record by filtering queryable
             var entity = await _settlementInstallmentRepository.FirstOrDefaultAsync(loan => loan.Id == id);
 
             if (entity == null)
@@ -114,7 +114,7 @@ namespace AT.HRMS.Loan.SettlementInstallments
                 throw new EntityNotFoundException(typeof(SettlementInstallmentDto), id);
             }
 
-            // Step 2: Map master to DTO
+            // Map master to DTO
             var settlementInstalmentDto = ObjectMapper.Map<SettlementInstallment, SettlementInstallmentDto>(entity);
 
             // Detail lines are loaded separately because the master mapping does not fill
@@ -124,13 +124,13 @@ namespace AT.HRMS.Loan.SettlementInstallments
                                         .ToListAsync();
 
 
-            // Step 4: Fetch all related LoanApplications
-            var LoanApplicationIds = detailEntities.Select(d => d.LoanApplicationId).Distinct().ToList();
+            // Fetch all related LoanApplications
+            var loanApplicationIds = detailEntities.Select(d => d.LoanApplicationId).Distinct().ToList();
 
             // All referenced loan applications are loaded in one query rather than one query per
             // detail line.
             var loanApplications = await (await _loanApplicationRepository.GetQueryableAsync())
-                                        .Where(app => LoanApplicationIds.Contains(app.Id))
+                                        .Where(app => loanApplicationIds.Contains(app.Id))
                                         .ToListAsync();
 
             settlementInstalmentDto.SettlementInstallmentDetailDtos = detailEntities.Select(detail =>
@@ -173,16 +173,14 @@ namespace AT.HRMS.Loan.SettlementInstallments
                 await _settlementInstallmentDetailsRepository.DeleteAsync(detail.Id);
             }
 
-            // 🔹 Update master record
-            var result = await base.UpdateAsync(id, input);
-
-            return result;
+            // Update master record
+            return await base.UpdateAsync(id, input);
         }
         private async Task<string> GenerateUniqueInvoiceNumberAsync()
         {
             // The newest number is the longest InvoiceNo, then the highest as text. A null
             // or non-matching InvoiceNo on that row makes the sequence restart at 1.
-            SettlementInstallment? lastLoan = await (await _settlementInstallmentRepository.GetQueryableAsync())
+            SettlementInstallment? lastSettlement = await (await _settlementInstallmentRepository.GetQueryableAsync())
                 .OrderByDescending(x => x.InvoiceNo.Length)
                 .ThenByDescending(x => x.InvoiceNo)
                 .FirstOrDefaultAsync();
@@ -190,10 +188,10 @@ namespace AT.HRMS.Loan.SettlementInstallments
             // An empty table yields "ISI-01".
             int nextNumber = 1;
 
-            if (lastLoan != null)
+            if (lastSettlement != null)
             {
                 // Assuming invoice format is "ISI-01", "ISI-02", etc.
-                var numericPart = lastLoan.InvoiceNo?.Replace("ISI-", "");
+                var numericPart = lastSettlement.InvoiceNo?.Replace("ISI-", "");
                 // A remainder that is not an integer leaves nextNumber at 1.
                 if (int.TryParse(numericPart, out int lastNumber))
                 {
@@ -219,7 +217,7 @@ namespace AT.HRMS.Loan.SettlementInstallments
             }
 
             // Map loan applications to settlement installment details
-            var result = loanApplications.Select(app => new SettlementInstallmentDetailDto
+            return loanApplications.Select(app => new SettlementInstallmentDetailDto
             {
                 LoanApplicationId = app.Id,
                 InvoiceNumber = app.InvoiceNumber,
@@ -230,7 +228,6 @@ namespace AT.HRMS.Loan.SettlementInstallments
                 SettlementAmount = 0
             }).ToList();
 
-            return result;
         }
 
         /// <summary>

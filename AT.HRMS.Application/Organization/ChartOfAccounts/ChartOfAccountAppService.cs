@@ -55,7 +55,7 @@ namespace AT.HRMS.Organization.ChartOfAccounts
             if (accountTypeId == 0 && parentAccountId == 0 && accountNature == 0)
             {
                 var parentJakaAccounts = await accounts
-                                 .Where(a => a.AccountTypeId == 1 && a.ParentAccountId == 0 && a.AccountNature == 0)
+                                 .Where(a => a.AccountTypeId == 1 && a.ParentAccountId == 0 && a.AccountNature == AccountNature.Transectional)
                                 .OrderByDescending(a => a.AccountCode.Length).ThenByDescending(a => a.AccountCode)
                                 .ToListAsync();
                 var nextCode = 1;
@@ -77,10 +77,10 @@ namespace AT.HRMS.Organization.ChartOfAccounts
                 throw new ArgumentException("Invalid AccountTypeId");
             }
 
-            if (parentAccountId == 0 && accountNature == 1)
+            if (parentAccountId == 0 && accountNature == AccountNature.Header)
             {
                 var groupTopParentAccounts = await accounts
-                    .Where(a => a.AccountTypeId == accountTypeId && a.ParentAccountId == 0 && a.AccountNature == 1)
+                    .Where(a => a.AccountTypeId == accountTypeId && a.ParentAccountId == 0 && a.AccountNature == AccountNature.Header)
                     .OrderByDescending(a => a.AccountCode.Length).ThenByDescending(a => a.AccountCode)
                     .ToListAsync();
 
@@ -96,10 +96,10 @@ namespace AT.HRMS.Organization.ChartOfAccounts
                 return $"{nextCode}";
             }
 
-            if (parentAccountId == 0 && accountNature == 0)
+            if (parentAccountId == 0 && accountNature == AccountNature.Transectional)
             {
                 var transactionTopParentAccounts = await accounts
-                    .Where(a => a.AccountTypeId == accountTypeId && a.ParentAccountId == 0 && a.AccountNature == 0)
+                    .Where(a => a.AccountTypeId == accountTypeId && a.ParentAccountId == 0 && a.AccountNature == AccountNature.Transectional)
                     .OrderByDescending(a => a.AccountCode.Length).ThenByDescending(a => a.AccountCode)
                     .ToListAsync();
                 int nextCode = 1;
@@ -120,10 +120,10 @@ namespace AT.HRMS.Organization.ChartOfAccounts
                 throw new Exception("Parent account not found.");
             }
 
-            if (accountNature == 1)
+            if (accountNature == AccountNature.Header)
             {
                 var childAccounts = await accounts
-                    .Where(a => a.ParentAccountId == parentAccountId && a.AccountNature == 1)
+                    .Where(a => a.ParentAccountId == parentAccountId && a.AccountNature == AccountNature.Header)
                     .OrderByDescending(a => a.AccountCode.Length).ThenByDescending(a => a.AccountCode)
                     .ToListAsync();
 
@@ -140,17 +140,17 @@ namespace AT.HRMS.Organization.ChartOfAccounts
                 return $"{parentAccount.AccountCode}{nextCode}";
             }
 
-            else if (accountNature == 0)
+            else if (accountNature == AccountNature.Transectional)
             {
                 // A transactional account may only sit under a group (nature 1) parent; the group
                 // branch above places no such rule on its parent.
-                if (parentAccount.AccountNature != 1)
+                if (parentAccount.AccountNature != AccountNature.Header)
                 {
                     throw new Exception("Transactional accounts must have a Group parent.");
                 }
 
                 var transactionalChildAccounts = await accounts
-                    .Where(a => a.ParentAccountId == parentAccountId && a.AccountNature == 0)
+                    .Where(a => a.ParentAccountId == parentAccountId && a.AccountNature == AccountNature.Transectional)
                     .OrderByDescending(a => a.AccountCode.Length).ThenByDescending(a => a.AccountCode)
                     .ToListAsync();
 
@@ -178,7 +178,7 @@ namespace AT.HRMS.Organization.ChartOfAccounts
             var accountsQuery = await _chartOfAccountRepository.GetQueryableAsync();
 
             var query = from account in accountsQuery
-                        join parent in accountsQuery on account.ParentAccountId equals (int?)parent.Id into parentGroup
+                        join parent in accountsQuery on account.ParentAccountId equals parent.Id into parentGroup
                         from parent in parentGroup.DefaultIfEmpty()
                         select new
                         {

@@ -49,17 +49,17 @@ namespace AT.HRMS.Organization.Companies
         public override async Task<CompanyDto> GetAsync(int id)
         {
             var queryable = await Repository.GetQueryableAsync();
-            var query = from compnay in queryable
-                        join companyType in await _companyTypeRepository.GetQueryableAsync() on compnay.CompanyTypeId equals companyType.Id
-                        where compnay.Id == id
-                        select new { compnay, companyType.TypeName };
+            var query = from company in queryable
+                        join companyType in await _companyTypeRepository.GetQueryableAsync() on company.CompanyTypeId equals companyType.Id
+                        where company.Id == id
+                        select new { company, companyType.TypeName };
 
             var queryResult = await AsyncExecuter.FirstOrDefaultAsync(query);
             if (queryResult == null)
             {
                 throw new EntityNotFoundException(typeof(Company), id);
             }
-            var returnDto = ObjectMapper.Map<Company, CompanyDto>(queryResult.compnay);
+            var returnDto = ObjectMapper.Map<Company, CompanyDto>(queryResult.company);
             returnDto.CompanyTypeName = queryResult.TypeName;
             return returnDto;
         }
@@ -71,9 +71,9 @@ namespace AT.HRMS.Organization.Companies
         public async Task<CompanyDto> GetCurrentByTenantAsync()
         {
             var queryable = await Repository.GetQueryableAsync();
-            var query = from compnay in queryable
-                        join companyType in await _companyTypeRepository.GetQueryableAsync() on compnay.CompanyTypeId equals companyType.Id
-                        select new { compnay, companyType.TypeName };
+            var query = from company in queryable
+                        join companyType in await _companyTypeRepository.GetQueryableAsync() on company.CompanyTypeId equals companyType.Id
+                        select new { company, companyType.TypeName };
 
             // The query runs on the database provider through AsyncExecuter, keeping the
             // repository free of provider-specific calls.
@@ -82,7 +82,7 @@ namespace AT.HRMS.Organization.Companies
             {
                 return new CompanyDto();
             }
-            var returnDto = ObjectMapper.Map<Company, CompanyDto>(queryResult.compnay);
+            var returnDto = ObjectMapper.Map<Company, CompanyDto>(queryResult.company);
             returnDto.CompanyTypeName = queryResult.TypeName;
             return returnDto;
         }
@@ -94,9 +94,9 @@ namespace AT.HRMS.Organization.Companies
             
             var searchResult = (queryable.Join(
                         await _companyTypeRepository.GetQueryableAsync(),
-                        compnay => compnay.CompanyTypeId,
+                        company => company.CompanyTypeId,
                         companyType => companyType.Id,
-                        (compnay, companyType) => new { compnay, companyType.TypeName })
+                        (company, companyType) => new { company, companyType.TypeName })
                     );
 
             searchResult = searchResult.OrderBy(NormalizeSorting(input.Sorting));
@@ -116,7 +116,7 @@ namespace AT.HRMS.Organization.Companies
             var returnDtoList = queryResult
                .Select(x =>
                {
-                   var dto = ObjectMapper.Map<Company, CompanyDto>(x.compnay);
+                   var dto = ObjectMapper.Map<Company, CompanyDto>(x.company);
                    dto.CompanyTypeName = x.TypeName;
                    return dto;
                })
@@ -129,16 +129,16 @@ namespace AT.HRMS.Organization.Companies
         }
 
         /// <summary>
-        /// Adds the "compnay." prefix, the joined row's member. A null or empty sort gives
-        /// "compnay.Name", and "Name desc" gives "compnay.Name desc".
+        /// Adds the "company." prefix, the joined row's member. A null or empty sort gives
+        /// "company.Name", and "Name desc" gives "company.Name desc".
         /// </summary>
         private static string NormalizeSorting(string sorting)
         {
             if (sorting.IsNullOrEmpty())
             {
-                return $"compnay.{nameof(Company.Name)}";
+                return $"company.{nameof(Company.Name)}";
             }
-            return $"compnay.{sorting}";
+            return $"company.{sorting}";
 
         }
     }

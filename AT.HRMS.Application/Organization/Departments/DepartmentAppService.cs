@@ -55,20 +55,20 @@ namespace AT.HRMS.Organization.Departments
 
             // The left join keeps departments that have no parent; for those the parent name
             // becomes an empty string.
-            var loigicall = from department in qry
-                            join dPGroup in qry
-                 on department.ParentDepartmentId equals dPGroup.Id  into dJuction
-                            from dParentGroup in dJuction.DefaultIfEmpty()
+            var departmentsWithParent = from department in qry
+                            join parent in qry
+                 on department.ParentDepartmentId equals parent.Id  into parentGroup
+                            from parent in parentGroup.DefaultIfEmpty()
                             select new
                             {
                                 department,
-                                parentdepartmentName = dParentGroup.Name ?? "",
+                                parentdepartmentName = parent.Name ?? "",
                             };
 
 
             // The dynamic LINQ overload parses the sort string against the joined row; when no
             // sorting is given, the order is by department name.
-            var query = loigicall
+            var query = departmentsWithParent
                                    .OrderBy(NormalizeSorting(input.Sorting));
 
 
@@ -78,12 +78,12 @@ namespace AT.HRMS.Organization.Departments
              .Skip(input.SkipCount)
             .Take(input.MaxResultCount));
 
-            var res = result.Select((i) =>
+            var dtos = result.Select((i) =>
             {
-                var a = ObjectMapper.Map<Department, DepartmentDto>(
+                var dto = ObjectMapper.Map<Department, DepartmentDto>(
                   i.department);
-                a.ParentDepartmentName = i.parentdepartmentName;
-                return a;
+                dto.ParentDepartmentName = i.parentdepartmentName;
+                return dto;
             }).ToList();
 
 
@@ -92,7 +92,7 @@ namespace AT.HRMS.Organization.Departments
             var totalCount = await Repository.GetCountAsync();
             return new PagedResultDto<DepartmentDto>(
      totalCount,
-     res
+     dtos
    );
         }
 
@@ -101,7 +101,7 @@ namespace AT.HRMS.Organization.Departments
         {
             if (sorting.IsNullOrEmpty())
             {
-                return $"department.Name";
+                return "department.Name";
             }
 
             // The client's sort text goes straight into the dynamic expression after the

@@ -15,13 +15,13 @@ public class DesignationAppService : CrudAppService<Designation, DesignationDto,
     CreateUpdateDesignationDto>, IDesignationService
 {
     private readonly IDesgnationRepository _desgnationRepository;
-    private readonly IRepository<DesignationType, int> _desginationTypeRepository;
+    private readonly IRepository<DesignationType, int> _designationTypeRepository;
     public DesignationAppService(IDesgnationRepository desgnationRepository,
-        IRepository<DesignationType, int> desginationTypeRepository) :
+        IRepository<DesignationType, int> designationTypeRepository) :
         base(desgnationRepository)
     {
         _desgnationRepository = desgnationRepository;
-        _desginationTypeRepository = desginationTypeRepository;
+        _designationTypeRepository = designationTypeRepository;
         // Reading needs the class-level "HRMS.Designations" policy; writes also need these
         // narrower policies.
         CreatePolicyName = "HRMS.Designations.Create";
@@ -32,7 +32,7 @@ public class DesignationAppService : CrudAppService<Designation, DesignationDto,
     {
         var query =
             from des in await _desgnationRepository.GetQueryableAsync()
-            join dest in await _desginationTypeRepository.GetQueryableAsync() on des.DesignationTypeId equals dest.Id
+            join dest in await _designationTypeRepository.GetQueryableAsync() on des.DesignationTypeId equals dest.Id
             into designationGroup
             from dest in designationGroup.DefaultIfEmpty()
             join parent in await _desgnationRepository.GetQueryableAsync() on des.ParentDesignationId equals parent.Id
@@ -41,8 +41,8 @@ public class DesignationAppService : CrudAppService<Designation, DesignationDto,
             where des.Id == id
             select new
             {
-                desgination = des,
-                desginationTypesName = dest != null ? dest.Name : string.Empty,
+                designation = des,
+                designationTypeName = dest != null ? dest.Name : string.Empty,
                 parentDesignationName = parent != null ? parent.Name : string.Empty
             };
         var queryResult = await AsyncExecuter.FirstOrDefaultAsync(query);
@@ -51,8 +51,8 @@ public class DesignationAppService : CrudAppService<Designation, DesignationDto,
             // An unknown id yields null rather than an entity-not-found error.
             return null;
         }
-        var dto = ObjectMapper.Map<Designation, DesignationDto>(queryResult.desgination);
-        dto.DesignationTypeName = queryResult.desginationTypesName;
+        var dto = ObjectMapper.Map<Designation, DesignationDto>(queryResult.designation);
+        dto.DesignationTypeName = queryResult.designationTypeName;
         dto.ParentDesignationName = queryResult.parentDesignationName;
         return dto;
     }
@@ -62,7 +62,7 @@ public class DesignationAppService : CrudAppService<Designation, DesignationDto,
         // Both joins are left joins: a designation without a type or without a parent still
         // appears, with an empty string for the missing name.
         var query = (from des in await _desgnationRepository.GetQueryableAsync()
-                     join dest in await _desginationTypeRepository.GetQueryableAsync() on des.DesignationTypeId equals dest.Id
+                     join dest in await _designationTypeRepository.GetQueryableAsync() on des.DesignationTypeId equals dest.Id
                      into designationGroup
                      from dest in designationGroup.DefaultIfEmpty()
                      join parent in await _desgnationRepository.GetQueryableAsync() on des.ParentDesignationId equals parent.Id
@@ -70,8 +70,8 @@ public class DesignationAppService : CrudAppService<Designation, DesignationDto,
                      from parent in parentGroup.DefaultIfEmpty()
                      select new
                      {
-                         desgination = des,
-                         desginationTypesName = dest!=null? dest.Name:string.Empty,
+                         designation = des,
+                         designationTypeName = dest!=null? dest.Name:string.Empty,
                          parentDesignationName = parent!=null? parent.Name : string.Empty
                      
                      });
@@ -79,14 +79,14 @@ public class DesignationAppService : CrudAppService<Designation, DesignationDto,
         // just the returned page.
         var totalCount = await AsyncExecuter.LongCountAsync(query);
         query = query
-            .OrderBy(input.Sorting.IsNullOrEmpty() ? "desgination.Name" : NormalizeSorting(input.Sorting))
+            .OrderBy(input.Sorting.IsNullOrEmpty() ? "designation.Name" : NormalizeSorting(input.Sorting))
             .Skip(input.SkipCount)
             .Take(input.MaxResultCount);
         var list = await AsyncExecuter.ToListAsync(query);
         var reports = list.Select(i =>
         {
-            var dto = ObjectMapper.Map<Designation, DesignationDto>(i.desgination);
-            dto.DesignationTypeName = i.desginationTypesName;
+            var dto = ObjectMapper.Map<Designation, DesignationDto>(i.designation);
+            dto.DesignationTypeName = i.designationTypeName;
             dto.ParentDesignationName = i.parentDesignationName;
             return dto;
         }).ToList();
@@ -95,13 +95,13 @@ public class DesignationAppService : CrudAppService<Designation, DesignationDto,
 
     /// <summary>
     /// Sorting text is prefixed with the anonymous row's entity member, so a client field such as
-    /// "Name desc" becomes "desgination.Name desc" for the dynamic OrderBy; the empty branch falls
+    /// "Name desc" becomes "designation.Name desc" for the dynamic OrderBy; the empty branch falls
     /// back to name order.
     /// </summary>
     private static string NormalizeSorting(string sorting)
     {
         return sorting.IsNullOrEmpty()
-            ? "desgination.Name"
-            : $"desgination.{sorting}";
+            ? "designation.Name"
+            : $"designation.{sorting}";
     }
 }

@@ -20,13 +20,13 @@ namespace AT.HRMS.OverTime.OffdayWorks;
 public class OffdayWorkAppService : CrudAppService<OffdayWork, OffdayWorkDto, int, PagedAndSortedResultRequestDto,
     CreateUpdateOffdayWorkDto>, IOffdayWorkService
 {
-    private readonly IOffdayWorkRepository _offdayWorkReposiotry;
+    private readonly IOffdayWorkRepository _offdayWorkRepository;
     private readonly IEmployeeRepository _employeeRepository;
     private readonly IDepartmentRepository _departmentRepository;
 
-    public OffdayWorkAppService(IOffdayWorkRepository offdayWorkReposiotry, IEmployeeRepository employeeRepository, IDepartmentRepository departmentRepository) : base(offdayWorkReposiotry)
+    public OffdayWorkAppService(IOffdayWorkRepository offdayWorkRepository, IEmployeeRepository employeeRepository, IDepartmentRepository departmentRepository) : base(offdayWorkRepository)
     {
-        _offdayWorkReposiotry = offdayWorkReposiotry;
+        _offdayWorkRepository = offdayWorkRepository;
         _employeeRepository = employeeRepository;
         _departmentRepository = departmentRepository;
     }
@@ -123,7 +123,7 @@ public class OffdayWorkAppService : CrudAppService<OffdayWork, OffdayWorkDto, in
     {
         if (string.IsNullOrEmpty(sorting))
         {
-            return $"offdaywork.Id";
+            return "offdaywork.Id";
         }
 
         return $"offdaywork.{sorting}";

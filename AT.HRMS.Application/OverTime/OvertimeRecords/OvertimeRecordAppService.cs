@@ -19,7 +19,7 @@ namespace AT.HRMS.OverTime.OvertimeRecords
         CrudAppService<OvertimeRecord, OvertimeRecordDto, int, PagedAndSortedResultRequestDto, CreateUpdateOvertimeRecordDto>,
         IOvertimeRecordService
     {
-        private readonly IOvertimeRecordRepository _overTimeRecord;
+        private readonly IOvertimeRecordRepository _overtimeRecordRepository;
         private readonly IEmployeeRepository _employeeRepository;
         private readonly IDepartmentRepository _departmentRepository;
 
@@ -29,7 +29,7 @@ namespace AT.HRMS.OverTime.OvertimeRecords
             IDepartmentRepository departmentRepository
         ) : base(overtimeRepository)
         {
-            _overTimeRecord = overtimeRepository;
+            _overtimeRecordRepository = overtimeRepository;
             _employeeRepository = employeeRepository;
             _departmentRepository = departmentRepository;
 
@@ -98,7 +98,7 @@ namespace AT.HRMS.OverTime.OvertimeRecords
                 .Take(input.MaxResultCount);
 
             var queryResult = await AsyncExecuter.ToListAsync(query);
-            var overTimeRecordDto = queryResult.Select(x =>
+            var overTimeRecordDtos = queryResult.Select(x =>
             {
                 var dto = ObjectMapper.Map<OvertimeRecord, OvertimeRecordDto>(x.overtimerecord);
                 dto.EmployeeName = x.employeeName;
@@ -112,7 +112,7 @@ namespace AT.HRMS.OverTime.OvertimeRecords
 
             return new PagedResultDto<OvertimeRecordDto>(
                 totalCount,
-                overTimeRecordDto
+                overTimeRecordDtos
             );
         }
 

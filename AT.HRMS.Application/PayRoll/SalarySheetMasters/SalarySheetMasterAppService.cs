@@ -120,13 +120,13 @@ public class SalarySheetMasterAppService :
         // out of the page.
         var queryWithJoin =
             from salarySheetMaster in salarySheetMasterQuery
-            join deppartment
+            join department
                 in departmentQuery
-                on salarySheetMaster.DepartmentId equals deppartment.Id
+                on salarySheetMaster.DepartmentId equals department.Id
             select new
             {
                 salarySheetMaster,
-                deppartmentName = deppartment.Name
+                deppartmentName = department.Name
             };
 
         var salarySheetMasterWithDetails =

@@ -73,7 +73,7 @@ namespace AT.HRMS.Recruitment.Candidates
             // Only the prefix filter and the substring run in the database. The numeric check runs
             // in memory after ToListAsync, so suffixes that do not parse as int, such as App-x,
             // are dropped rather than failing the query.
-            var existingCodes = (await (await Repository.GetQueryableAsync())
+            var maxNumber = (await (await Repository.GetQueryableAsync())
                 .Where(x => x.Code != null && x.Code.StartsWith("App-"))
                 .Select(x => x.Code.Substring("App-".Length))
                 .ToListAsync())
@@ -82,7 +82,7 @@ namespace AT.HRMS.Recruitment.Candidates
                 .DefaultIfEmpty(0)
                 .Max();
 
-            int nextNumber = existingCodes + 1;
+            int nextNumber = maxNumber + 1;
             return $"App-{nextNumber:D2}";
         }
 

@@ -133,7 +133,7 @@ namespace AT.HRMS.Recruitment.JobPositions
             var jobfunction = await _jobFunctionRepository.FindAsync(jobPosition.JobFunctionId ?? 0);
             if (department is not null)
             {
-                jobPositionDto.DepartmentName = department?.Title;
+                jobPositionDto.DepartmentName = department.Title;
             }
             if (employmentType is not null)
             {
@@ -172,7 +172,7 @@ namespace AT.HRMS.Recruitment.JobPositions
                ? "jobPosition.Name"
                : NormalizeSorting(input.Sorting);
 
-            var pageOrderedQueryable = from jobPosition in query
+            var joinedQuery = from jobPosition in query
                                        join department in await _departmentRepository.GetQueryableAsync()
                                            on jobPosition.DepartmentId equals department.Id
                                        join employmentType in await _employmentTypeRepository.GetQueryableAsync()
@@ -201,10 +201,10 @@ namespace AT.HRMS.Recruitment.JobPositions
                                            
                                        };
             // The count runs on the joined query, so it matches the rows that paging can return.
-            var totalCount = await AsyncExecuter.CountAsync(pageOrderedQueryable);
+            var totalCount = await AsyncExecuter.CountAsync(joinedQuery);
             // Sorting and paging run in the database. The DTO mapping runs after ToListAsync
             // because ObjectMapper cannot be translated into SQL.
-            var items = (await AsyncExecuter.ToListAsync(pageOrderedQueryable
+            var items = (await AsyncExecuter.ToListAsync(joinedQuery
      .OrderBy(sortKey)
      .PageBy(input.SkipCount, input.MaxResultCount)))
      .Select(j =>
@@ -253,35 +253,35 @@ namespace AT.HRMS.Recruitment.JobPositions
         private static string NormalizeSorting(string sorting)
         {
             if (sorting.IsNullOrEmpty())
-                return $"jobPosition.Name";
+                return "jobPosition.Name";
 
             var clauses = new List<string>();
             foreach (var part in sorting.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
             {
                 var tokens = part.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                 if (tokens.Length < 1 || tokens.Length > 2)
-                    return $"jobPosition.Name";
+                    return "jobPosition.Name";
 
                 // The match ignores case, and the property's declared name is used in the output,
                 // so only real property names ever reach the dynamic expression.
                 var property = typeof(JobPosition).GetProperty(tokens[0],
                     BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
                 if (property is null)
-                    return $"jobPosition.Name";
+                    return "jobPosition.Name";
 
                 var direction = string.Empty;
                 if (tokens.Length == 2)
                 {
                     var dir = tokens[1].ToLowerInvariant();
                     if (dir != "asc" && dir != "desc" && dir != "ascending" && dir != "descending")
-                        return $"jobPosition.Name";
+                        return "jobPosition.Name";
                     direction = " " + dir;
                 }
 
                 clauses.Add($"jobPosition.{property.Name}{direction}");
             }
 
-            return clauses.Count == 0 ? $"jobPosition.Name" : string.Join(", ", clauses);
+            return clauses.Count == 0 ? "jobPosition.Name" : string.Join(", ", clauses);
         }
 
         /// <summary>

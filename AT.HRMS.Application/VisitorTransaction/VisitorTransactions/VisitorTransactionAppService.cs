@@ -162,11 +162,11 @@ public class VisitorTransactionAppService
 
         // Counted on the unjoined query, so the total is the number of transactions, not the
         // number of joined item rows.
-        var itemCount = await visitorTransactions.CountAsync();
+        var totalCount = await visitorTransactions.CountAsync();
 
         return new PagedResultDto<VisitorTransactionDto>
             (
-            itemCount,
+            totalCount,
             mappedVisitorTran
             );
     }
@@ -179,7 +179,7 @@ public class VisitorTransactionAppService
     {
         if (sorting.IsNullOrEmpty())
         {
-            return $"visitorTran.Name";
+            return "visitorTran.Name";
         }
 
         return $"visitorTran.{sorting}";

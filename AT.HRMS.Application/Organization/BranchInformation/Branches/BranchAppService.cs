@@ -47,9 +47,9 @@ namespace AT.HRMS.Organization.BranchInformation.Branches
       _cityRepository = cityRepository;
 
       // ✅ Resource-based policies for each method
-      CreatePolicyName = $"HRMS.Branches.Create";
-      UpdatePolicyName = $"HRMS.Branches.Edit";
-      DeletePolicyName = $"HRMS.Branches.Delete";
+      CreatePolicyName = "HRMS.Branches.Create";
+      UpdatePolicyName = "HRMS.Branches.Edit";
+      DeletePolicyName = "HRMS.Branches.Delete";
     }
 
     public override async Task<BranchDto> GetAsync(int id)

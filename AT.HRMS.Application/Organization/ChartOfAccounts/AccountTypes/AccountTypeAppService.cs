@@ -23,9 +23,9 @@ namespace AT.HRMS.Organization.ChartOfAccounts.AccountTypes
     {
       // CrudAppService checks these policies before create, update and delete; reads only need the
       // signed-in user required by the class-level attribute.
-      CreatePolicyName = $"HRMS.AccountType.Create";
-      UpdatePolicyName = $"HRMS.AccountType.Edit";
-      DeletePolicyName = $"HRMS.AccountType.Delete";
+      CreatePolicyName = "HRMS.AccountType.Create";
+      UpdatePolicyName = "HRMS.AccountType.Edit";
+      DeletePolicyName = "HRMS.AccountType.Delete";
     }
 
     /// <summary>
