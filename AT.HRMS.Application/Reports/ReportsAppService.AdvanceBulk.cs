@@ -43,12 +43,12 @@ namespace AT.HRMS.Reports
                 // while the designation left join keeps the row and shows "N/A". Only rows for
                 // this batch with Amount above zero are listed. An unknown Id gives an empty list,
                 // not an error.
-                var personalDataExample = (from advanceBulkRecord in advanceBulk
+                var advanceBulkRows = (from advanceBulkRecord in advanceBulk
                                            join bulkDetailRecord in bulkDetail on advanceBulkRecord.Id equals bulkDetailRecord.AdvanceBulkId
                                            join department in departments on advanceBulkRecord.DepartmentId equals department.Id
                                            join employee in employees on bulkDetailRecord.EmployeeId equals employee.Id
-                                           join Design in designations on employee.DesignationId equals Design.Id into designationGroup
-                                           from Design in designationGroup.DefaultIfEmpty()
+                                           join designation in designations on employee.DesignationId equals designation.Id into designationGroup
+                                           from designation in designationGroup.DefaultIfEmpty()
                                            where advanceBulkRecord.Id == Id && bulkDetailRecord.Amount > 0
                                            select new
                                            {
@@ -65,14 +65,14 @@ namespace AT.HRMS.Reports
                                                bulkDetailId = bulkDetailRecord.Id,
                                                detailAmount = bulkDetailRecord.Amount,
                                                invoiceNo = advanceBulkRecord.InvoiceNo,
-                                               designationName = Design != null ? Design.Name : "N/A"
+                                               designationName = designation != null ? designation.Name : "N/A"
                                            });
 
                 // These keys must match the dataset names in RptAdvanceBulk.rdlc, or the report
                 // finds no data for them.
                 Dictionary<string, object> data = new()
                 {
-                    { "AdvanceBulk", personalDataExample }, { "Companies",companies}
+                    { "AdvanceBulk", advanceBulkRows }, { "Companies",companies}
                 };
                 Dictionary<string, string> mimeTypes = CreateReportFileService.GetMimeTypes();
                 return new RemoteStreamContent(CreateReportFileService.CreateReportFileFunction(reportPath, data, Type), "AdvanceBulk", mimeTypes.GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"));

@@ -27,8 +27,8 @@ namespace AT.HRMS.Reports
             try
             {
 
-                string _webRootPath = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
-                string reportPath = Path.Combine(_webRootPath, "RdlcReports", "RptAssetsAllocations.rdlc");
+                string webRootPath = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
+                string reportPath = Path.Combine(webRootPath, "RdlcReports", "RptAssetsAllocations.rdlc");
 
                 var assetsAllocations = await _assetsAllocationRepository.GetListAsync();
                 var companies = await _companyRepository.GetListAsync();
@@ -40,7 +40,7 @@ namespace AT.HRMS.Reports
                 // runs as LINQ to Objects against the employee, item and inventory queryables. The
                 // inner joins drop any allocation that has no items, no employee or no matching
                 // inventory or type, which gives an empty report rather than an error.
-                var res = (from assetsAllocation in assetsAllocations
+                var allocationRows = (from assetsAllocation in assetsAllocations
                            join employee in employees on assetsAllocation.EmployeeId equals employee.Id
                            join items in allocationItems on assetsAllocation.Id equals items.AssetsAllocationId
                            join inventoryItem in inventory on items.AssetsInventoryId equals inventoryItem.Id
@@ -65,7 +65,7 @@ namespace AT.HRMS.Reports
 
                 var parameters = new Dictionary<string, dynamic>
                 {
-                    {  "assetsAllocations" , res},
+                    {  "assetsAllocations" , allocationRows},
                     {  "Companies" , companies}
 
                };

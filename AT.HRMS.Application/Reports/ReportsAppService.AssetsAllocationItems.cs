@@ -54,10 +54,10 @@ namespace AT.HRMS.Reports
                     join assetsAllocation in assetsAllocations on assetsAllocationItem.AssetsAllocationId equals
                     assetsAllocation.Id into assetsAllocationGroup
                     from assetsAllocation in assetsAllocationGroup.DefaultIfEmpty()
-                    join assetsInventorie in assetsInventories on assetsAllocationItem.AssetsInventoryId
-                    equals assetsInventorie.Id into assetsInventoryGroup
-                    from assetsInventorie in assetsInventoryGroup.DefaultIfEmpty()
-                    join assetsType in assetsTypes on assetsInventorie?.AssetsTypeId equals assetsType.Id into assetsTypeGroup
+                    join assetsInventory in assetsInventories on assetsAllocationItem.AssetsInventoryId
+                    equals assetsInventory.Id into assetsInventoryGroup
+                    from assetsInventory in assetsInventoryGroup.DefaultIfEmpty()
+                    join assetsType in assetsTypes on assetsInventory?.AssetsTypeId equals assetsType.Id into assetsTypeGroup
                     from assetsType in assetsTypeGroup.DefaultIfEmpty()
                     join employee in employees on assetsAllocation?.EmployeeId equals employee.Id into employeeGroup
                     from employee in employeeGroup.DefaultIfEmpty()
@@ -77,13 +77,13 @@ namespace AT.HRMS.Reports
                         assetsAllocationItem.Id,
                         assetsAllocationItem.AssetsInventoryId,
                         assetsAllocationItem.AssetsAllocationId,
-                        Condition = string.IsNullOrWhiteSpace(assetsInventorie?.Condition) ? "N/A" : assetsInventorie.Condition,
-                        SerialNumber = string.IsNullOrWhiteSpace(assetsInventorie?.SerialNumber) ? "N/A" : assetsInventorie.SerialNumber,
-                        ShortDescription = assetsInventorie?.ShortDescription,
+                        Condition = string.IsNullOrWhiteSpace(assetsInventory?.Condition) ? "N/A" : assetsInventory.Condition,
+                        SerialNumber = string.IsNullOrWhiteSpace(assetsInventory?.SerialNumber) ? "N/A" : assetsInventory.SerialNumber,
+                        ShortDescription = assetsInventory?.ShortDescription,
                         assetsAllocationItem.Quantity,
                         assetsAllocationItem.Remarks,
                         Details = assetsAllocation?.Details ?? "N/A",
-                        AssetsName = assetsInventorie?.AssetsName,
+                        AssetsName = assetsInventory?.AssetsName,
                         AssetsTypeName = assetsType?.Name,
                         EmployeeName = employee?.Name,
                         EmployeeDateOfJoininig = employee?.JoiningDate,
@@ -107,9 +107,7 @@ namespace AT.HRMS.Reports
                 // Type is handed straight to the renderer and selects the output format.
                 var stream = CreateReportFileService.CreateReportFileFunction(reportPath, keyValuePairs, Type);
 
-                RemoteStreamContent result = new (stream: stream, "AssetsAllocationItems", CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"));
-                
-                return result;
+                return new RemoteStreamContent(stream: stream, "AssetsAllocationItems", CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf"));
             }
             catch (Exception ex)
             {

@@ -53,7 +53,7 @@ namespace AT.HRMS.Reports
 
                 var employees = await _employeeRepository.GetQueryableAsync();
                 var AllocationItems = await _assetsAllocationsItemRepository.GetQueryableAsync();
-                var StockType = await _assetsInventoryRepository.GetQueryableAsync();
+                var assetsInventories = await _assetsInventoryRepository.GetQueryableAsync();
 
 
                 // The first source is an in-memory list, so these joins and the id filter run in
@@ -68,7 +68,7 @@ namespace AT.HRMS.Reports
                            a => (int?)a.Clearance.Id,
                            items => items.AssetsClearanceId,
                            (a, items) => new { a, items })
-                    .Join(StockType,
+                    .Join(assetsInventories,
                           a => a.items.AssetsInventoryId,
                           type => type.Id,
                           (a, type) => new { a, type })

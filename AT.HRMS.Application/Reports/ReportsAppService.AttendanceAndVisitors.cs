@@ -38,7 +38,7 @@ namespace AT.HRMS.Reports
                 // Each list is the whole table, loaded one after another, so the joins below run
                 // in memory over every row.
                 var attendances = await _attendanceRepository.GetListAsync();
-                var attendaneTypes = await _attendanceTypeRepository.GetListAsync();
+                var attendanceTypes = await _attendanceTypeRepository.GetListAsync();
                 var attendanceStatuses = await _attendanceStatusRepository.GetListAsync();
                 var employees = await _employeeRepository.GetListAsync();
                 var Companies = await _companyRepository.GetListAsync();
@@ -46,9 +46,9 @@ namespace AT.HRMS.Reports
                 // Inner joins in memory: an attendance whose type, status or employee id has no
                 // match in the loaded lists is left out of the report rather than shown with
                 // blanks.
-                var ans = attendances
+                var attendanceRows = attendances
                     .Where(attendance => (EmployeeId > 0 ? attendance.Employeeid == EmployeeId : true) && (AttendanceStatusId > 0 ? attendance.AttendanceStatusId == AttendanceStatusId : true) && (AttendanceTypeId > 0 ? attendance.AttendanceTypeId == AttendanceTypeId : true))
-                    .Join(attendaneTypes
+                    .Join(attendanceTypes
                     , attendance => attendance.AttendanceTypeId
                     , attendanceType => attendanceType.Id
                     , (attendance, attendanceType) => new
@@ -58,11 +58,11 @@ namespace AT.HRMS.Reports
                     })
                     .Join(attendanceStatuses
                     , a => a.attendance.AttendanceStatusId
-                    , attendaceStatus => attendaceStatus.Id
-                    , (a, attendaceStatus) => new
+                    , attendanceStatus => attendanceStatus.Id
+                    , (a, attendanceStatus) => new
                     {
                         a,
-                        attendaceStatus
+                        attendanceStatus
                     })
                      .Join(employees
                     , a => a.a.attendance.Employeeid
@@ -74,7 +74,7 @@ namespace AT.HRMS.Reports
                         TimeIn = a.a.attendance.TimeIn,
                         TimeOut = a.a.attendance.TimeOut,
                         AttendanceStatusId = a.a.attendance.AttendanceStatusId,
-                        AttendanceStatusName = a.attendaceStatus.Name,
+                        AttendanceStatusName = a.attendanceStatus.Name,
                         TimeIn1 = a.a.attendance.TimeIn,
                         AttendanceTypeId = a.a.attendance.AttendanceTypeId,
                         AttendanceTypeName = a.a.attendanceType.Name,
@@ -91,7 +91,7 @@ namespace AT.HRMS.Reports
                 // means renaming it in the report file too.
                 Dictionary<string, object> parameters = new Dictionary<string, object>
                 {
-                    { "Attendances",  ans},
+                    { "Attendances",  attendanceRows},
                     { "Companies", Companies },
                 };
 
@@ -131,7 +131,7 @@ namespace AT.HRMS.Reports
 
                 // Inner joins: a visit whose visitor type, department or visited employee is
                 // missing from the loaded lists is dropped from the report.
-                var ans =   visitorTransaction
+                var visitorRows =   visitorTransaction
                     .Where(vT => (VisitToEmployeeId > 0 ? vT.VisitToEmployeeId == VisitToEmployeeId : true) && (VisitorTypeId > 0 ? vT.VisitorTypeId == VisitorTypeId : true) && (DepartmentId > 0 ? vT.VisitToDepartmentId == DepartmentId : true))
                     .Join(visitorType
                     , vT => vT.VisitorTypeId
@@ -171,7 +171,7 @@ namespace AT.HRMS.Reports
                 // step with the report file.
                 Dictionary<string, object> parameters = new Dictionary<string, object>
                 {
-                    { "VisitorTransactions", ans },
+                    { "VisitorTransactions", visitorRows },
                     { "Companies", companies },
                 };
 

@@ -84,21 +84,21 @@ namespace AT.HRMS.Reports
                 string reportPath = Path.Combine(webRootPath, "RdlcReports", "RptDesignations.rdlc");
 
                 // Joins below run in memory over the full lists loaded here, not in the database.
-                var desgnations = await _desgnationRepository.GetListAsync();
+                var designations = await _desgnationRepository.GetListAsync();
                 var companies = await _companyRepository.GetListAsync();
-                var designationtypes = await _desginationTypeRepository.GetListAsync();
+                var designationtypes = await _designationTypeRepository.GetListAsync();
 
                 // The parent is matched by a left join on the same list, so top-level designations
                 // stay in the report. The type is matched by an inner join, so a designation whose
                 // DesignationTypeId matches no loaded type is left out.
                 var designationreport =
-                    from designation in desgnations
-                    join dParentGroup in desgnations
-                    on designation.ParentDesignationId equals dParentGroup.Id into dParentGroups
-                    from dParentGroup in dParentGroups.DefaultIfEmpty()
+                    from designation in designations
+                    join parentDesignation in designations
+                    on designation.ParentDesignationId equals parentDesignation.Id into dParentGroups
+                    from parentDesignation in dParentGroups.DefaultIfEmpty()
 
-                    join desginationType in designationtypes
-                    on designation.DesignationTypeId equals desginationType.Id
+                    join designationType in designationtypes
+                    on designation.DesignationTypeId equals designationType.Id
 
                     select new
                     {
@@ -107,9 +107,9 @@ namespace AT.HRMS.Reports
                         id = designation.Id,
                         Name = designation.Name,
                         DesignationTypeId = designation.DesignationTypeId,
-                        DesignationTypeName = desginationType.Name,
+                        DesignationTypeName = designationType.Name,
                         ParentDesignationId = designation.ParentDesignationId,
-                        ParentDesignationName = dParentGroup != null ? dParentGroup.Name : string.Empty
+                        ParentDesignationName = parentDesignation != null ? parentDesignation.Name : string.Empty
                     };
 
 

@@ -44,7 +44,7 @@ namespace AT.HRMS.Reports
                 var designations = await _desgnationRepository.GetListAsync();
                 var branches = await _branchRepository.GetListAsync();
                 var assetsAllocations = await _assetsAllocationRepository.GetListAsync();
-                var assetsType = await _assetsTypeRepository.GetListAsync();
+                var assetsTypes = await _assetsTypeRepository.GetListAsync();
                 var assetsItems = await _assetsAllocationsItemRepository.GetListAsync();
                 var assetsInventories = await _assetsInventoryRepository.GetListAsync();
 
@@ -61,14 +61,14 @@ namespace AT.HRMS.Reports
                join dept in departments on employee.DepartmentId equals dept.Id into deptJoin
                from department in deptJoin.DefaultIfEmpty()
                join brnch in branches on employee.BranchId equals brnch.Id into branchJoin
-               from Branch in branchJoin.DefaultIfEmpty()
+               from branch in branchJoin.DefaultIfEmpty()
                join allocation in assetsAllocations
                    on employee.Id equals allocation.EmployeeId
                join items in assetsItems
                    on allocation.Id equals items.AssetsAllocationId
                join inventoryItem in assetsInventories
                    on items.AssetsInventoryId equals inventoryItem.Id
-               join type in assetsType
+               join type in assetsTypes
                     on inventoryItem.AssetsTypeId equals type.Id
                where (employeeId <= 0 || employee.Id == employeeId)
                    && (departmentId <= 0 || employee.DepartmentId == departmentId) // Filter by department
@@ -86,7 +86,7 @@ namespace AT.HRMS.Reports
                    VHR_HumanResources_Employees_Code = employee.Code, // VHR_HumanResources_Employees.Code
                    VHR_HumanResources_Designations_Name = designation?.Name ?? "", // VHR_HumanResources_Designations.Name
                    VHR_OL_Departments_Name = department?.Name ?? "", // VHR_OL_Departments.Name
-                   VHR_OL_Branches_Name = Branch?.Name ?? "", // VHR_OL_Branches.Name
+                   VHR_OL_Branches_Name = branch?.Name ?? "", // VHR_OL_Branches.Name
                    VHR_Transactions_AssetsAllocations_InvoiceNumber = allocation.InvoiceNumber, // VHR_Transactions_AssetsAllocations.InvoiceNumber
                    VHR_Transactions_AssetsAllocations_TransactionDate = allocation.TransactionDate, // VHR_Transactions_AssetsAllocations.TransactionDate
                    VHR_Transactions_AssetsInventories_AssetsName = inventoryItem.AssetsName, // VHR_Transactions_AssetsInventories.AssetsName
@@ -119,13 +119,12 @@ namespace AT.HRMS.Reports
                 string dynamicFileName = $"EmployeeDataReport{exportFormat}";
                 // The rendered bytes are produced here, before the stream wrapper is returned, so
                 // rendering errors surface inside the try block.
-                IRemoteStreamContent streamContent = new RemoteStreamContent(
+                return new RemoteStreamContent(
                                              //Here We are call CreateReportFileFunction Generate File
                                              CreateReportFileService.CreateReportFileFunction(reportPath, paramValues, Type),
                                              dynamicFileName,
                                              mimeType
                                          );
-                return streamContent;
             }
             catch (Exception ex)
             {

@@ -59,7 +59,7 @@ namespace AT.HRMS.Reports
                 var maritalStatuses = await _maritalStatusRepository.GetListAsync();
                 var countries = await _countriesRepository.GetListAsync();
                 var states = await _statesRepository.GetListAsync();
-                var c = await _citiesRepository.GetListAsync();
+                var cities = await _citiesRepository.GetListAsync();
 
 
                 // Prepare the report data
@@ -76,7 +76,7 @@ namespace AT.HRMS.Reports
                     .SelectMany(a => a.countryJoin.DefaultIfEmpty(), (a, country) => new { a.a, country })
                     .GroupJoin(states, a => a.a.a.a.a.a.a.a.employee.StateId, state => (int?)state.Id, (a, stateJoin) => new { a, stateJoin })
                     .SelectMany(a => a.stateJoin.DefaultIfEmpty(), (a, state) => new { a.a, state })
-                    .GroupJoin(c, a => a.a.a.a.a.a.a.a.a.employee.CityId, city => city.Id, (a, cityJoin) => new { a, cityJoin })
+                    .GroupJoin(cities, a => a.a.a.a.a.a.a.a.a.employee.CityId, city => city.Id, (a, cityJoin) => new { a, cityJoin })
                     .SelectMany(a => a.cityJoin.DefaultIfEmpty(), (a, city) => new { a.a, city })
                     .Where(a =>
                         (employeeId <= 0 || a.a.a.a.a.a.a.a.a.a.employee.Id == employeeId) &&

@@ -55,27 +55,27 @@ namespace AT.HRMS.Reports
                 // fire. A transaction with three categories yields three rows, one per category
                 // amount.
                 var empExpense = employeesList
-                .Join(departmentList,          // Step 2: Join with departments
+                .Join(departmentList,          // Join with departments
                               employee => employee.DepartmentId,
                               department => department.Id,
                               (employee, department) => new { employee, department })
-                    .Join(designationsList,          // Step 3: Join with designations
+                    .Join(designationsList,          // Join with designations
                           a => a.employee.DesignationId,
                           designation => designation.Id,
                           (a, designation) => new { employee = a.employee, department = a.department, designation })
-                    .Join(branchesList,          // Step 4: Join with branches
+                    .Join(branchesList,          // Join with branches
                           a => a.employee.BranchId,
                           branch => branch.Id,
                           (a, branch) => new { employee = a.employee, designation = a.designation, department = a.department, branch })
-                    .Join(expenseTransactionList,          // Step 5: Join with expense transactions
+                    .Join(expenseTransactionList,          // Join with expense transactions
                           a => a.employee.Id,
                           expenseTransaction => expenseTransaction.EmployeeId,
                           (a, expenseTransaction) => new { employee = a.employee, designation = a.designation, department = a.department, branch = a.branch, expenseTransaction = expenseTransaction })
-                    .Join(paymentMethodList,          // Step 6: Join with payment methods
+                    .Join(paymentMethodList,          // Join with payment methods
                           a => a.expenseTransaction.PaymentMethodId,
                           paymentMethod => paymentMethod.Id,
                           (a, paymentMethod) => new { employee = a.employee, designation = a.designation, department = a.department, branch = a.branch, expenseTransaction = a.expenseTransaction, paymentMethod = paymentMethod })
-                    .Join(expenseCategoryList,          // Step 7: Join with expense category
+                    .Join(expenseCategoryList,          // Join with expense category
                           a => a.expenseTransaction.Id,
                           expenseCategory => expenseCategory.ExpenseTransactionId,
                           (a, expenseCategory) => new { employee = a.employee, designation = a.designation, department = a.department, branch = a.branch, expenseTransaction = a.expenseTransaction, paymentMethod = a.paymentMethod, expenseCategory = expenseCategory })
@@ -101,7 +101,7 @@ namespace AT.HRMS.Reports
                     })
               .ToList();
                 // ExpenseTransaction
-                Dictionary<string, object> ParaValueList = new Dictionary<string, object>
+                Dictionary<string, object> parameters = new Dictionary<string, object>
                 {
                     //Add DataSource
                     { "ExpenseTransactionReport",empExpense },
@@ -118,9 +118,8 @@ namespace AT.HRMS.Reports
 
                 // The rendered stream goes straight into the response content, so it is not
                 // disposed here; ownership passes to the caller that writes it out.
-                var stream = CreateReportFileService.CreateReportFileFunction(reportPath, ParaValueList, Type);
-                var output = new RemoteStreamContent(stream, fileName, contentType);
-                return output;
+                var stream = CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type);
+                return new RemoteStreamContent(stream, fileName, contentType);
             }
             catch (Exception ex)
             {

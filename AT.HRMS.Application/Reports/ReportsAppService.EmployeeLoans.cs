@@ -60,8 +60,8 @@ namespace AT.HRMS.Reports
                                            join designation in designations on employee.DesignationId equals designation.Id
                                            join department in departments on employee.DepartmentId equals department.Id
                                            join branch in branches on employee.BranchId equals branch.Id
-                                           join laon in loans on employee.Id equals laon.EmployeeId
-                                           join loanRDetail in loanReturnDetails on laon.Id equals loanRDetail.LoanApplicationId into detailGroup
+                                           join loan in loans on employee.Id equals loan.EmployeeId
+                                           join loanRDetail in loanReturnDetails on loan.Id equals loanRDetail.LoanApplicationId into detailGroup
                                            where (employeeId <= 0 || employee.Id == employeeId) &&
                                                  (departmentId <= 0 || employee.DepartmentId == departmentId) &&
                                                  (designationId <= 0 || employee.DesignationId == designationId) &&
@@ -72,30 +72,30 @@ namespace AT.HRMS.Reports
                                                // Each loan gives one row. RemainingBalance is
                                                // the loan amount less all its returns, so a loan
                                                // with none shows its whole amount.
-                                               laon.EmployeeId,
-                                               laon.Id,
-                                               laon.LoanPurpose,
-                                               laon.InstallmentAmount,
-                                               laon.NumberOfInstallments,
-                                               laon.LoanAmount,
-                                               laon.DisbursementDate,
-                                               laon.RepaymentStartDate,
-                                               laon.RepaymentEndDate,
-                                               laon.InvoiceNumber,
+                                               loan.EmployeeId,
+                                               loan.Id,
+                                               loan.LoanPurpose,
+                                               loan.InstallmentAmount,
+                                               loan.NumberOfInstallments,
+                                               loan.LoanAmount,
+                                               loan.DisbursementDate,
+                                               loan.RepaymentStartDate,
+                                               loan.RepaymentEndDate,
+                                               loan.InvoiceNumber,
                                                EmployeeFatherName = employee.FatherName,
                                                EmployeeName = employee.Name,
                                                EmployeeCode = employee.Code,
                                                DesignationName = designation?.Name ?? "",
                                                DepartmentName = department?.Name ?? "",
                                                BranchName = branch?.Name ?? "",
-                                               RemainingBalance = laon.LoanAmount - detailGroup.Sum(d => d.ReturnAmount)
+                                               RemainingBalance = loan.LoanAmount - detailGroup.Sum(d => d.ReturnAmount)
                                            }).ToList();
 
                 // The keys must match the dataset names declared in RptEmployeeLoanReport.rdlc, or
                 // that data will not reach the report.
-                var directoryDataSet = new Dictionary<String, object>();
-                directoryDataSet.Add("EmployeeLoanDetails", employeeLoanDetails);
-                directoryDataSet.Add("Companies", companies);
+                var dataSets = new Dictionary<String, object>();
+                dataSets.Add("EmployeeLoanDetails", employeeLoanDetails);
+                dataSets.Add("Companies", companies);
 
                 //Set the file extension and MIME type based on the render type
                 var extension = Type == RenderType.Excel ? ".xls" : ".pdf";
@@ -105,7 +105,7 @@ namespace AT.HRMS.Reports
                 var fileName = "EmployeeLoanReport" + extension;
 
                 //Calling the report service function to get the download view of the report
-                Stream fileStreamReport = CreateReportFileService.CreateReportFileFunction(reportPath, directoryDataSet, Type);
+                Stream fileStreamReport = CreateReportFileService.CreateReportFileFunction(reportPath, dataSets, Type);
                 // The returned content wraps the report stream, and that stream must stay open
                 // until the response has been written.
                 return new RemoteStreamContent(fileStreamReport, fileName, mimeType);

@@ -59,8 +59,8 @@ namespace AT.HRMS.Reports
                 var stream = CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type);
 
                 var fileName = "LeaveApplication";
-                var extension = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
-                return new RemoteStreamContent(stream, fileName, extension);
+                var mimeType = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
+                return new RemoteStreamContent(stream, fileName, mimeType);
 
             }
             catch (Exception ex)
@@ -97,8 +97,8 @@ namespace AT.HRMS.Reports
                 var stream = CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type);
 
                 var fileName = "Employees";
-                var extension = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
-                return new RemoteStreamContent(stream, fileName, extension);
+                var mimeType = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
+                return new RemoteStreamContent(stream, fileName, mimeType);
 
             }
             catch (Exception ex)
@@ -143,8 +143,8 @@ namespace AT.HRMS.Reports
                 var stream = CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type);
 
                 var fileName = "EmployeeTravelRecords";
-                var extension = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
-                return new RemoteStreamContent(stream, fileName, extension);
+                var mimeType = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
+                return new RemoteStreamContent(stream, fileName, mimeType);
             }
             catch (Exception ex)
             {
@@ -164,8 +164,8 @@ namespace AT.HRMS.Reports
                 var stream = CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type);
 
                 var fileName = "shifts";
-                var extension = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
-                return new RemoteStreamContent(stream, fileName, extension);
+                var mimeType = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
+                return new RemoteStreamContent(stream, fileName, mimeType);
             }
             catch (Exception ex)
             {
@@ -186,8 +186,8 @@ namespace AT.HRMS.Reports
                 var stream = CreateReportFileService.CreateReportFileFunction(reportPath, parameters, Type);
 
                 var fileName = "LoanTypes";
-                var extension = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
-                return new RemoteStreamContent(stream, fileName, extension);
+                var mimeType = CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf");
+                return new RemoteStreamContent(stream, fileName, mimeType);
             }
             catch (Exception ex)
             {

@@ -119,7 +119,7 @@ namespace AT.HRMS.Reports
                 var companies = await _companyRepository.GetListAsync();
                 var cities = await _cityRepository.GetQueryableAsync();
                 var jobpositions = await _jobPositionRepository.GetQueryableAsync();
-                var gender = await _genderRepository.GetQueryableAsync();
+                var genders = await _genderRepository.GetQueryableAsync();
                 // Candidates are an in-memory list, so each queryable on the right of a Join is
                 // enumerated in full. A candidate without a matching city, position or gender is
                 // dropped. A duplicate Id on a joined side repeats that candidate once per match.
@@ -127,7 +127,7 @@ namespace AT.HRMS.Reports
                                .Where(candidate => (CityId > 0 ? candidate.CityId == CityId : true) && (PositionId > 0 ? candidate.JobPositionId == PositionId : true))
                                .Join(cities, candidate => candidate.CityId, city => city.Id, (candidate, city) => new { candidate, city })
                                .Join(jobpositions, a => a.candidate.JobPositionId, jobposition => jobposition.Id, (a, jobposition) => new { a, jobposition })
-                               .Join(gender, a => a.a.candidate.GenderId, gender => gender.Id, (a, gender) => new { a, gender })
+                               .Join(genders, a => a.a.candidate.GenderId, gender => gender.Id, (a, gender) => new { a, gender })
 
                                .Select(a => new
                                {

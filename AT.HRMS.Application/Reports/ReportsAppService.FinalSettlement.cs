@@ -41,11 +41,11 @@ public partial class ReportsAppService : ApplicationService, IReportsService
     {
         // The template is resolved under wwwroot relative to the process's current directory, so
         // the working directory at start-up decides where the file is found.
-        var projectDir = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
+        var webRootPath = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
     
         try
         {
-            var reportPath = Path.Combine(projectDir, "RdlcReports", "RptFinalSettlement.rdlc");
+            var reportPath = Path.Combine(webRootPath, "RdlcReports", "RptFinalSettlement.rdlc");
 
             // These lists are loaded whole and filtered in memory; the cost grows with table size,
             // not with this one settlement.
@@ -58,8 +58,8 @@ public partial class ReportsAppService : ApplicationService, IReportsService
             var assetsAllocations = await _assetsAllocationRepository.GetListAsync();
             var assetsInventories = await _assetsInventoryRepository.GetListAsync();
             var assetsAllocationItems = await _assetsAllocationsItemRepository.GetListAsync();
-            var assetType = await _assetsTypeRepository.GetListAsync();
-            var branch = await _branchRepository.GetListAsync();
+            var assetsTypes = await _assetsTypeRepository.GetListAsync();
+            var branches = await _branchRepository.GetListAsync();
 
             // The lookup runs against the in-memory list; a missing id ends here before any
             // database command is sent.
@@ -70,7 +70,7 @@ public partial class ReportsAppService : ApplicationService, IReportsService
             }
 
             var employeeId = finalSettlement.EmployeeId;
-            var Date = finalSettlement.SettlementDate;
+            var settlementDate = finalSettlement.SettlementDate;
 
             if (_dbContext == null)
                 throw new InvalidOperationException("DbContext is not initialized.");
@@ -89,20 +89,20 @@ public partial class ReportsAppService : ApplicationService, IReportsService
             });
             command.Parameters.Add(new Npgsql.NpgsqlParameter("SettlementDate", NpgsqlTypes.NpgsqlDbType.Timestamp)
             {
-                Value = Date
+                Value = settlementDate
             });
 
-            var AccountClearace = new AccountClearaceDto();
+            var accountClearance = new AccountClearaceDto();
             // Only the first result row is read. If the procedure returns no row, the report still
             // gets one entry with zero loan, zero salary and a default EmployeeId.
             using (var reader = await command.ExecuteReaderAsync())
             {
                 if (await reader.ReadAsync())
                 {
-                    AccountClearace.EmployeeId = employeeId;
+                    accountClearance.EmployeeId = employeeId;
                     // A database NULL becomes 0 so the report always receives numeric values.
-                    AccountClearace.OutstandingLoan = reader["OutstandingLoan"] != DBNull.Value ? Convert.ToDecimal(reader["OutstandingLoan"]) : 0m;
-                    AccountClearace.MonthSalary = reader["MonthSalary"] != DBNull.Value ? Convert.ToDecimal(reader["MonthSalary"]) : 0m;
+                    accountClearance.OutstandingLoan = reader["OutstandingLoan"] != DBNull.Value ? Convert.ToDecimal(reader["OutstandingLoan"]) : 0m;
+                    accountClearance.MonthSalary = reader["MonthSalary"] != DBNull.Value ? Convert.ToDecimal(reader["MonthSalary"]) : 0m;
                 }
             }
 
@@ -132,7 +132,7 @@ public partial class ReportsAppService : ApplicationService, IReportsService
             // Left joins: an employee with no designation, department or branch still yields one
             // row, with those names null. Only the settlement's employee is loaded from the
             // database; the joins then run in memory.
-            var Employees = (await employeesQueryable.Where(e => e.Id == employeeId).ToListAsync())
+            var employeeDetails = (await employeesQueryable.Where(e => e.Id == employeeId).ToListAsync())
              .GroupJoin(
                          designations,
                          emp => emp.DesignationId,
@@ -155,11 +155,11 @@ public partial class ReportsAppService : ApplicationService, IReportsService
                                    )
                          .SelectMany(
                                     a => a.deptJoin.DefaultIfEmpty(),
-                                    (a, deparartment) => new { a, deparartment }
+                                    (a, department) => new { a, department }
 
                            )
                          .GroupJoin(
-                                    branch,
+                                    branches,
                                     a => a.a.a.a.emp.BranchId,
                                     brnch => (int?)brnch.Id,
                                     (a, branchjoin) => new { a, branchjoin }
@@ -169,8 +169,8 @@ public partial class ReportsAppService : ApplicationService, IReportsService
                                     (a, branch) => new
                                     {
                                         a.a.a.a.a.emp.Name,
-                                        DepartmentName = a.a.deparartment?.Name,
-                        ReportingManagerName = designations.Where(e => e.Id == (int?)a.a.a.a.designation?.ReportingTo).Select(e => e.Name).FirstOrDefault(),
+                                        DepartmentName = a.a.department?.Name,
+                        ReportingManagerName = designations.Where(e => e.Id == a.a.a.a.designation?.ReportingTo).Select(e => e.Name).FirstOrDefault(),
                         BranchName = branch?.Name,
                         a.a.a.a.a.emp.JoiningDate,
                         DesignationName = a.a.a.a.designation?.Name,
@@ -179,7 +179,7 @@ public partial class ReportsAppService : ApplicationService, IReportsService
                                     ).ToList();
 
 
-            var assetsAllocationLisst = assetsAllocations
+            var assetsAllocationList = assetsAllocations
                 .Where(ac => ac.EmployeeId == employeeId)
              .Join(
                   assetsAllocationItems,
@@ -194,7 +194,7 @@ public partial class ReportsAppService : ApplicationService, IReportsService
                   (a, inv) => new { a, inv }
                    )
              .Join(
-                   assetType,
+                   assetsTypes,
                    a => a.inv.AssetsTypeId,
                    asttype => asttype.Id,
                    (a, asttype) => new { a, asttype }
@@ -222,9 +222,9 @@ public partial class ReportsAppService : ApplicationService, IReportsService
             {
                 { "FinalSettlement", finalSettlementQuery.ToList() },
                 { "Companies",companies.ToList() },
-                { "Employees",Employees },
-                { "AssetsFinalClearance",assetsAllocationLisst},
-                { "AccoutClearance",new List<AccountClearaceDto> { AccountClearace } },
+                { "Employees",employeeDetails },
+                { "AssetsFinalClearance",assetsAllocationList},
+                { "AccoutClearance",new List<AccountClearaceDto> { accountClearance } },
             };
 
             // The MIME type is looked up for ".xls" when an Excel render was requested and for

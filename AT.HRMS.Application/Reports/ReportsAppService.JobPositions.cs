@@ -21,10 +21,10 @@ namespace AT.HRMS.Reports
             {
                 // The path is resolved from the process working directory, so the report file is
                 // found only when the app starts from its content root.
-                string uploadsFolder = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
-                string reportPath = Path.Combine(uploadsFolder, "RdlcReports", "RptJobPosition.rdlc");
+                string webRootPath = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
+                string reportPath = Path.Combine(webRootPath, "RdlcReports", "RptJobPosition.rdlc");
 
-                var lstdate = await _allowncesRecordRepository.GetListAsync();
+                var allowanceRecords = await _allowncesRecordRepository.GetListAsync();
 
                 var companies = await _companyRepository.GetListAsync();
 

@@ -138,7 +138,7 @@ namespace AT.HRMS.Reports
                 // Every joined table is loaded in full and joined in memory; the where clause
                 // filters only after all rows are fetched. Inner joins drop any salary row whose
                 // employee, department, gender or branch is absent from the loaded lists.
-                var salarySheetsses = from salarySheetMaster in salarySheetMasters
+                var salarySheetRows = from salarySheetMaster in salarySheetMasters
                                       join department in departments on salarySheetMaster.DepartmentId equals department.Id
                                       join salarySheet in salarySheets on salarySheetMaster.Id equals salarySheet.SalarySheetMasterId
                                       join employee in employees on salarySheet.EmployeeId equals employee.Id
@@ -172,7 +172,7 @@ namespace AT.HRMS.Reports
                                       };
                 var parameters = new Dictionary<string, object>
                 {
-                    { "SalarySheets", salarySheetsses },
+                    { "SalarySheets", salarySheetRows },
                     { "Companies", companies.ToList() }
                 };
                 // The MIME type is looked up for .xls when Type is Excel and for .pdf otherwise;

@@ -39,20 +39,20 @@ namespace AT.HRMS.Reports
                 var reportPath = Path.Combine(folderPath, "RdlcReports", "RptLoanReturnReport.rdlc");
 
                 // Fetch data step by step from repositories
-                var loanList = await _loanReturnRepository.GetListAsync();
+                var loanReturns = await _loanReturnRepository.GetListAsync();
                 var companies = await _companyRepository.GetListAsync();
-                var loanReturnDetail = await _loanReturnDetailRepository.GetListAsync();
+                var loanReturnDetails = await _loanReturnDetailRepository.GetListAsync();
                 var employees = await _employeeRepository.GetQueryableAsync();
-                var loanApplication = await _loanApplicationRepository.GetQueryableAsync();
+                var loanApplications = await _loanApplicationRepository.GetQueryableAsync();
 
                 // Returns and details are already loaded lists, so every join runs in memory over
                 // all records, and the id filter applies only after joining. The joins are inner:
                 // a return with no matching employee, detail line or loan application yields no
                 // rows. Each detail line gives one row, and the header fields repeat on every row.
-                var query = loanList
+                var query = loanReturns
                 .Join(employees, loan => loan.EmployeeId, employee => employee.Id, (loan, employee) => new { loan, employee })
-                .Join(loanReturnDetail, a => a.loan.Id, detail => detail.LoanReturnId, (a, detail) => new { a, detail })
-                .Join(loanApplication,ab => ab.detail.LoanApplicationId,app => app.Id,(ab, app) => new { ab, app }
+                .Join(loanReturnDetails, a => a.loan.Id, detail => detail.LoanReturnId, (a, detail) => new { a, detail })
+                .Join(loanApplications,ab => ab.detail.LoanApplicationId,app => app.Id,(ab, app) => new { ab, app }
                 ).Where(a => a.ab.a.loan.Id == id)
                 .Select(
                   a => new
@@ -107,18 +107,18 @@ namespace AT.HRMS.Reports
                 var reportPath = Path.Combine(folderPath, "RdlcReports", "RptLoanReturnReport.rdlc");
 
                 // Fetch data step by step from repositories
-                var loanList = await _loanReturnRepository.GetListAsync();
+                var loanReturns = await _loanReturnRepository.GetListAsync();
                 var companies = await _companyRepository.GetListAsync();
-                var loanReturnDetail = await _loanReturnDetailRepository.GetListAsync();
+                var loanReturnDetails = await _loanReturnDetailRepository.GetListAsync();
                 var employees = await _employeeRepository.GetQueryableAsync();
-                var loanApplication = await _loanApplicationRepository.GetQueryableAsync();
+                var loanApplications = await _loanApplicationRepository.GetQueryableAsync();
 
                 // Same in-memory inner joins as above, but materialised at once with ToList, so
                 // any failure in the joins or the word conversion surfaces inside this try block.
-                var query = loanList
+                var query = loanReturns
                 .Join(employees, loan => loan.EmployeeId, employee => employee.Id, (loan, employee) => new { loan, employee })
-                .Join(loanReturnDetail, a => a.loan.Id, detail => detail.LoanReturnId, (a, detail) => new { a, detail })
-                .Join(loanApplication, ab => ab.detail.LoanApplicationId, app => app.Id, (ab, app) => new { ab, app }
+                .Join(loanReturnDetails, a => a.loan.Id, detail => detail.LoanReturnId, (a, detail) => new { a, detail })
+                .Join(loanApplications, ab => ab.detail.LoanApplicationId, app => app.Id, (ab, app) => new { ab, app }
                 ).Where(a => a.ab.a.loan.Id == id)
                 .Select(
                   a => new
@@ -173,19 +173,19 @@ namespace AT.HRMS.Reports
                 var reportPath = Path.Combine(folderPath, "RdlcReports", "RptCOAccountsReport.rdlc");
 
                 // Fetch list
-                var COAccounts = await _chartOfAccountRepository.GetListAsync();
+                var chartOfAccounts = await _chartOfAccountRepository.GetListAsync();
                 var companies = await _companyRepository.GetListAsync();
                 var accountTypes = await _accountTypeRepository.GetListAsync();
 
                 // Both joins are left joins, so an account with no type or no matching parent
                 // still appears. The parent lookup joins the same account list against itself.
-                var query = from COA in COAccounts
+                var query = from COA in chartOfAccounts
                             join t in accountTypes
                             on COA.AccountTypeId equals t.Id into typeGroup
-                            from types in typeGroup.DefaultIfEmpty()
-                            join COAParent in COAccounts
+                            from accountType in typeGroup.DefaultIfEmpty()
+                            join COAParent in chartOfAccounts
                             on COA.ParentAccountId equals COAParent.Id into COAGroup
-                            from COAParentGroup in COAGroup.DefaultIfEmpty()
+                            from parentAccount in COAGroup.DefaultIfEmpty()
                             select new
                             {
                                 Id = COA.Id,
@@ -193,9 +193,9 @@ namespace AT.HRMS.Reports
                                 AccountCode = COA.AccountCode,
                                 Description = COA.Description,
                                 ParentAccountId = COA.ParentAccountId,
-                                ParentAccountName = COAParentGroup != null ? COAParentGroup.AccountName : "Parent Account",
-                                AccountType = COA.AccountNature == 1 ? "Group" : "Transactional",
-                                AccountTypeName = types != null ? types.AccountTypeName : null,
+                                ParentAccountName = parentAccount != null ? parentAccount.AccountName : "Parent Account",
+                                AccountType = COA.AccountNature == AccountNature.Header ? "Group" : "Transactional",
+                                AccountTypeName = accountType != null ? accountType.AccountTypeName : null,
                             };
                 // Prepare parameters for the report
                 var parameters = new Dictionary<string, object>

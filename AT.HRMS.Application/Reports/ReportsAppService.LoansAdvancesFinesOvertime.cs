@@ -40,8 +40,8 @@ namespace AT.HRMS.Reports
                 // The path is resolved against the process working directory, not the assembly
                 // location. The report files must sit under wwwroot relative to wherever the host
                 // is started.
-                string uploadFilesPath = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
-                string reportPath = Path.Combine(uploadFilesPath, "RdlcReports", "RptLoanApplication.rdlc");
+                string webRootPath = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
+                string reportPath = Path.Combine(webRootPath, "RdlcReports", "RptLoanApplication.rdlc");
 
                 // Each repository call loads the whole table into memory, and the joins below run
                 // in LINQ to Objects. Cost grows with table size.
@@ -106,9 +106,9 @@ namespace AT.HRMS.Reports
         {
             try
             {
-                string uploadFilesPath = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
+                string webRootPath = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
 
-                string reportPath = Path.Combine(uploadFilesPath, "RdlcReports", "RptAdvancePayment.rdlc");
+                string reportPath = Path.Combine(webRootPath, "RdlcReports", "RptAdvancePayment.rdlc");
 
                 var advancePayments = await _advancePaymentRepository.GetListAsync();
                 var companies = await _companyRepository.GetListAsync();
@@ -169,8 +169,8 @@ namespace AT.HRMS.Reports
         {
             try
             {
-                string uploadFilesPath = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
-                string reportPath = Path.Combine(uploadFilesPath, "RdlcReports", "RptFineAmount.rdlc");
+                string webRootPath = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
+                string reportPath = Path.Combine(webRootPath, "RdlcReports", "RptFineAmount.rdlc");
 
                 var fineAmounts = await _fineAmountRepository.GetListAsync();
                 var companies = await _companyRepository.GetListAsync();
@@ -229,8 +229,8 @@ namespace AT.HRMS.Reports
         {
             try
             {
-                string uploadFilesPath = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
-                string reportPath = Path.Combine(uploadFilesPath, "RdlcReports", "RptFineTime.rdlc");
+                string webRootPath = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
+                string reportPath = Path.Combine(webRootPath, "RdlcReports", "RptFineTime.rdlc");
 
                 var fineTimes = await _fineTimeRepository.GetListAsync();
                 var companies = await _companyRepository.GetListAsync();
@@ -290,8 +290,8 @@ namespace AT.HRMS.Reports
         {
             try
             {
-                string uploadFilesPath = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
-                string reportPath = Path.Combine(uploadFilesPath, "RdlcReports", "RptOverTimeRecord.rdlc");
+                string webRootPath = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot");
+                string reportPath = Path.Combine(webRootPath, "RdlcReports", "RptOverTimeRecord.rdlc");
 
                 var overTimeRecords = await _overtimeRecordRepository.GetListAsync();
                 var companies = await _companyRepository.GetListAsync();

@@ -67,7 +67,7 @@ namespace AT.HRMS.Reports
                 // including the "AllowncesRecords" and "fuelRates" spellings. Renaming a key
                 // without renaming the template dataset leaves that dataset empty or fails the
                 // render.
-                var localReport = new Dictionary<string, object?>
+                var dataSources = new Dictionary<string, object?>
                 {
                     { "OffDayWorks", query },
                     { "Companies", companies }
@@ -76,7 +76,7 @@ namespace AT.HRMS.Reports
                 // The MIME type is taken for ".xls" when Type is Excel and for ".pdf" otherwise.
                 // The file name carries no extension.
                 return new RemoteStreamContent(
-                    CreateReportFileService.CreateReportFileFunction(reportPath, localReport, Type),
+                    CreateReportFileService.CreateReportFileFunction(reportPath, dataSources, Type),
                     "OffDayWorks",
                     CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf")
                 );
@@ -123,14 +123,14 @@ namespace AT.HRMS.Reports
                         Department = department.Name
                     };
 
-                var localReport = new Dictionary<string, object?>
+                var dataSources = new Dictionary<string, object?>
                 {
                     { "AllowncesRecords", query },
                     { "Companies", companies }
                 };
 
                 return new RemoteStreamContent(
-                    CreateReportFileService.CreateReportFileFunction(reportPath, localReport, Type),
+                    CreateReportFileService.CreateReportFileFunction(reportPath, dataSources, Type),
                     "AllowancesRecords",
                     CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf")
                 );
@@ -155,14 +155,14 @@ namespace AT.HRMS.Reports
                 var fuelRates = await _fuelRateRepository.GetListAsync();
                 List<Company> companies = await _companyRepository.GetListAsync();
 
-                var localReport = new Dictionary<string, object?>
+                var dataSources = new Dictionary<string, object?>
                 {
                     { "fuelRates", fuelRates },
                     { "Companies", companies }
                 };
 
                 return new RemoteStreamContent(
-                    CreateReportFileService.CreateReportFileFunction(reportPath, localReport, Type),
+                    CreateReportFileService.CreateReportFileFunction(reportPath, dataSources, Type),
                     "fuelRates",
                     CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf")
                 );
@@ -205,14 +205,14 @@ namespace AT.HRMS.Reports
                         AssetsType = assetsType.Name
                     };
 
-                var localReport = new Dictionary<string, object?>
+                var dataSources = new Dictionary<string, object?>
                 {
                     { "AssetsInventories", query },
                     { "Companies", companies }
                 };
 
                 return new RemoteStreamContent(
-                    CreateReportFileService.CreateReportFileFunction(reportPath, localReport, Type),
+                    CreateReportFileService.CreateReportFileFunction(reportPath, dataSources, Type),
                     "AssetsInventories",
                     CreateReportFileService.GetMimeTypes().GetOrDefault(Type == RenderType.Excel ? ".xls" : ".pdf")
                 );

@@ -54,23 +54,23 @@ namespace AT.HRMS.Reports
                 var benefits = await _employeeBenifitRepository.GetListAsync();
                 var allowances = await _allowanceItemRepository.GetListAsync();
                 var allowanceTypes = await _allowanceTypeRepository.GetListAsync();
-                var bankDetials = await _bankDetailRepository.GetListAsync();
-                var bankNames = await _bankRepository.GetListAsync();
+                var bankDetails = await _bankDetailRepository.GetListAsync();
+                var banks = await _bankRepository.GetListAsync();
                 // =====================================================
-                // 🔹 EMPLOYEE DATA
+                // EMPLOYEE DATA
                 // =====================================================
                 var employeeWithSalary =
                     from emp in employees
                     join ben in benefits on emp.Id equals ben.EmployeeId
-                    join bankJoin in bankDetials on ben.BankDetailId equals bankJoin.Id into bankGroup
+                    join bankJoin in bankDetails on ben.BankDetailId equals bankJoin.Id into bankGroup
                     from bankDetail in bankGroup.DefaultIfEmpty()
-                    let bankName = bankDetail != null ? bankNames.FirstOrDefault(b => b.Id == bankDetail.BankId) : null
+                    let bank = bankDetail != null ? banks.FirstOrDefault(b => b.Id == bankDetail.BankId) : null
                     join desJoin in designations on emp.DesignationId equals (int?)desJoin.Id into desGroup
                     from designation in desGroup.DefaultIfEmpty()
                     join deptJoin in departments on emp.DepartmentId equals (int?)deptJoin.Id into deptGroup
-                    from deparartment in deptGroup.DefaultIfEmpty()
+                    from department in deptGroup.DefaultIfEmpty()
                     join branchjoin in branches on emp.BranchId equals (int?)branchjoin.Id into branchGroup
-                    from Empbrnch in branchGroup.DefaultIfEmpty()
+                    from branch in branchGroup.DefaultIfEmpty()
                     join salarySheet in salarySheets on emp.Id equals salarySheet.EmployeeId
                     join salaryMaster in salaryMasters on salarySheet.SalarySheetMasterId equals salaryMaster.Id
                     where emp.Id == employeeId && salaryMaster.Id == masterId
@@ -78,11 +78,11 @@ namespace AT.HRMS.Reports
                     {
                         EmployeeId = emp.Id,
                         EmployeeCode = emp.Code,
-                        BranchName = Empbrnch != null ? Empbrnch.Name : "Not any",
+                        BranchName = branch != null ? branch.Name : "Not any",
                         JoiningDate = emp.JoiningDate,
-                        DepartmentName = deparartment != null ? deparartment.Name : "Not any",
+                        DepartmentName = department != null ? department.Name : "Not any",
                         DesignationName = designation != null ? designation.Name : "Not any",
-                        BankName = bankName != null ? bankName.Name : "UnKnown",
+                        BankName = bank != null ? bank.Name : "UnKnown",
                         AccountNo = bankDetail != null ? bankDetail.AccountNumber : "UnKnown",
                         FirstName = emp.Name,
                         AbsentAmount= salarySheet.AbsentAmount,
@@ -121,14 +121,14 @@ namespace AT.HRMS.Reports
                     });
                 }
                 // =====================================================
-                // 🔹 TOTAL ALLOWANCE CALCULATION
+                // TOTAL ALLOWANCE CALCULATION
                 // =====================================================
                 var employee = await _employeeRepository.GetAsync(employeeId);
                 var basicSalary = employee?.BasicSalary ?? 0;
                 var totalAllowance = allowancesQuery.Sum(x => x.Amount) + basicSalary;
 
 
-                var allowances1 = allowancesQuery.Select(x => new
+                var employeeAllowances = allowancesQuery.Select(x => new
                 {
                     AllowanceName = x.AllowanceName,
                     Amount = x.Amount,
@@ -136,12 +136,12 @@ namespace AT.HRMS.Reports
                 }).ToList();
 
                 // =====================================================
-                // 🔹 REPORT PARAMETERS
+                // REPORT PARAMETERS
                 // =====================================================
                 var parameters = new Dictionary<string, object>
                 {
                     { "EmployeeWithSalary", employeeWithSalary },
-                    { "EmployeeAllowances", allowances1 },
+                    { "EmployeeAllowances", employeeAllowances },
                     { "Companies", companies }
                 };
                 string fileExtension, contentType;

@@ -93,7 +93,7 @@ namespace AT.HRMS.Reports
         private readonly IDepartmentRepository _departmentRepository;
         private readonly IQualificationEducationRepository _qualificationEducationRepository;
         private readonly IDesgnationRepository _desgnationRepository;
-        private readonly IRepository<DesignationType,int> _desginationTypeRepository;
+        private readonly IRepository<DesignationType,int> _designationTypeRepository;
         private readonly IQualificationCertificationRepository _qualificationCertificationRepository;
         private readonly IQualificationLanguageRepository _qualificationLanguageRepository;
         private readonly ILeaveTypeRepository _leaveTypeRepository;
@@ -164,14 +164,14 @@ namespace AT.HRMS.Reports
         /// This partial class shares the fields with its other parts, so a parameter that looks
         /// unused here may be read elsewhere in the class.
         /// </summary>
-        public ReportsAppService(IRepository<QualificationSkill, int> qualificationSkillRepository, ICompanyRepository companyRepository, IDepartmentRepository departmentRepository, IQualificationEducationRepository qualificationEducationRepository, IDesgnationRepository desgnationRepository, IRepository<DesignationType,int> desginationTypeRepository, IQualificationCertificationRepository qualificationCertificationRepository, IQualificationLanguageRepository qualificationLanguageRepository, ILeaveTypeRepository leaveTypeRepository, ILeavePeriodRepository leavePeriodRepository, ILeaveWorkingDayRepository leaveWorkingDayRepository, ILeaveDayStatusRepository leaveDayStatusRepository, ILeavePolicyRepository leavePolicyRepository, ILeaveApplicationRepository leaveApplicationRepository, IEmployeeTravelRecordRepository employeeTravelRecordRepository, IRepository<EmployeeTravelWay, int> employeeTravelWayRepository, IShiftRepository shiftRepository, ILoanTypeRepository loanTypeRepository, ILoanApplicationRepository loanApplicationRepository, IEmployeeRepository employeeRepository, IAdvancePaymentRepository advancePaymentRepository, IFineAmountRepository fineAmountRepository, IFineTimeRepository fineTimeRepository, IOvertimeRecordRepository overtimeRecordRepository, IOffdayWorkRepository offdayWorkRepository, IAllowncesRecordRepository allowncesRecordRepository, IAssetsInventoryRepository assetsInventoryRepository, IAssetsTypeRepository assetsTypeRepository, IFuelRateRepository fuelRateRepository, IRepository<AssetsAllocation, int> assetsAllocationRepository, IExpenseTransactionRepository expenseTransactionRepository, IPaymentMethodRepository paymentMethodRepository, ICurrencyTypeRepository currencyTypeRepository, IExpenseCategoryRepository expenseCategoryRepository, IJobPositionRepository jobPositionRepository, ICandidateRepository candidateRepository, ICityRepository cityRepository, IRepository<Gender, int> genderRepository, IAttendanceStatusRepository attendanceStatusRepository, IAttendanceTypeRepository attendanceTypeRepository, IAttendanceRepository attendanceRepository, IVisitorTransactionRepository visitorTransactionRepository, IVisitorTypeRepository visitorTypeRepository, IVisitorItemRepository visitorItemRepository, IAdvanceBulkRepository advanceBulkRepository, IRepository<BulkDetail, int> bulkDetailRepository, IAssetsAllocationsItemRepository assetsAllocationsItemRepository, IBranchRepository branchRepository, IAssetsClearanceRepository assetsClearanceRepository, IFinalSettlementsRepository finalSettlementsRepository, IDepartmentClearanceRepository departmentClearanceRepository, HRMSDbContext dbContext, ILoanReturnRepository loanReturnRepository, ILoanReturnDetailRepository loanReturnDetailRepository, ISettlementInstallmentRepository settlementInstallmentRepository, ISettlementInstallmentDetailsRepository settlementInstallmentDetailsRepository, IChartOfAccountRepository chartOfAccountRepository, IAccountTypeRepository accountTypeRepository, IEmployeeLedgerRepository employeeLedgerRepository, ISalarySheetMasterRepository salarySheetMasterRepository, ISalarySheetRepository salarySheetRepository, IEmployeeBenifitRepository employeeBenifitRepository, IAllowanceItemRepository allowanceItemRepository, IAllowanceTypeRepository allowanceTypeRepository, IBankDetailRepository bankDetailRepository, IRepository<Bank, int> bankRepository, IRepository<MaritalStatus.MaritalStatus,int> maritalStatusRepository, IRepository<Country,int> countriesRepository, IRepository<States.State,int> statesRepository, IRepository<Cities.City,int> citiesRepository)
+        public ReportsAppService(IRepository<QualificationSkill, int> qualificationSkillRepository, ICompanyRepository companyRepository, IDepartmentRepository departmentRepository, IQualificationEducationRepository qualificationEducationRepository, IDesgnationRepository desgnationRepository, IRepository<DesignationType,int> designationTypeRepository, IQualificationCertificationRepository qualificationCertificationRepository, IQualificationLanguageRepository qualificationLanguageRepository, ILeaveTypeRepository leaveTypeRepository, ILeavePeriodRepository leavePeriodRepository, ILeaveWorkingDayRepository leaveWorkingDayRepository, ILeaveDayStatusRepository leaveDayStatusRepository, ILeavePolicyRepository leavePolicyRepository, ILeaveApplicationRepository leaveApplicationRepository, IEmployeeTravelRecordRepository employeeTravelRecordRepository, IRepository<EmployeeTravelWay, int> employeeTravelWayRepository, IShiftRepository shiftRepository, ILoanTypeRepository loanTypeRepository, ILoanApplicationRepository loanApplicationRepository, IEmployeeRepository employeeRepository, IAdvancePaymentRepository advancePaymentRepository, IFineAmountRepository fineAmountRepository, IFineTimeRepository fineTimeRepository, IOvertimeRecordRepository overtimeRecordRepository, IOffdayWorkRepository offdayWorkRepository, IAllowncesRecordRepository allowncesRecordRepository, IAssetsInventoryRepository assetsInventoryRepository, IAssetsTypeRepository assetsTypeRepository, IFuelRateRepository fuelRateRepository, IRepository<AssetsAllocation, int> assetsAllocationRepository, IExpenseTransactionRepository expenseTransactionRepository, IPaymentMethodRepository paymentMethodRepository, ICurrencyTypeRepository currencyTypeRepository, IExpenseCategoryRepository expenseCategoryRepository, IJobPositionRepository jobPositionRepository, ICandidateRepository candidateRepository, ICityRepository cityRepository, IRepository<Gender, int> genderRepository, IAttendanceStatusRepository attendanceStatusRepository, IAttendanceTypeRepository attendanceTypeRepository, IAttendanceRepository attendanceRepository, IVisitorTransactionRepository visitorTransactionRepository, IVisitorTypeRepository visitorTypeRepository, IVisitorItemRepository visitorItemRepository, IAdvanceBulkRepository advanceBulkRepository, IRepository<BulkDetail, int> bulkDetailRepository, IAssetsAllocationsItemRepository assetsAllocationsItemRepository, IBranchRepository branchRepository, IAssetsClearanceRepository assetsClearanceRepository, IFinalSettlementsRepository finalSettlementsRepository, IDepartmentClearanceRepository departmentClearanceRepository, HRMSDbContext dbContext, ILoanReturnRepository loanReturnRepository, ILoanReturnDetailRepository loanReturnDetailRepository, ISettlementInstallmentRepository settlementInstallmentRepository, ISettlementInstallmentDetailsRepository settlementInstallmentDetailsRepository, IChartOfAccountRepository chartOfAccountRepository, IAccountTypeRepository accountTypeRepository, IEmployeeLedgerRepository employeeLedgerRepository, ISalarySheetMasterRepository salarySheetMasterRepository, ISalarySheetRepository salarySheetRepository, IEmployeeBenifitRepository employeeBenifitRepository, IAllowanceItemRepository allowanceItemRepository, IAllowanceTypeRepository allowanceTypeRepository, IBankDetailRepository bankDetailRepository, IRepository<Bank, int> bankRepository, IRepository<MaritalStatus.MaritalStatus,int> maritalStatusRepository, IRepository<Country,int> countriesRepository, IRepository<States.State,int> statesRepository, IRepository<Cities.City,int> citiesRepository)
         {
             _qualificationSkillRepository = qualificationSkillRepository;
             _companyRepository = companyRepository;
             _departmentRepository = departmentRepository;
             _qualificationEducationRepository = qualificationEducationRepository;
             _desgnationRepository = desgnationRepository;
-            _desginationTypeRepository = desginationTypeRepository;
+            _designationTypeRepository = designationTypeRepository;
             _qualificationCertificationRepository = qualificationCertificationRepository;
             _qualificationLanguageRepository = qualificationLanguageRepository;
             _leaveTypeRepository = leaveTypeRepository;
@@ -256,14 +256,14 @@ namespace AT.HRMS.Reports
                 var skills = await _qualificationSkillRepository.GetListAsync();
                 // The company list goes to every report so the header can show the company
                 // details. All companies are passed, not a single one.
-                var comDb = await _companyRepository.GetListAsync();
+                var companies = await _companyRepository.GetListAsync();
                 // The renderer gets each data list under a string key. A key only matches if the
                 // report reads a list under that same name, so renaming one here needs the
                 // matching change on the report side.
                 var parameters = new Dictionary<string, object>
                 {
                     { "QualificationSkills", skills },
-                    { "Companies", comDb }
+                    { "Companies", companies }
                 };
 
                 // The MIME type is looked up for ".xls" when Type is Excel and ".pdf" otherwise.
@@ -294,11 +294,11 @@ namespace AT.HRMS.Reports
                 string reportPath = Path.Combine(LocalPath, "RdlcReports", "RptQualificationCertificate.rdlc");
 
                 var qCertificate = await _qualificationCertificationRepository.GetListAsync();
-                var comDb = await _companyRepository.GetListAsync();
+                var companies = await _companyRepository.GetListAsync();
                 var parameters = new Dictionary<string, object>
                 {
                     { "QualificationCertifications", qCertificate },
-                    { "Companies", comDb }
+                    { "Companies", companies }
                 };
 
                 // The MIME type comes from the ".xls" entry for Excel and the ".pdf" entry otherwise.
@@ -329,11 +329,11 @@ namespace AT.HRMS.Reports
                 string reportPath = Path.Combine(LocalPath, "RdlcReports", "RptQualificatonLanguage.rdlc");
 
                 var qLanguage = await _qualificationLanguageRepository.GetListAsync();
-                var comDb = await _companyRepository.GetListAsync();
+                var companies = await _companyRepository.GetListAsync();
                 var parameters = new Dictionary<string, object>
                 {
                     { "QualificationLanguages", qLanguage },
-                    { "Companies", comDb }
+                    { "Companies", companies }
                 };
 
                 // Uses the ".xls" MIME entry for Excel and the ".pdf" one otherwise. The stream name
@@ -383,13 +383,13 @@ namespace AT.HRMS.Reports
                      (department, dPGroup) => new { department, dPGroup })
                      .SelectMany(
                          a => a.dPGroup.DefaultIfEmpty(),
-                         (a, dParentGroup) => new
+                         (a, parentDepartment) => new
                          {
                              a.department.Id,
                              a.department.Name,
                              a.department.Details,
                              a.department.ParentDepartmentId,
-                             dParentName = dParentGroup != null ? dParentGroup.Name : string.Empty,
+                             dParentName = parentDepartment != null ? parentDepartment.Name : string.Empty,
                              a.department.Phone,
                              a.department.Extension,
                              a.department.MinStrenght,
