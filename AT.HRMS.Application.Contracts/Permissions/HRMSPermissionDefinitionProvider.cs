@@ -106,8 +106,6 @@ public class HRMSPermissionDefinitionProvider : PermissionDefinitionProvider
         employeePermission.AddChild("HRMS.Employees.Create", L("Permission:Employees.Create"));
         employeePermission.AddChild("HRMS.Employees.Edit", L("Permission:Employees.Edit"));
         employeePermission.AddChild("HRMS.Employees.Delete", L("Permission:Employees.Delete"));
-        // Same Create, Edit and Delete pattern as above, with the calls wrapped over two lines.
-        // The wrapping has no effect on the definition.
         var employeeEducationPermission =
             myGroup.AddPermission("HRMS.EmployeeEducations", L("Permission:EmployeeEducations"));
         employeeEducationPermission.AddChild("HRMS.EmployeeEducations.Create",
@@ -167,8 +165,6 @@ public class HRMSPermissionDefinitionProvider : PermissionDefinitionProvider
             L("Permission:EmployeeDocuments.Edit"));
         employeeDocumentPermission.AddChild("HRMS.EmployeeDocuments.Delete",
             L("Permission:EmployeeDocuments.Delete"));
-        // From here on, the calls are wrapped over two lines. Only the strings matter to the
-        // definition.
         var allowanceTypePermission =
             myGroup.AddPermission("HRMS.AllowanceTypes", L("Permission:AllowanceTypes"));
         allowanceTypePermission.AddChild("HRMS.AllowanceTypes.Create",
@@ -315,14 +311,14 @@ public class HRMSPermissionDefinitionProvider : PermissionDefinitionProvider
             L("Permission:OffdayWorks.Edit"));
         offDayWorksPermission.AddChild("HRMS.OffdayWorks.Delete",
             L("Permission:OffdayWorks.Delete"));
-        var allowanceRecordpPermission =
+        var allowanceRecordPermission =
             myGroup.AddPermission("HRMS.AllowanceRecords",
                 L("Permission:AllowanceRecords"));
-        allowanceRecordpPermission.AddChild("HRMS.AllowanceRecords.Create",
+        allowanceRecordPermission.AddChild("HRMS.AllowanceRecords.Create",
             L("Permission:AllowanceRecords.Create"));
-        allowanceRecordpPermission.AddChild("HRMS.AllowanceRecords.Edit",
+        allowanceRecordPermission.AddChild("HRMS.AllowanceRecords.Edit",
             L("Permission:AllowanceRecords.Edit"));
-        allowanceRecordpPermission.AddChild("HRMS.AllowanceRecords.Delete",
+        allowanceRecordPermission.AddChild("HRMS.AllowanceRecords.Delete",
             L("Permission:AllowanceRecords.Delete"));
         // Each "HRMS.<Area>" prefix must match the one its children use. A child placed under the
         // wrong variable still gets defined, but it is listed under that other parent.
@@ -360,13 +356,13 @@ public class HRMSPermissionDefinitionProvider : PermissionDefinitionProvider
         // This variable holds the HRMS.ExpenseCategories right, so the three children below sit
         // under ExpenseCategories. The ExpenseTransactions right and its children are the next
         // block.
-        var expenseTransactionPermission =
+        var expenseCategoryPermission =
             myGroup.AddPermission("HRMS.ExpenseCategories", L("Permission:ExpenseCategories"));
-        expenseTransactionPermission.AddChild("HRMS.ExpenseCategories.Create",
+        expenseCategoryPermission.AddChild("HRMS.ExpenseCategories.Create",
             L("Permission:ExpenseCategories.Create"));
-        expenseTransactionPermission.AddChild("HRMS.ExpenseCategories.Edit",
+        expenseCategoryPermission.AddChild("HRMS.ExpenseCategories.Edit",
             L("Permission:ExpenseCategories.Edit"));
-        expenseTransactionPermission.AddChild("HRMS.ExpenseCategories.Delete",
+        expenseCategoryPermission.AddChild("HRMS.ExpenseCategories.Delete",
             L("Permission:ExpenseCategories.Delete"));
         // Separate from HRMS.ExpenseCategories above, so a grant on categories gives nothing on
         // transactions.
@@ -435,14 +431,14 @@ public class HRMSPermissionDefinitionProvider : PermissionDefinitionProvider
             L("Permission:EmploymentTypes.Edit"));
         employmentTypePermission.AddChild("HRMS.EmploymentTypes.Delete",
             L("Permission:EmploymentTypes.Delete"));
-        var employeePayGradesTypePermission =
+        var employeePayGradePermission =
             myGroup.AddPermission("HRMS.EmployeePayGrades",
                 L("Permission:EmployeePayGrades"));
-        employeePayGradesTypePermission.AddChild("HRMS.EmployeePayGrades.Create",
+        employeePayGradePermission.AddChild("HRMS.EmployeePayGrades.Create",
             L("Permission:EmployeePayGrades.Create"));
-        employeePayGradesTypePermission.AddChild("HRMS.EmployeePayGrades.Edit",
+        employeePayGradePermission.AddChild("HRMS.EmployeePayGrades.Edit",
             L("Permission:EmployeePayGrades.Edit"));
-        employeePayGradesTypePermission.AddChild("HRMS.EmployeePayGrades.Delete",
+        employeePayGradePermission.AddChild("HRMS.EmployeePayGrades.Delete",
             L("Permission:EmployeePayGrades.Delete"));
         // The keys follow "Permission:<Area>" for the parent and "Permission:<Area>.<Action>" for
         // each child. A new block needs its entries added to HRMSResource in every language.
@@ -568,14 +564,14 @@ public class HRMSPermissionDefinitionProvider : PermissionDefinitionProvider
             L("Permission:AdvanceBulks.Edit"));
         advanceBulkPermission.AddChild("HRMS.AdvanceBulks.Delete",
             L("Permission:AdvanceBulks.Delete"));
-        var loanapprovalsPermission =
+        var loanApprovalPermission =
             myGroup.AddPermission("HRMS.LoanApprovals",
                 L("Permission:LoanApprovals"));
-        loanapprovalsPermission.AddChild("HRMS.LoanApprovals.Create",
+        loanApprovalPermission.AddChild("HRMS.LoanApprovals.Create",
             L("Permission:LoanApprovals.Create"));
-        loanapprovalsPermission.AddChild("HRMS.LoanApprovals.Edit",
+        loanApprovalPermission.AddChild("HRMS.LoanApprovals.Edit",
             L("Permission:LoanApprovals.Edit"));
-        loanapprovalsPermission.AddChild("HRMS.LoanApprovals.Delete",
+        loanApprovalPermission.AddChild("HRMS.LoanApprovals.Delete",
             L("Permission:LoanApprovals.Delete"));
         var loanStatusPermission =
             myGroup.AddPermission("HRMS.LoanStatuses",
@@ -599,14 +595,14 @@ public class HRMSPermissionDefinitionProvider : PermissionDefinitionProvider
             L("Permission:AssetsAllocationsItems.Delete"));
         // HRMS.AllowanceItems is separate from HRMS.AllowanceTypes and HRMS.AllowanceRecords
         // above.
-        var allowancesItemPermission =
+        var allowanceItemPermission =
             myGroup.AddPermission("HRMS.AllowanceItems",
                 L("Permission:AllowanceItems"));
-        allowancesItemPermission.AddChild("HRMS.AllowanceItems.Create",
+        allowanceItemPermission.AddChild("HRMS.AllowanceItems.Create",
             L("Permission:AllowanceItems.Create"));
-        allowancesItemPermission.AddChild("HRMS.AllowanceItems.Edit",
+        allowanceItemPermission.AddChild("HRMS.AllowanceItems.Edit",
             L("Permission:AllowanceItems.Edit"));
-        allowancesItemPermission.AddChild("HRMS.AllowanceItems.Delete",
+        allowanceItemPermission.AddChild("HRMS.AllowanceItems.Delete",
             L("Permission:AllowanceItems.Delete"));
         // The name is singular ("EmployeeLedger") and stays separate from HRMS.AccountLedger.
         var employeeLedgerPermission =
@@ -704,49 +700,49 @@ public class HRMSPermissionDefinitionProvider : PermissionDefinitionProvider
             L("Permission:LoanReturns.Delete"));
         // HRMS.Educations is a separate right from the Qualifications, Employee and Level
         // education rights above.
-        var educationsPerssion = myGroup.AddPermission("HRMS.Educations", L("Permission:Educations"));
-        educationsPerssion.AddChild("HRMS.Educations.Create",
+        var candidateEducationPermission = myGroup.AddPermission("HRMS.Educations", L("Permission:Educations"));
+        candidateEducationPermission.AddChild("HRMS.Educations.Create",
             L("Permission:Educations.Create"));
-        educationsPerssion.AddChild("HRMS.Educations.Edit",
+        candidateEducationPermission.AddChild("HRMS.Educations.Edit",
             L("Permission:Educations.Edit"));
-        educationsPerssion.AddChild("HRMS.Educations.Delete",
+        candidateEducationPermission.AddChild("HRMS.Educations.Delete",
             L("Permission:Educations.Delete"));
         // The names here use "HRMS.AccountType", while the display keys use "AccountTypes". Only
         // the name takes part in grants and checks.
-        var AccountTypePermission =
+        var accountTypePermission =
             myGroup.AddPermission("HRMS.AccountType", L("Permission:AccountTypes"));
-        AccountTypePermission.AddChild("HRMS.AccountType.Create",
+        accountTypePermission.AddChild("HRMS.AccountType.Create",
             L("Permission:AccountTypes.Create"));
-        AccountTypePermission.AddChild("HRMS.AccountType.Edit",
+        accountTypePermission.AddChild("HRMS.AccountType.Edit",
             L("Permission:AccountTypes.Edit"));
-        AccountTypePermission.AddChild("HRMS.AccountType.Delete",
+        accountTypePermission.AddChild("HRMS.AccountType.Delete",
             L("Permission:AccountTypes.Delete"));
         // HRMS.Experiences is separate from HRMS.ExperienceLevels above.
-        var ExperiencesPermission = myGroup.AddPermission("HRMS.Experiences", L("Permission:Experiences"));
-        ExperiencesPermission.AddChild("HRMS.Experiences.Create",
+        var candidateExperiencePermission = myGroup.AddPermission("HRMS.Experiences", L("Permission:Experiences"));
+        candidateExperiencePermission.AddChild("HRMS.Experiences.Create",
             L("Permission:Experiences.Create"));
-        ExperiencesPermission.AddChild("HRMS.Experiences.Edit",
+        candidateExperiencePermission.AddChild("HRMS.Experiences.Edit",
             L("Permission:Experiences.Edit"));
-        ExperiencesPermission.AddChild("HRMS.Experiences.Delete",
+        candidateExperiencePermission.AddChild("HRMS.Experiences.Delete",
             L("Permission:Experiences.Delete"));
         // The rights are named "HRMS.ChartOfAccount" and the display keys "ChartOfAccounts". The
         // variable name does not affect the definition.
-        var CharOfAccountPermission = myGroup.AddPermission("HRMS.ChartOfAccount", L("Permission:ChartOfAccounts"));
-        CharOfAccountPermission.AddChild("HRMS.ChartOfAccount.Create",
+        var chartOfAccountPermission = myGroup.AddPermission("HRMS.ChartOfAccount", L("Permission:ChartOfAccounts"));
+        chartOfAccountPermission.AddChild("HRMS.ChartOfAccount.Create",
             L("Permission:ChartOfAccounts.Create"));
-        CharOfAccountPermission.AddChild("HRMS.ChartOfAccount.Edit",
+        chartOfAccountPermission.AddChild("HRMS.ChartOfAccount.Edit",
             L("Permission:ChartOfAccounts.Edit"));
-        CharOfAccountPermission.AddChild("HRMS.ChartOfAccount.Delete",
+        chartOfAccountPermission.AddChild("HRMS.ChartOfAccount.Delete",
             L("Permission:ChartOfAccounts.Delete"));
         // The rights are named "HRMS.AccountLedger" and the display keys "AccountLedgers". This
         // ledger right is separate from HRMS.EmployeeLedger, and a grant on one gives nothing on
         // the other.
-        var AccountLedgerPermission = myGroup.AddPermission("HRMS.AccountLedger", L("Permission:AccountLedgers"));
-        AccountLedgerPermission.AddChild("HRMS.AccountLedger.Create",
+        var accountLedgerPermission = myGroup.AddPermission("HRMS.AccountLedger", L("Permission:AccountLedgers"));
+        accountLedgerPermission.AddChild("HRMS.AccountLedger.Create",
             L("Permission:AccountLedgers.Create"));
-        AccountLedgerPermission.AddChild("HRMS.AccountLedger.Edit",
+        accountLedgerPermission.AddChild("HRMS.AccountLedger.Edit",
             L("Permission:AccountLedgers.Edit"));
-        AccountLedgerPermission.AddChild("HRMS.AccountLedger.Delete",
+        accountLedgerPermission.AddChild("HRMS.AccountLedger.Delete",
             L("Permission:AccountLedgers.Delete"));
 
         // Unlike the other areas, the children here are not Create, Edit and Delete. Each child is
