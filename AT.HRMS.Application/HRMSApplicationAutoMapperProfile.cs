@@ -514,11 +514,11 @@ public class HRMSApplicationAutoMapperProfile : Profile
         // The master's SalarySheets list is copied into SalarySheetDtos one item at a time through
         // the SalarySheet to SalarySheetDto map, so the sheets must be loaded with the master or
         // the list comes out empty.
-        CreateMap<PayRoll.salarysheetmasters.SalarySheetMaster, SalarySheetMasterDto>()
+        CreateMap<SalarySheetMaster, SalarySheetMasterDto>()
     .ForMember(dest => dest.SalarySheetDtos, opt => opt.MapFrom(src => src.SalarySheets));
         // Incoming sheet rows are mapped through the CreateUpdateSalarySheetDto to SalarySheet
         // map, so a master and its sheets are built from one input.
-        CreateMap<CreateUpdateSalarySheetMasterDto, PayRoll.salarysheetmasters.SalarySheetMaster>()
+        CreateMap<CreateUpdateSalarySheetMasterDto, SalarySheetMaster>()
             .ForMember(dest => dest.SalarySheets, opt => opt.MapFrom(src => src.SalarySheets));
         CreateMap<SettlementInstallment, SettlementInstallmentDto>();
         CreateMap<CreateUpdateSettlementInstallmentDto, SettlementInstallment>();

@@ -10,7 +10,7 @@ using AT.HRMS.Organization.Companies;
 using AT.HRMS.Organization.Departments;
 using AT.HRMS.Organization.Designations;
 using AT.HRMS.PayRoll.SalarySheets;
-using AT.HRMS.PayRoll.salarysheetmasters;
+using AT.HRMS.PayRoll.SalarySheetMasters;
 using AspNetCore.Reporting;
 using System;
 using System.Data;

@@ -73,7 +73,7 @@ using AT.HRMS.Loan.SettlementInstallments;
 using AT.HRMS.Loan.SettlementInstallmentDetails;
 using AT.HRMS.Organization.ChartOfAccounts.AccountTypes;
 using AT.HRMS.Employee.Ledger;
-using AT.HRMS.PayRoll.Salarysheetmasters;
+using AT.HRMS.PayRoll.SalarySheetMasters;
 using AT.HRMS.PayRoll.SalarySheets;
 using AT.HRMS.Employee.Benifits;
 using AT.HRMS.Allownce.AllowanceItems;

@@ -84,7 +84,7 @@ using AT.HRMS.OverTime.OffdayWorks;
 using AT.HRMS.OverTime.OverTimeCategories;
 using AT.HRMS.OverTime.OvertimeRecords;
 using AT.HRMS.PayRoll.SalarySheets;
-using AT.HRMS.PayRoll.salarysheetmasters;
+using AT.HRMS.PayRoll.SalarySheetMasters;
 using AT.HRMS.Provinces;
 using AT.HRMS.Qualification.Certifications;
 using AT.HRMS.Qualification.Educations;

@@ -1,7 +1,5 @@
 using AT.HRMS.Organization.Departments;
-using AT.HRMS.PayRoll.salarysheetmasters;
 using AT.HRMS.PayRoll.SalarySheets;
-using AT.HRMS.PayRoll.Salarysheetmasters;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Dynamic.Core;

@@ -5,7 +5,7 @@ using AT.HRMS.PayRoll.SalarySheets;
 using Volo.Abp.Domain.Entities.Auditing;
 using Volo.Abp.MultiTenancy;
 
-namespace AT.HRMS.PayRoll.salarysheetmasters
+namespace AT.HRMS.PayRoll.SalarySheetMasters
 {
     /// <summary>
     /// Salary sheet of one department for a date range, holding one line per employee.

@@ -1,7 +1,6 @@
-using AT.HRMS.PayRoll.salarysheetmasters;
 using Volo.Abp.Domain.Repositories;
 
-namespace AT.HRMS.PayRoll.Salarysheetmasters
+namespace AT.HRMS.PayRoll.SalarySheetMasters
 {
     public interface ISalarySheetMasterRepository : IRepository<SalarySheetMaster, int>
     {

@@ -1,8 +1,7 @@
 using AT.HRMS.EntityFrameworkCore;
-using AT.HRMS.PayRoll.salarysheetmasters;
 using Volo.Abp.EntityFrameworkCore;
 
-namespace AT.HRMS.PayRoll.Salarysheetmasters;
+namespace AT.HRMS.PayRoll.SalarySheetMasters;
 
 public class EfCoreSalarySheetMasterRepository : EfCoreRepository<HRMSDbContext, SalarySheetMaster, int>, ISalarySheetMasterRepository
 {
